@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Serializable, so entries can be edited in the Inspector, for example inside a list field.
+/// </summary>
+[Serializable]
+public class ParticleExamples
+{
+    public string title;
+    [TextArea]
+    public string description;
+    public bool isWeaponEffect;
+    public GameObject particleSystemGO;
+    public Vector3 particlePosition;
+    public Vector3 particleRotation;
+}
