@@ -41,13 +41,10 @@ public class SavedDataManager : MonoBehaviour {
     
 
     /// <summary>
-    /// Deletes all saved data first, so every key below is always reset to 0 or an empty string.
+    /// Gives every key below that is not saved yet its start value, 0 or an empty string; saved values stay.
     /// </summary>
     public void doStartSetup()
     {
-        // wipe saved data
-        ZPlayerPrefs.DeleteAll();
-
         CheckNullOrSetINT(TutorialToggleSeenNm);
         CheckNullOrSetINT(UnlockHiddenLevelNm);
         CheckNullOrSetINT(PlayerSkinNm);

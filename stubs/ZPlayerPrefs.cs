@@ -56,11 +56,6 @@ public static class ZPlayerPrefs
         SetString(key, value.ToString(CultureInfo.InvariantCulture));
     }
 
-    public static void DeleteAll()
-    {
-        PlayerPrefs.DeleteAll();
-    }
-
     private static string Encrypt(string text)
     {
         using (Aes aes = Aes.Create())

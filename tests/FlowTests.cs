@@ -185,24 +185,13 @@ public class FlowTests
         // As if at wave 50, with exactly 25 credits (bronze needs more).
         root.SceneManagerLink.iWaveCount = 50;
         root.GameManagerLink.iPlayerCredits = 25;
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Game.LoseThePlanet(root);
-            Game.Do("frames 60");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
+        string log = Game.Logged(() => { Game.LoseThePlanet(root); Game.Do("frames 60"); });
         Assert.Contains("pages 32 ", GameHost.State());
         Assert.Contains("score 70 diecount 5 ", GameHost.State());
         Assert.False(root.GameManagerLink.bNewHighScore);
         Assert.Equal(1, saved.GetINTData(saved.UnlockHiddenLevelNm));
         Assert.Equal(0, saved.GetINTData(saved.BronzeANm));
-        Assert.Contains("Advertisement shown: video", log.ToString());
+        Assert.Contains("Advertisement shown: video", log);
 
         Assert.Equal("", Game.Do("click BSMenu", "frames 120"));
         Assert.Contains("pages 34 gamestate 0 credits 0 wave 0 planets 100 ", GameHost.State());
@@ -262,7 +251,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void SavedDataIsEncryptedAndTheNextStartWipesIt()
+    public void SavedDataIsEncryptedAndTheNextStartKeepsIt()
     {
         string folder = Path.Combine(Path.GetTempPath(), "flow-prefs-" + Guid.NewGuid().ToString("N"));
         Root root = Game.Load(prefs: folder);
@@ -274,16 +263,21 @@ public class FlowTests
         saved.SetINTData(saved.ScoreNm, 1234);
         Assert.True(saved.SetINTDataIfGreater(saved.ScoreNm, 1235));
         Assert.False(saved.SetINTDataIfGreater(saved.ScoreNm, 1235));
+        saved.SetINTData(saved.DieCountNm, 1);
+        saved.SetINTData(saved.TutorialToggleSeenNm, 1);
         string file = File.ReadAllText(Path.Combine(folder, "PlayerPrefs.txt"));
         Assert.DoesNotContain("Score", file);
         Assert.DoesNotContain("1235", file);
         Assert.Equal(16, file.Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
 
-        // The next run finds the score in the folder, until its start wipes the data on purpose.
+        // The next run on the folder starts with them, and its play skips the seen tutorial.
         root = Game.Load(prefs: folder);
-        Assert.Equal(1235, ZPlayerPrefs.GetInt("Score"));
-        Game.Do("frames 1");
-        Assert.Equal(0, root.SavedDataManagerLink.GetINTData("Score"));
+        Game.Do("frames 600");
+        Assert.StartsWith("state: pages 34 gamestate 0 ", GameHost.State());
+        Assert.Contains(" score 1235 diecount 1 ", GameHost.State());
+        Game.Do("click BSPlay", "frames 1");
+        Assert.Contains("pages 20 gamestate 1 ", GameHost.State());
+        Assert.False(TutorialOn(root.GuiButtonManagerLink));
         Assert.Equal(0, Player.exceptions);
     }
 }

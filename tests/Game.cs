@@ -28,8 +28,7 @@ public static class Game
         return root == null ? null : root.GetComponent<Root>();
     }
 
-    // Boots the main scene to the menu. With seen, the tutorial counts as done: SavedDataManager.doStartSetup wipes
-    // TutorialSeen at every start, so a run's first play would show it.
+    // Boots the main scene to the menu. With seen, the tutorial counts as done (a new prefs folder has not seen it).
     public static Root Menu(RuntimePlatform platform = RuntimePlatform.Android, bool seen = true)
     {
         Root root = Load(platform: platform);
@@ -49,7 +48,7 @@ public static class Game
         return root;
     }
 
-    // In play: leaves the planet one health point and runs until the next hit ends the game with the end page.
+    // In a wave: leaves the planet one health point and runs until the next hit ends the game with the end page.
     public static void LoseThePlanet(Root root)
     {
         root.SceneManagerLink.bsPlanetLink.iItemHealth = 1;
@@ -58,6 +57,23 @@ public static class Game
             Do("frames 60");
         }
         Assert.True(root.GuiButtonManagerLink.Pages[32].activeSelf);
+    }
+
+    // Runs the action and returns what the game logged meanwhile.
+    public static string Logged(Action action)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
     }
 
     // Runs host commands, one a line, and returns what they print.

@@ -177,12 +177,6 @@ namespace UnityEngine
             Save();
         }
 
-        internal static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
-        }
-
         static void Save()
         {
             Directory.CreateDirectory(folder);
