@@ -322,6 +322,8 @@ public static class MainScene
             typeof(Gun)), 0.5f);
         go.tag = "Player";
         GameObject gun = Obj("Gun", go.transform, typeof(SpriteRenderer));
+        // Held at its side, off its centre, so a target on the robot still gives the gun a direction.
+        gun.transform.localPosition = new Vector3(0.3f, 0f, 0f);
         GameObject muzzle = Obj("GunSpawn", gun.transform);
         muzzle.transform.localPosition = new Vector3(0f, 0.5f, 0f);
 

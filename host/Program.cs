@@ -14,6 +14,7 @@ public static class GameHost
     // Taps in quick succession at one spot count up in tapCount, as on a phone (2 = a double tap).
     static int s_Frame, s_LastTapFrame = -100, s_TapCount;
     static Vector2 s_LastTapAt;
+    static string s_Scene;
 
     public static void Main(string[] args)
     {
@@ -48,6 +49,7 @@ public static class GameHost
     // Builds the scene in code, as Unity loads a scene file, then wakes it.
     public static void Load(string scene)
     {
+        s_Scene = scene;
         Player.Reset();
         PlayerPrefs.Reload();
         UnityEngine.Random.InitState(1);
@@ -120,6 +122,12 @@ public static class GameHost
                     Frames(1);
                     Input.SetKey(key, false);
                     Frames(1);
+                    return "";
+                case "tilt":
+                    Input.acceleration = new Vector3(F(w[1]), F(w[2]), F(w[3]));
+                    return "";
+                case "gyro":
+                    Input.gyro.rotationRateUnbiased = new Vector3(F(w[1]), F(w[2]), F(w[3]));
                     return "";
                 case "send":
                     return Send(w);
@@ -204,9 +212,14 @@ public static class GameHost
         return "";
     }
 
-    // send OBJECT METHOD [ARG]: GameObject.SendMessage, as a UI button wired in Unity's inspector calls it.
+    // send OBJECT METHOD [ARG]: GameObject.SendMessage, as a UI button wired in Unity's inspector calls it. Only the
+    // parts scene has such buttons; the main scene's all go through click.
     static string Send(string[] w)
     {
+        if (s_Scene != "parts")
+        {
+            return "error: send works in the parts scene only";
+        }
         GameObject go = GameObject.Find(w[1]);
         if (go == null)
         {

@@ -29,11 +29,13 @@ public class BootTests
     [Fact]
     public void BadCommandsPrintAnErrorAndTheRunGoesOn()
     {
-        Game.Load();
-        foreach (string bad in new[] { "bogus", "click Nope", "frames x", "key Nokey", "tap 1", "send Nope Do" })
+        Root root = Game.Load();
+        // send is the parts scene's: here it would reach what only a paid purchase may do.
+        foreach (string bad in new[] { "bogus", "click Nope", "frames x", "key Nokey", "tap 1", "send GameManager CheckNSetNoAdsButtonAchivement" })
         {
             Assert.StartsWith("error: ", Game.Do(bad));
         }
+        Assert.Equal(0, root.SavedDataManagerLink.GetINTData(root.SavedDataManagerLink.NoAdsAchivementNm));
         Assert.Equal("", Game.Do("frames 60"));
         Assert.StartsWith("state: pages 16 gamestate 0 ", GameHost.State());
         Assert.Equal(0, Player.exceptions);

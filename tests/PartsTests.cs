@@ -49,10 +49,8 @@ public class PartsTests
         Assert.Equal(80f, bike.m_fPowerB);
         Assert.False(bike.BackWheel.useMotor);
 
-        Input.acceleration = new Vector3(0.5f, 0f, 0f);
-        Game.Do("send Player MoveFloatWithAccelerometer");
+        Game.Do("tilt 0.5 0 0", "send Player MoveFloatWithAccelerometer");
         Assert.Equal(0.15f, bike.fjDriverHead.anchor.x, 4);
-        Input.acceleration = Vector3.zero;
 
         GameObject.Find("Chassis").transform.rotation = Quaternion.Euler(0f, 0f, 20f);
         Game.Do("frames 1");
@@ -76,13 +74,13 @@ public class PartsTests
         Rigidbody2D front = bike.FrontWheel.connectedBody;
         Game.Do("frames 1");
 
-        Input.acceleration = new Vector3(0.05f, 0f, 0f);
+        Game.Do("tilt 0.05 0 0");
         Vector2 before = front.velocity;
         bike.MoveWithAccelerometer(0.1f, false);
         Game.Do("frames 1");
         float still = (front.velocity - before).y;
 
-        Input.acceleration = new Vector3(0.5f, 0f, 0f);
+        Game.Do("tilt 0.5 0 0");
         before = front.velocity;
         bike.MoveWithAccelerometer(0.1f, false);
         Game.Do("frames 1");
@@ -94,7 +92,6 @@ public class PartsTests
         before = front.velocity;
         bike.MoveWithAccelerometer(0.1f, false);
         Game.Do("frames 1");
-        Input.acceleration = Vector3.zero;
         Assert.Equal(still, (front.velocity - before).y, tolerance: 0.05);
         Assert.Equal(0, Player.exceptions);
     }
@@ -262,9 +259,7 @@ public class PartsTests
         Assert.Equal(0.1f * 0.75f, GameObject.Find("GuiElementRatio").transform.localScale.x, tolerance: 1e-4);
 
         Assert.True(Input.gyro.enabled);
-        Input.gyro.rotationRateUnbiased = new Vector3(0f, -2f, 0f);
-        Game.Do("frames 10");
-        Input.gyro.rotationRateUnbiased = Vector3.zero;
+        Game.Do("gyro 0 -2 0", "frames 10");
         Assert.Equal(20f, Camera.main.transform.eulerAngles.y, 3);
 
         AudioSource mic = Part<AudioSource>("SoundFun");

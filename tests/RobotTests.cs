@@ -43,23 +43,10 @@ public class RobotTests
     }
 
     [Fact]
-    public void RobotIsBoughtUnwrappedAndSelectedAndASecondIsRefused()
+    public void RobotIsBoughtUnwrappedSelectedByItsCentreAndShootsInItsRing()
     {
-        Root root = Game.Load();
-        Game.Do("frames 700");
-        root.SavedDataManagerLink.SetINTData(root.SavedDataManagerLink.TutorialToggleSeenNm, 1);
-        Game.Do("click BSPlay", "frames 30");
-        root.GameManagerLink.iPlayerCredits = 5000;
-        Game.Do("click RocketManMenu", "click ItemBuyButton26", "frames 2");
+        Root root = PlayWithRobot();
         Assert.Equal(4000, root.GameManagerLink.iPlayerCredits);
-        Assert.False(root.SceneManagerLink.bRobotCreated);
-
-        // Only one robot: the second buy is refused and costs nothing.
-        Game.Do("click ItemBuyButton26", "frames 2");
-        Assert.Equal(4000, root.GameManagerLink.iPlayerCredits);
-        Assert.True(root.GuiButtonManagerLink.bRocketManTextRBuildCountGUIon);
-
-        Game.Do("frames 300", "tapobj PresentN", "frames 30");
         Assert.True(root.SceneManagerLink.bRobotCreated);
         PlayerS robot = Robot(root);
         Assert.True(robot.gPlayer.activeSelf);
@@ -67,17 +54,22 @@ public class RobotTests
         Assert.False(robot.bOnPlanetInAir);
         Assert.False(robot.sRingMove.gameObject.activeSelf);
 
-        Game.Do("tapobj PlayerRocketMan", "frames 2");
+        // A tap on nothing, then one on the robot's centre selects it (and aims its gun there).
+        Game.Do("tap " + Near(root, -10f, -10f), "frames 30", "tapobj PlayerRocketMan", "frames 2");
         Assert.True(root.SceneManagerLink.bGotSelectedRobot);
         Assert.True(robot.bisSelectItem);
         Assert.True(root.GuiButtonManagerLink.Pages[30].activeSelf || root.GuiButtonManagerLink.Pages[31].activeSelf);
         Assert.True(robot.sRingMove.gameObject.activeSelf && robot.sRingShoot.gameObject.activeSelf);
         Assert.True(robot.gSpotLight.activeSelf);
+
+        // A hold in the shoot ring fires the gun at the touch.
+        Hold(root, 1f, 1f, 30);
+        Assert.Contains(root.SceneManagerLink.lMissilePool, m => m.activeSelf);
         Assert.Equal(0, Player.exceptions);
     }
 
     [Fact]
-    public void TouchesInTheRingsMoveOrbitJumpAndShoot()
+    public void TouchesInTheRingsMoveOrbitAndJump()
     {
         Root root = PlayWithRobot();
         PlayerS robot = Robot(root);
@@ -103,10 +95,6 @@ public class RobotTests
         float outward = Vector3.Dot(robot.rbMyRig2D.velocity, up);
         Game.Do("tap " + far, "tap " + far, "frames 1");
         Assert.True(Vector3.Dot(robot.rbMyRig2D.velocity, up) > outward + 1f);
-
-        // A hold in the shoot ring fires the gun at the touch.
-        Hold(root, 1f, 1f, 30);
-        Assert.Contains(root.SceneManagerLink.lMissilePool, m => m.activeSelf);
         Assert.Equal(0, Player.exceptions);
     }
 

@@ -51,7 +51,7 @@ namespace UnityEngine
             s_Touches = new Touch[0];
             s_WasTouching = false;
             mousePosition = s_LastMouse = Vector3.zero;
-            acceleration = Vector3.zero;
+            acceleration = gyro.rotationRateUnbiased = Vector3.zero;
             s_Scroll = 0f;
         }
 
