@@ -12,14 +12,11 @@ namespace GooglePlayGames
     public class PlayGamesUserProfile
     {
         private string mDisplayName;
-        private string mPlayerId;
-        private string mAvatarUrl;
 
+        // Only the name is shown; the id and picture are not kept.
         protected PlayGamesUserProfile(string displayName, string playerId, string avatarUrl)
         {
             mDisplayName = displayName;
-            mPlayerId = playerId;
-            mAvatarUrl = avatarUrl;
         }
 
         internal string displayName

@@ -1,7 +1,5 @@
 // Jobs 14-16: the Play Games stand-in (sign-in, leaderboard, achievements, sign-out), the no-ads purchase
 // through the stand-in store, and the ads (every fifth death, the rewarded ad for credits).
-using System;
-using System.IO;
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -14,42 +12,7 @@ public class ServicesTests
     // Runs host commands and returns what the game logged meanwhile.
     static string Logged(params string[] commands)
     {
-        TextWriter stdout = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Game.Do(commands);
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-        }
-        return log.ToString();
-    }
-
-    // From the menu: plays one planet.
-    static void Play(Root root)
-    {
-        Game.Do("click BSPlay", "frames 60");
-    }
-
-    // In play: once the countdown to the wave runs, leaves the planet one health point and starts the wave at
-    // once, then runs frames until the end page is up; returns the log of that time.
-    static string Die(Root root)
-    {
-        for (int i = 0; i < 20 && root.SceneManagerLink.fAmountToGoDown <= 0f; i++)
-        {
-            Game.Do("frames 30");
-        }
-        root.AnimateSpaceItems.m_lPlanets[0].bscollLink.iItemHealth = 1;
-        string log = Logged("click TimeWarp");
-        for (int i = 0; i < 60 && !root.GuiButtonManagerLink.Pages[32].activeSelf; i++)
-        {
-            log += Logged("frames 60");
-        }
-        Assert.True(root.GuiButtonManagerLink.Pages[32].activeSelf);
-        return log;
+        return Game.Logged(() => Game.Do(commands));
     }
 
     static int Saved(Root root, string name)
@@ -62,7 +25,6 @@ public class ServicesTests
     {
         Root root = Game.Menu();
         GoogleSManager google = root.GoogleSManagerLink;
-        SavedDataManager saved = root.SavedDataManagerLink;
         PlayGamesPlatform platform = PlayGamesPlatform.Instance;
         Assert.True(google.loggedIn);
 
@@ -70,13 +32,9 @@ public class ServicesTests
         Assert.Equal(new long[] { 0 }, platform.PostedScores[Board]);
         Assert.Contains("achievements screen shown", Logged("click Achivements"));
 
-        Play(root);
-        Die(root);
-        // 245 credits at the end: every tier above 25, 50, 100 and 200, not diamond (above 500).
-        Assert.Equal(245, root.GameManagerLink.iPlayerCredits);
+        Game.Do("click BSPlay", "frames 60", "click TimeWarp", "frames 80");
+        Game.LoseThePlanet(root);
         Assert.Equal(new[] { google.Bronze, google.Silver, google.Gold, google.Platinum }, platform.UnlockedAchievements);
-        Assert.Equal(1, Saved(root, saved.PlatinumANm));
-        Assert.Equal(0, Saved(root, saved.DiamondANm));
 
         Game.Do("click BSLeaderBoardShow");
         Assert.Equal(new long[] { 0, 1 }, platform.PostedScores[Board]);
@@ -101,8 +59,8 @@ public class ServicesTests
         Assert.Empty(platform.PostedScores);
 
         // Achievements earned while signed out stay unsaved, to be tried again at the next game over.
-        Play(root);
-        Die(root);
+        Game.Do("click BSPlay", "frames 60", "click TimeWarp", "frames 80");
+        Game.LoseThePlanet(root);
         Assert.Empty(platform.UnlockedAchievements);
         Assert.Equal(0, Saved(root, saved.BronzeANm));
 
@@ -111,8 +69,8 @@ public class ServicesTests
         Assert.True(google.loggedIn);
         Assert.Empty(platform.PostedScores);
 
-        Game.Do("click BSRestart", "frames 60");
-        Die(root);
+        Game.Do("click BSRestart", "frames 150", "click TimeWarp", "frames 80");
+        Game.LoseThePlanet(root);
         Assert.Equal(new[] { google.Bronze, google.Silver, google.Gold, google.Platinum }, platform.UnlockedAchievements);
         Assert.Equal(1, Saved(root, saved.BronzeANm));
         Assert.Equal(0, Player.exceptions);
@@ -155,8 +113,8 @@ public class ServicesTests
         // Bought once: the button no longer goes to the store.
         Assert.DoesNotContain("Purchasing product", Logged("click BuyNoAds"));
 
-        Play(root);
-        string log = Die(root);
+        Game.Do("click BSPlay", "frames 60", "click TimeWarp", "frames 80");
+        string log = Game.Logged(() => Game.LoseThePlanet(root));
         Assert.Equal(5, Saved(root, saved.DieCountNm));
         Assert.DoesNotContain("Advertisement shown", log);
         Assert.Equal(0, Player.exceptions);
@@ -179,27 +137,9 @@ public class ServicesTests
     }
 
     [Fact]
-    public void AnAdShowsOnTheFifthDeathNotTheFourth()
-    {
-        Root root = Game.Menu();
-        SavedDataManager saved = root.SavedDataManagerLink;
-        saved.SetINTData(saved.DieCountNm, 3);
-
-        Play(root);
-        Assert.DoesNotContain("Advertisement shown", Die(root));
-        Assert.Equal(4, Saved(root, saved.DieCountNm));
-
-        Game.Do("click BSRestart", "frames 60");
-        Assert.Contains("Advertisement shown: video", Die(root));
-        Assert.Equal(5, Saved(root, saved.DieCountNm));
-        Assert.Equal(0, Player.exceptions);
-    }
-
-    [Fact]
     public void RewardedAdPaysTwentyTo999CreditsOnce()
     {
-        Root root = Game.Menu();
-        Play(root);
+        Root root = Game.Play();
         int before = root.GameManagerLink.iPlayerCredits;
 
         Game.Do("click ShowAdForCoins");

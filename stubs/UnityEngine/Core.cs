@@ -447,11 +447,6 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool Has(object target, string name)
-        {
-            return Find(target.GetType(), name).Length > 0;
-        }
-
         // Returns true when the target has the method. A coroutine method is started as a coroutine.
         internal static bool Call(Component target, string name, object arg)
         {

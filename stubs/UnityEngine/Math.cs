@@ -50,12 +50,8 @@ namespace UnityEngine
         public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 
-        public static bool operator ==(Vector2 a, Vector2 b)
-        {
-            float dx = a.x - b.x;
-            float dy = a.y - b.y;
-            return dx * dx + dy * dy < 9.99999944e-11f;
-        }
+        // Equal when less than 1e-5 apart.
+        public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).magnitude < 1e-5f; }
 
         public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 
@@ -136,16 +132,16 @@ namespace UnityEngine
             return (a - b).magnitude;
         }
 
-        // Unsigned angle in degrees, 0..180.
+        // Unsigned angle in degrees, 0..180; 0 when either is (nearly) zero.
         public static float Angle(Vector3 from, Vector3 to)
         {
-            float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-            if (denominator < 1e-15f)
+            Vector3 a = from.normalized;
+            Vector3 b = to.normalized;
+            if (a == zero || b == zero)
             {
                 return 0f;
             }
-            float dot = Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f);
-            return (float)Math.Acos(dot) * Mathf.Rad2Deg;
+            return (float)Math.Acos(Mathf.Clamp(Dot(a, b), -1f, 1f)) * Mathf.Rad2Deg;
         }
 
         public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
@@ -163,25 +159,19 @@ namespace UnityEngine
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         }
 
+        // A step of at most maxDistanceDelta toward target, landing on it when it is that near.
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
         {
-            Vector3 diff = target - current;
-            float sqrDist = diff.sqrMagnitude;
-            if (sqrDist == 0f || (maxDistanceDelta >= 0f && sqrDist <= maxDistanceDelta * maxDistanceDelta))
-            {
-                return target;
-            }
-            return current + diff / (float)Math.Sqrt(sqrDist) * maxDistanceDelta;
+            Vector3 way = target - current;
+            float left = way.magnitude;
+            return left <= maxDistanceDelta ? target : current + way * (maxDistanceDelta / left);
         }
 
+        // The part of vector along onNormal; zero for a zero normal.
         public static Vector3 Project(Vector3 vector, Vector3 onNormal)
         {
-            float sqrMag = Dot(onNormal, onNormal);
-            if (sqrMag < Mathf.Epsilon)
-            {
-                return zero;
-            }
-            return onNormal * (Dot(vector, onNormal) / sqrMag);
+            Vector3 along = onNormal.normalized;
+            return along * Dot(vector, along);
         }
 
         // Component-wise product.
@@ -197,7 +187,8 @@ namespace UnityEngine
         public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
-        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 9.99999944e-11f; }
+        // Equal when less than 1e-5 apart.
+        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 
         public override bool Equals(object other)
@@ -228,19 +219,18 @@ namespace UnityEngine
             this.w = w;
         }
 
+        // As Vector3.MoveTowards, over the four components (a colour's channels).
         public static Vector4 MoveTowards(Vector4 current, Vector4 target, float maxDistanceDelta)
         {
-            float dx = target.x - current.x;
-            float dy = target.y - current.y;
-            float dz = target.z - current.z;
-            float dw = target.w - current.w;
-            float sqrDist = dx * dx + dy * dy + dz * dz + dw * dw;
-            if (sqrDist == 0f || (maxDistanceDelta >= 0f && sqrDist <= maxDistanceDelta * maxDistanceDelta))
+            Vector4 way = new Vector4(target.x - current.x, target.y - current.y, target.z - current.z, target.w - current.w);
+            float left = (float)Math.Sqrt(way.x * way.x + way.y * way.y + way.z * way.z + way.w * way.w);
+            if (left <= maxDistanceDelta)
             {
                 return target;
             }
-            float s = maxDistanceDelta / (float)Math.Sqrt(sqrDist);
-            return new Vector4(current.x + dx * s, current.y + dy * s, current.z + dz * s, current.w + dw * s);
+            float part = maxDistanceDelta / left;
+            return new Vector4(current.x + way.x * part, current.y + way.y * part, current.z + way.z * part,
+                current.w + way.w * part);
         }
 
         public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
@@ -404,13 +394,6 @@ namespace UnityEngine
             return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
         }
 
-        // Angle in degrees between two rotations.
-        private static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return dot > 0.999999f ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
-        }
-
         public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
         {
             return SlerpUnclamped(a, b, Mathf.Clamp01(t));
@@ -442,14 +425,12 @@ namespace UnityEngine
                 a.w * wa + b.w * wb));
         }
 
+        // Turns from toward to by at most maxDegreesDelta degrees, landing on to when it is that near.
         public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
         {
-            float angle = Angle(from, to);
-            if (angle == 0f)
-            {
-                return to;
-            }
-            return SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
+            // The dot of two unit rotations is the cosine of half the turn between them.
+            float turn = 2f * (float)Math.Acos(Math.Min(Math.Abs(Dot(from, to)), 1f)) * Mathf.Rad2Deg;
+            return turn <= maxDegreesDelta ? to : SlerpUnclamped(from, to, maxDegreesDelta / turn);
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -530,26 +511,27 @@ namespace UnityEngine
             return a + (b - a) * Clamp01(t);
         }
 
-        // Lerp the short way round, for angles in degrees.
+        // Lerp for angles in degrees, turning the short way round.
         public static float LerpAngle(float a, float b, float t)
         {
-            float delta = Repeat(b - a, 360f);
-            if (delta > 180f)
+            float turn = (b - a) % 360f;
+            if (turn > 180f)
             {
-                delta -= 360f;
+                turn -= 360f;
             }
-            return a + delta * Clamp01(t);
+            else if (turn < -180f)
+            {
+                turn += 360f;
+            }
+            return a + turn * Clamp01(t);
         }
 
-        private static float Repeat(float t, float length)
-        {
-            return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
-        }
-
+        // Rises from 0 to length as t grows, falls back to 0, and so on.
         public static float PingPong(float t, float length)
         {
-            t = Repeat(t, length * 2f);
-            return length - Math.Abs(t - length);
+            float cycle = length * 2f;
+            float at = t - (float)Math.Floor(t / cycle) * cycle;
+            return at <= length ? at : cycle - at;
         }
     }
 
@@ -584,14 +566,11 @@ namespace UnityEngine
             return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
         }
 
-        // Equal when the four channels are nearly equal, as for Vector4.
+        // Equal when no channel differs by 1e-5 or more.
         public static bool operator ==(Color x, Color y)
         {
-            float dr = x.r - y.r;
-            float dg = x.g - y.g;
-            float db = x.b - y.b;
-            float da = x.a - y.a;
-            return dr * dr + dg * dg + db * db + da * da < 9.99999944e-11f;
+            return Math.Abs(x.r - y.r) < 1e-5f && Math.Abs(x.g - y.g) < 1e-5f && Math.Abs(x.b - y.b) < 1e-5f
+                && Math.Abs(x.a - y.a) < 1e-5f;
         }
 
         public static bool operator !=(Color x, Color y) { return !(x == y); }
@@ -678,7 +657,6 @@ namespace UnityEngine
         public int value
         {
             get { return mask; }
-            set { mask = value; }
         }
 
         public static implicit operator LayerMask(int intVal)
