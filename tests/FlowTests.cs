@@ -125,7 +125,7 @@ public class FlowTests
     {
         Root root = Game.Play();
         SceneManager sm = root.SceneManagerLink;
-        Game.Do("frames 60", "click TimeWarp", "frames 80");
+        Game.StartTheWave(root);
         Assert.Contains("credits 245 wave 1 ", GameHost.State());
         Assert.NotNull(GameObject.Find("BlackHole"));
 
@@ -155,7 +155,7 @@ public class FlowTests
         Root root = Game.Play();
         SavedDataManager saved = root.SavedDataManagerLink;
         GuiButtonManager gui = root.GuiButtonManagerLink;
-        Game.Do("frames 60", "click TimeWarp", "frames 80");
+        Game.StartTheWave(root);
         Game.LoseThePlanet(root);
         Game.Do("frames 60");
         Assert.Contains("pages 32 gamestate 1 credits 245 wave 1 planets  robot no paused no score 1 diecount 1 ", GameHost.State());
@@ -181,7 +181,7 @@ public class FlowTests
         SavedDataManager saved = root.SavedDataManagerLink;
         saved.SetINTData(saved.ScoreNm, 70);
         saved.SetINTData(saved.DieCountNm, 4);
-        Game.Do("frames 60", "click TimeWarp", "frames 80");
+        Game.StartTheWave(root);
         // As if at wave 50, with exactly 25 credits (bronze needs more).
         root.SceneManagerLink.iWaveCount = 50;
         root.GameManagerLink.iPlayerCredits = 25;

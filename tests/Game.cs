@@ -48,6 +48,16 @@ public static class Game
         return root;
     }
 
+    // In play: waits for the countdown to the next wave, then starts it at once with TimeWarp.
+    public static void StartTheWave(Root root)
+    {
+        for (int i = 0; i < 20 && root.SceneManagerLink.fAmountToGoDown <= 0f; i++)
+        {
+            Do("frames 30");
+        }
+        Assert.Equal("", Do("click TimeWarp", "frames 80"));
+    }
+
     // In a wave: leaves the planet one health point and runs until the next hit ends the game with the end page.
     public static void LoseThePlanet(Root root)
     {

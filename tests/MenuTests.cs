@@ -1,7 +1,6 @@
 // Menus and buttons from the host: the shop and buying, pause and exit, settings and sound, high score reset.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -236,18 +235,8 @@ public class MenuTests
         Assert.All(gui.BSMuteThemeBtns, b => Assert.Equal(0, b.GetComponent<AddGuiButton>().GetSetState()));
         Assert.All(gui.BSMuteSFXBtns, b => Assert.Equal(0, b.GetComponent<AddGuiButton>().GetSetState()));
 
-        TextWriter stdout = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Game.Do("click Rate", "frames 1");
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-        }
-        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", log.ToString());
+        string log = Game.Logged(() => Game.Do("click Rate", "frames 1"));
+        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=", log);
 
         Game.Do("click BSSettings", "frames 1");
         Assert.False(On(root, 40));

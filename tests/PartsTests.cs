@@ -1,6 +1,5 @@
 // Jobs 19-25: the bike level's parts, the effects and the samples in the host's `parts` scene.
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -302,19 +301,8 @@ public class PartsTests
     [Fact]
     public void SamplesLogWhatTheirCodeSays()
     {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Game.Load("parts");
-            Game.Do("frames 1");
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        string[] lines = log.ToString().Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+        string log = Game.Logged(() => { Game.Load("parts"); Game.Do("frames 1"); });
+        string[] lines = log.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
         Assert.Contains("myFunc.DoSomthing", lines);
         string[] expected =
         {

@@ -32,7 +32,8 @@ public class ServicesTests
         Assert.Equal(new long[] { 0 }, platform.PostedScores[Board]);
         Assert.Contains("achievements screen shown", Logged("click Achivements"));
 
-        Game.Do("click BSPlay", "frames 60", "click TimeWarp", "frames 80");
+        Game.Do("click BSPlay", "frames 1");
+        Game.StartTheWave(root);
         Game.LoseThePlanet(root);
         Assert.Equal(new[] { google.Bronze, google.Silver, google.Gold, google.Platinum }, platform.UnlockedAchievements);
 
@@ -59,7 +60,8 @@ public class ServicesTests
         Assert.Empty(platform.PostedScores);
 
         // Achievements earned while signed out stay unsaved, to be tried again at the next game over.
-        Game.Do("click BSPlay", "frames 60", "click TimeWarp", "frames 80");
+        Game.Do("click BSPlay", "frames 1");
+        Game.StartTheWave(root);
         Game.LoseThePlanet(root);
         Assert.Empty(platform.UnlockedAchievements);
         Assert.Equal(0, Saved(root, saved.BronzeANm));
@@ -69,7 +71,8 @@ public class ServicesTests
         Assert.True(google.loggedIn);
         Assert.Empty(platform.PostedScores);
 
-        Game.Do("click BSRestart", "frames 150", "click TimeWarp", "frames 80");
+        Game.Do("click BSRestart", "frames 1");
+        Game.StartTheWave(root);
         Game.LoseThePlanet(root);
         Assert.Equal(new[] { google.Bronze, google.Silver, google.Gold, google.Platinum }, platform.UnlockedAchievements);
         Assert.Equal(1, Saved(root, saved.BronzeANm));
@@ -113,7 +116,8 @@ public class ServicesTests
         // Bought once: the button no longer goes to the store.
         Assert.DoesNotContain("Purchasing product", Logged("click BuyNoAds"));
 
-        Game.Do("click BSPlay", "frames 60", "click TimeWarp", "frames 80");
+        Game.Do("click BSPlay", "frames 1");
+        Game.StartTheWave(root);
         string log = Game.Logged(() => Game.LoseThePlanet(root));
         Assert.Equal(5, Saved(root, saved.DieCountNm));
         Assert.DoesNotContain("Advertisement shown", log);
