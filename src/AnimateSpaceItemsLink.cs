@@ -606,7 +606,7 @@ public class AnimateSpaceItemsLink : MonoBehaviour {
                if (go.fDistance < 25f) { m_fMoveSpeed = go.mfMatrixSpeed; }
                go.tMyTran.position = Vector3.MoveTowards(go.tMyTran.position, go.vEndPos, m_fMoveSpeed * Time.deltaTime);
            } else { go.tMyTran.position = go.vEndPos; go.fDistance = 100; break; }
-       }
+       } else { break; }
        yield return new WaitForSeconds(0.01f);
        }
     }

@@ -141,7 +141,6 @@ public class AnimatedObject : MonoBehaviour
 		sMyTag = tag;
 		tMyTran = transform;
 		gMyGameObj = gameObject;
-		sStartLayerNm = LayerMask.LayerToName( gMyGameObj.layer );
 		rMyRig2D = gameObject.GetComponent<Rigidbody2D>();
         if(rMyRig2D)
         {
@@ -167,6 +166,8 @@ public class AnimatedObject : MonoBehaviour
 
             
         }
+		// Saved after a planet's move to Ground, so the pool's reset keeps it there.
+		sStartLayerNm = LayerMask.LayerToName( gMyGameObj.layer );
 
 		vStartScale = tMyTran.localScale;
 		vStartPos = tMyTran.position;
@@ -195,7 +196,7 @@ public class AnimatedObject : MonoBehaviour
 				{
 					// Waypoints and the pivot are moved to the scene root so they stay fixed in
 					// the world instead of travelling with this object.
-					Waypoints[i].transform.parent = tMyTran.root;
+					Waypoints[i].transform.parent = null;
 				}
 			}
 
@@ -205,7 +206,7 @@ public class AnimatedObject : MonoBehaviour
 				if( tTran.name == "Pivot" )
 				{
 					Pivot = tTran;
-					Pivot.parent = tMyTran.root;
+					Pivot.parent = null;
 				}
 			}
 		}

@@ -30,7 +30,7 @@ public class AutoScaleGUI : MonoBehaviour {
                thisGuiText = GetComponent(typeof(GUIText)) as GUIText;
                if (thisGuiText) { widthX = 1; hieghtY = 1; }
                thisGuiTexture = GetComponent(typeof(GUITexture)) as GUITexture;
-               if (thisGuiTexture) {
+               if (thisGuiTexture && thisGuiTexture.texture) {
                    widthX = thisGuiTexture.texture.width;
                    hieghtY = thisGuiTexture.texture.height;
 

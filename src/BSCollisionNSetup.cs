@@ -1226,11 +1226,11 @@ public class BSCollisionNSetup : MonoBehaviour
 
             if (bHasGravityRingAttatched)
             {
-                MyF.UpdateLineRendererFunc(lrGravityRing, 60f, MyF.iLineSegmentNum);
+                MyF.UpdateLineRendererFunc(lrGravityRing, ThisAnimatedObjectLink.fGravityDistance, MyF.iLineSegmentNum);
             }
             if (bHasAtmosphereRingAttatched)
             {
-                MyF.UpdateLineRendererFunc(lrAtmosphereRing, 13f, MyF.iLineSegmentNum);
+                MyF.UpdateLineRendererFunc(lrAtmosphereRing, ThisAnimatedObjectLink.fAtmosphereDistance, MyF.iLineSegmentNum);
             }
 
             SetSpriteColorOnHealth();
@@ -2056,16 +2056,18 @@ public class BSCollisionNSetup : MonoBehaviour
         if (!bisWalkingAroundPlanet)
         {
             bisWalkingAroundPlanet = !bisWalkingAroundPlanet;
-            // Starts a self-restarting coroutine that flips direction every 50 to 75 seconds. It
-            // is stopped only by StopAllCoroutines, not by turning walking off.
-            StartCoroutine(ChangeDirectionRandomly(Random.Range(50, 75)));
+            // Starts a self-restarting coroutine that flips direction every 50 to 75 seconds.
+            // Turning walking off stops it.
+            coChangeDirection = StartCoroutine(ChangeDirectionRandomly(Random.Range(50, 75)));
         }
         else
         {
             ThisAnimatedObjectLink.rMyRig2D.velocity = Vector2.zero; //to make stop
             bisWalkingAroundPlanet = !bisWalkingAroundPlanet;
+            StopCoroutine(coChangeDirection);
         }
     }
+    Coroutine coChangeDirection;
 
     const float fBodyRotationSpeed = 5f;
     Vector3 dir;
@@ -2138,8 +2140,8 @@ public class BSCollisionNSetup : MonoBehaviour
     {
         ChangeWalkingDirection();
         yield return new WaitForSeconds(timegap);
-        // Each run starts the next before ending. The final yield does not stop the chain.
-        StartCoroutine(ChangeDirectionRandomly(Random.Range(50, 75)));
+        // Each run starts the next before ending and hands it on, so the toggle stops the newest.
+        coChangeDirection = StartCoroutine(ChangeDirectionRandomly(Random.Range(50, 75)));
 
         if (!bisWalkingAroundPlanet)
         { yield return null; }
@@ -2753,14 +2755,18 @@ public class BSCollisionNSetup : MonoBehaviour
             {
                 bGotTarget = !bGotTarget;
             }
-            // The robot flag is only set here, never cleared on this path. A later switch to a
-            // non-robot target keeps it until a reset.
+            // The robot flag follows the target chosen now, so a switch from the robot to a unit
+            // clears it.
             if (sTargetSave == null)
             {
                 if (!bGotRobotTarget)
                 {
                     bGotRobotTarget = !bGotRobotTarget;
                 }
+            }
+            else if (bGotRobotTarget)
+            {
+                bGotRobotTarget = !bGotRobotTarget;
             }
             sTheShootAtTarget = sTargetSave;
             tTheShootAtTarget = tTargetSave;
@@ -3935,8 +3941,29 @@ public class BSCollisionNSetup : MonoBehaviour
                             {
                                 bisDamagedSpriteShowing = !bisDamagedSpriteShowing;
                                 // Stops every coroutine, including timed death, then restarts the
-                                // ship loops with damaged frames.
+                                // ship loops with damaged frames. A gun cooldown or recoil cut short
+                                // here is ended by hand, so the guns fire again.
                                 StopAllCoroutines();
+                                bIsShooting = false;
+                                bIsShooting2 = false;
+                                bIsShooting3 = false;
+                                if (bHasGun1Attatched)
+                                {
+                                    tGun1.localPosition = tGun1LocalStartPos;
+                                }
+                                if (bHasGun2Attatched)
+                                {
+                                    tGun2.localPosition = tGun2LocalStartPos;
+                                }
+                                if (bHasGun3Attatched)
+                                {
+                                    tGun3.localPosition = tGun3LocalStartPos;
+                                }
+                                TurnOffBeems();
+                                if (bHasLightAttatched)
+                                {
+                                    gSpotLight.SetActive(false);
+                                }
                                 StartCoroutine(LoopSpriteArrayinfinity(RootLink.SceneManagerLink.saFlyingEnemyDMG, 0.5f));
                                 StartCoroutine(DropEnemiesOverTime(1));
                                 StartCoroutine(JumpCloserToPlanetOverTime());
@@ -4919,19 +4946,17 @@ public class BSCollisionNSetup : MonoBehaviour
                         mypro.setSprite(RootLink.SceneManagerLink.sRockAsteroid);
                         mypro.pscMySmoke.color = (MyF.gGreenSmokeGradient);
                     }
-                    // These conditions overlap for types 1 and 2, so the last match wins and they
-                    // end up diamond coloured.
-                    if (iAsteroidType == 6 || iAsteroidType == 1 || iAsteroidType == 2)
+                    if (iAsteroidType == 6 || iAsteroidType == 7 || iAsteroidType == 8)
                     {
                         mypro.setSprite(RootLink.SceneManagerLink.sIceAsteroid);
                         mypro.pscMySmoke.color = (MyF.gWhiteSmokeGradient);
                     }
-                    if (iAsteroidType == 3 || iAsteroidType == 1 || iAsteroidType == 2)
+                    if (iAsteroidType == 3 || iAsteroidType == 4 || iAsteroidType == 5)
                     {
                         mypro.setSprite(RootLink.SceneManagerLink.sFireAsteroid);
                         mypro.pscMySmoke.color = (MyF.gRedSmokeGradient);
                     }
-                    if (iAsteroidType == 9 || iAsteroidType == 1 || iAsteroidType == 2)
+                    if (iAsteroidType == 9 || iAsteroidType == 10 || iAsteroidType == 11)
                     {
                         mypro.setSprite(RootLink.SceneManagerLink.sDiamondAsteroid);
                         mypro.pscMySmoke.color = (MyF.gBlueSmokeGradient);

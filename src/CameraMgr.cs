@@ -171,6 +171,7 @@ public class CameraMgr : MonoBehaviour {
         gCamera = cMyCam.gameObject;
         tCamTransform = gCamera.transform;
         vSetTargetPosVariable = tCamTransform.position;
+        fSetTargetOrthoZoomVariable = cMyCam.orthographicSize;
         
         sTheSkyBox = gCamera.GetComponent<Skybox>();
         if (sTheSkyBox)
@@ -593,11 +594,9 @@ public class CameraMgr : MonoBehaviour {
             }
         }
 
-		// Scales MyF.gModableGameObject, not the popup just made; that object has to be set
-		// elsewhere.
-		vMod = MyF.gModableGameObject.transform.localScale;
+		vMod = MyF.m_gModableGUITexture.transform.localScale;
 		vMod.y = size;
-		MyF.gModableGameObject.transform.localScale = vMod;
+		MyF.m_gModableGUITexture.transform.localScale = vMod;
     }
     #endregion
 
@@ -905,13 +904,13 @@ public class CameraMgr : MonoBehaviour {
         gHitObj = null;
        
         rRay = cMyCam.ScreenPointToRay(RootLink.InputControlMgrLink.vMousePos);
-        // 500 is the ray length in world units. Only an object named exactly "Cube" is kept.
+        // 500 is the ray length in world units. Only a movable object (MyF.isMoveObjNm) is kept.
         if (Physics.Raycast(rRay, out rhHit, 500))
         {
             // triangleIndex is -1 unless the collider hit is a MeshCollider.
             iTriangleNo = rhHit.triangleIndex;
             gHitObj = rhHit.collider.gameObject;
-            if (gHitObj.name != "Cube")
+            if (!MyF.isMoveObjNm(gHitObj.name))
             {
                 gHitObj = null;
             }

@@ -87,8 +87,9 @@ public class CubeDesign : MonoBehaviour {
 		}
 
 		// If every cube was removed, a new origin cube is spawned and the list refreshed so the
-		// editor never runs with nothing to build on.
-		if(objs.Length < 1)
+		// editor never runs with nothing to build on. A cube removed since the last query counts
+		// as gone.
+		if(System.Array.TrueForAll(objs, o => !o))
 		{
 			m_gCubeMod = Instantiate(m_gCube, Vector3.zero, MyF.m_qIdentity) as GameObject;
 			m_gCubeMod.name = "Cube";
@@ -159,9 +160,7 @@ public class CubeDesign : MonoBehaviour {
 					{
 						RootLink.CameraMgrLink.gHitObj
 					};
-					// addAction takes scale before position, but position is passed first here, so
-					// the stored scale holds the position and the stored pos holds the scale.
-					addAction("Remove", RootLink.CameraMgrLink.gHitObj.transform.position, RootLink.CameraMgrLink.gHitObj.transform.localScale, gArray, RootLink.CameraMgrLink.gHitObj.GetComponent<Renderer>().material.color);
+					addAction("Remove", RootLink.CameraMgrLink.gHitObj.transform.localScale, RootLink.CameraMgrLink.gHitObj.transform.position, gArray, RootLink.CameraMgrLink.gHitObj.GetComponent<Renderer>().material.color);
 					Destroy(RootLink.CameraMgrLink.gHitObj);
 				}
 			}
@@ -207,15 +206,15 @@ public class CubeDesign : MonoBehaviour {
 				m_gTempCube.transform.localScale = RootLink.CameraMgrLink.gHitObj.transform.localScale;
 				m_gTempCube.transform.localScale = AddToScaleCubed(m_gTempCube.transform.localScale, m_fExtra);
 				CreateDelTempObject();
-				// GetMouseButton is true every held frame, so holding the button records one
-				// "Paint" action per frame.
-				if(Input.GetMouseButton(0))
+				// GetMouseButton is true every held frame, so a held stroke paints each cube it
+				// crosses; a cube already in the colour records no further "Paint" action.
+				if(Input.GetMouseButton(0) && RootLink.CameraMgrLink.gHitObj.GetComponent<Renderer>().material.color != tempColor)
 				{
 					GameObject[] gArray = new GameObject[]
 					{
 						RootLink.CameraMgrLink.gHitObj
 					};
-					addAction("Paint", RootLink.CameraMgrLink.gHitObj.transform.position, RootLink.CameraMgrLink.gHitObj.transform.localScale, gArray, RootLink.CameraMgrLink.gHitObj.GetComponent<Renderer>().material.color);
+					addAction("Paint", RootLink.CameraMgrLink.gHitObj.transform.localScale, RootLink.CameraMgrLink.gHitObj.transform.position, gArray, RootLink.CameraMgrLink.gHitObj.GetComponent<Renderer>().material.color);
 					RootLink.CameraMgrLink.gHitObj.GetComponent<Renderer>().material.color = tempColor;
 				}
 			}
@@ -600,7 +599,7 @@ public class CubeDesign : MonoBehaviour {
 			
 			if(isRedo)
 			{
-				if(pivot < lActions.Count)
+				if(pivot + 1 < lActions.Count)
 				{
 					checkRedo();
 				}
@@ -609,15 +608,19 @@ public class CubeDesign : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// Redoes the entry after the pivot, the last one undone.
+	/// </summary>
 	void checkRedo()
 	{
-		switch(lActions[pivot].name)
+		switch(lActions[pivot + 1].name)
 		{
 			// "Add" and "Divide" entries leave the pivot unchanged, so a step on one of them stops
 			// undo or redo there.
 			case "Add":
 				break;
 			case "Remove":
+				Destroy(lActions[pivot + 1].gArray[0]);
 				pivot++;
 				break;
 			case "Divide":
@@ -625,9 +628,9 @@ public class CubeDesign : MonoBehaviour {
 			case "Paint":
 				// Paint stores the other colour by swapping, so the same entry serves both undo
 				// and redo.
-				Color tempColor = lActions[pivot].gArray[0].GetComponent<Renderer>().material.color;
-				lActions[pivot].gArray[0].GetComponent<Renderer>().material.color = lActions[pivot].color;
-				lActions[pivot].color = tempColor;	
+				Color tempColor = lActions[pivot + 1].gArray[0].GetComponent<Renderer>().material.color;
+				lActions[pivot + 1].gArray[0].GetComponent<Renderer>().material.color = lActions[pivot + 1].color;
+				lActions[pivot + 1].color = tempColor;	
 				pivot++;
 				break;
 			default:
@@ -642,11 +645,21 @@ public class CubeDesign : MonoBehaviour {
 			case "Add":
 				break;
 			case "Remove":
-				// Rebuilds the removed cube from the stored scale and position; the stored object
-				// itself was destroyed and cannot be reused.
+				// Rebuilds the removed cube from the stored scale, position and colour; the stored
+				// object itself was destroyed and cannot be reused, so every entry that names it
+				// names the new cube from now on.
 				m_gCube.transform.localScale = lActions[pivot].scale;
 				m_gCubeMod = Instantiate(m_gCube, lActions[pivot].pos, MyF.m_qIdentity) as GameObject;
 				m_gCubeMod.name = "Cube";
+				m_gCubeMod.GetComponent<Renderer>().material.color = lActions[pivot].color;
+				GameObject gRemoved = lActions[pivot].gArray[0];
+				foreach(cAction c in lActions)
+				{
+					if(ReferenceEquals(c.gArray[0], gRemoved))
+					{
+						c.gArray[0] = m_gCubeMod;
+					}
+				}
 				pivot--;
 				break;
 			case "Divide":

@@ -1602,10 +1602,10 @@ public class GuiButtonManager : MonoBehaviour
         }
         //make all turned off GUIs false so coroutines prper - as WaitandChangeGUITexture mightbe active on open page
         ResetAllGUIs();
-        //turn off pages not animating stuff case 1
+        //turn off pages not animating stuff case 1 - an animated close leaves them on for their items to move back
         for (int i = 0; i < gPages.Length; i++)
         {
-            if (gPages[i] != null && gPages[i].activeSelf)
+            if (bInstantDeath && gPages[i] != null && gPages[i].activeSelf)
             {
                 gPages[i].SetActive(!gPages[i].activeSelf);
             }
@@ -2073,9 +2073,9 @@ public class GuiButtonManager : MonoBehaviour
             int minute = Mathf.FloorToInt(fAmountToGoDown / 60);
             int second = Mathf.FloorToInt(fAmountToGoDown - minute * 60);
             sDisplay = minute.ToString() + ":" + second.ToString();
-            if (minute <= 0 && second <= 0)// this is to set how long the user has to wait until progressing
+            if (minute > 0 || second > 0)// this is to set how long the user has to wait until progressing
             {
-                yield return new WaitForSeconds(1f);
+                yield return null;
             }
             else
             {
@@ -2734,7 +2734,7 @@ public class GuiButtonManager : MonoBehaviour
                         //centers camera on item selected
                         RootLink.CameraMgrLink.SetCameraPos(RootLink.SceneManagerLink.sSelectedRoBot.tMyTran.position);
                     }
-                    else//a case where a robot method is called when a robot hasnt been created, if no robot created amd list is equal tp 0 then zero is called
+                    else if (RootLink.SceneManagerLink.lFriendPool.Count > 0)//a case where a robot method is called when a robot hasnt been created, if no robot created amd list is equal tp 0 then zero is called
                     {
                         iTheIndexOfR = 0;
                         //preset iTheIndexOfR to call 0 index baded items

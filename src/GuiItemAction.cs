@@ -55,7 +55,7 @@ public class GuiItemAction : MonoBehaviour {
 		if (Time.timeScale == 0 && !isGamePaused) {
 			isGamePaused = !isGamePaused;
 			Reset ();
-		} else if (isGamePaused) {
+		} else if (isGamePaused && Time.timeScale != 0) {
 			isGamePaused = !isGamePaused;
 		}
 		
@@ -118,7 +118,8 @@ public class GuiItemAction : MonoBehaviour {
 		bool inloop = true;
 		m_fDistance = 10f;
 		while (true) {
-			if (m_fDistance > 0.1f) {
+			// A shake leg is shorter than 0.1, so it stops within a tenth of the shake's size.
+			if (m_fDistance > (fSpeed == ShakeSpeed ? sizeShake * 0.1f : 0.1f)) {
 				m_fDistance = Vector3.Distance (endPosition, m_tMyTran.position);
 				m_tMyTran.position = Vector3.Lerp (m_tMyTran.position, endPosition, fSpeed * Time.deltaTime);
 			} else {
@@ -174,6 +175,9 @@ public class GuiItemAction : MonoBehaviour {
 		endShake        = false;
 		
 		mbMatrixMove = false;
-		m_tMyTran.position = m_vEndPos;
+		// The editor sends Reset when the component is added, before Start has set the transform.
+		if (m_tMyTran) {
+			m_tMyTran.position = m_vEndPos;
+		}
 	}
 }

@@ -146,7 +146,7 @@ public class GuiItemActionSlideIn : MonoBehaviour {
 		if (Time.timeScale == 0 && !isGamePaused) {
 			isGamePaused = !isGamePaused;
 			Reset ();
-		} else if (isGamePaused) {
+		} else if (isGamePaused && Time.timeScale != 0) {
 			isGamePaused = !isGamePaused;
 		}
 		// matrix move to position
@@ -295,7 +295,8 @@ public class GuiItemActionSlideIn : MonoBehaviour {
 		tempPercent = 0f;
 		while (true) {
 			m_fDistance = Vector3.Distance (endPosition,tMyRectTran.position);
-			if (m_fDistance > 0.03f) {
+			// A shake leg is shorter than 0.03, so it stops within a tenth of the shake's size.
+			if (m_fDistance > (fSpeed == fShakeSpeed ? sizeShake * 0.1f : 0.03f)) {
 				tempPercent +=0.02f;
 				tMyRectTran.position = Vector3.Lerp (tMyRectTran.position, endPosition,(fSpeed+tempPercent)*Time.deltaTime );
 			} else {
@@ -483,7 +484,9 @@ public class GuiItemActionSlideIn : MonoBehaviour {
 		bMoveBottomRightTrigger     = false;
 		bEndShakeTrigger        	= false;
 		
-		tMyRectTran.position  	= vEndPos;
+		// The editor sends Reset when the component is added, before Awake has set the transform.
+		if(tMyRectTran)
+			tMyRectTran.position  	= vEndPos;
 		
 		if(bGotText)
 			thisCanvasText.color    = cFadeInToStart;

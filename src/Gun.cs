@@ -282,9 +282,9 @@ public class Gun : MonoBehaviour
         }
         if (tMyTran.localEulerAngles != vIdlepos)
         {
-            // Lerps the raw Euler angles, so a turn across 0/360 goes the long way round; it only
-            // slows near the target and rarely lands exactly on it.
-            tMyTran.localEulerAngles = Vector3.Lerp(tMyTran.localEulerAngles, vIdlepos, (Time.deltaTime * fGunRotateSpeed));
+            // Turns the short way round, even across 0/360; it only slows near the target and
+            // rarely lands exactly on it.
+            tMyTran.localRotation = Quaternion.Slerp(tMyTran.localRotation, Quaternion.Euler(vIdlepos), (Time.deltaTime * fGunRotateSpeed));
         }
     }
 
@@ -321,9 +321,9 @@ public class Gun : MonoBehaviour
     string LeftOrRightOfPlayer()
     {
         MyF.m_fModableFloat = Vector3.Dot(vLookDirectionOfTarget, sPlayerLink.tMyTran.right);
-        // Right only when the target is within 60 degrees of the player's right axis (dot at least
-        // 0.5); straight up or down counts as Left and may flip the player.
-        if (MyF.m_fModableFloat >= +0.5f)
+        // Right when the target is on the player's right side (positive dot); straight up or down
+        // counts as Left and may flip the player.
+        if (MyF.m_fModableFloat > 0f)
         {
             MyF.m_sModableString = "Right";
         }

@@ -35,8 +35,8 @@ public class InputControlMgr : MonoBehaviour {
 		private int ifingerNumber;
 
 	public void doStartSetup () {
-		// Six slots, indexed directly by Touch.fingerId; an id of 6 or more throws
-		// IndexOutOfRangeException.
+		// Six slots, indexed directly by Touch.fingerId; a finger with an id of 6 or more is
+		// left out.
 		FingersPhase = new string[6];
 		FingersPos = new Vector2[6];
 		FingersStartPos = new Vector2[6];
@@ -150,6 +150,10 @@ public class InputControlMgr : MonoBehaviour {
 	{
 		
 		ifingerNumber = evt.fingerId;
+		if (ifingerNumber >= FingersPhase.Length)
+		{
+			return;
+		}
 			
 		if (FingersPhase[ifingerNumber] != state)
 		{

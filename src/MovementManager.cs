@@ -81,11 +81,11 @@ public class MovementManager : MonoBehaviour {
 		public void MoveTransformCircleWithAccelerometer(Transform tMoveTran,Vector3 vCircleMiddle,float fCircleSize,float fSpeed, float fDeadZoneSize) 
    		{ 
             // Moves only when tilt exceeds the dead zone on either axis, and only while still
-            // inside the circle radius; once outside, it never moves back.
+            // inside the circle radius; once outside, only a tilt back toward the middle moves it.
             if (Input.acceleration.x > fDeadZoneSize || Input.acceleration.x < -fDeadZoneSize || Input.acceleration.y > fDeadZoneSize || Input.acceleration.y < -fDeadZoneSize)
             {
                 fCircleDis = Vector3.Distance(tMoveTran.position, vCircleMiddle);
-                if (fCircleDis < fCircleSize)
+                if (fCircleDis < fCircleSize || Vector2.Dot(Input.acceleration, vCircleMiddle - tMoveTran.position) > 0f)
                 {
                     newpos.x = Input.acceleration.x;
                     newpos.y = Input.acceleration.y;
@@ -93,12 +93,10 @@ public class MovementManager : MonoBehaviour {
                     {
                         newpos.z = 0f;
                     }
-                    // Normalizing gives a constant speed whatever the tilt strength. It is applied
-                    // twice below, once by position and once by Translate, which doubles the step.
+                    // Normalizing gives a constant speed whatever the tilt strength.
                     newpos.Normalize();
                     newpos = newpos * Time.deltaTime;
                     tMoveTran.position = tMoveTran.position + newpos * fSpeed;
-                    tMoveTran.Translate(newpos * fSpeed);
                 }
             }
    		}
@@ -135,29 +133,29 @@ public class MovementManager : MonoBehaviour {
 	private bool bTriggerApplyForce;
     /// <summary>
     /// Returns 1 to 4 for a corner region past 60% or below 40% of each screen axis, and 0 for the
-    /// middle bands. Integer division truncates: a width of 1080 gives 1080/100*60 = 600, not 648.
+    /// middle bands. A width of 1080 gives 1080*60/100 = 648.
     /// </summary>
     public int GetBumpChoiceFromMT(Vector2 ScreenPos)
     {
         int itemp = 0;
-        if (ScreenPos.x > Screen.width / 100 * 60)
+        if (ScreenPos.x > Screen.width * 60 / 100)
         {
-            if (ScreenPos.y > Screen.height / 100 * 60)
+            if (ScreenPos.y > Screen.height * 60 / 100)
             {
                 itemp = iTopRight;
             }
-            if (ScreenPos.y < Screen.height / 100 * 40)
+            if (ScreenPos.y < Screen.height * 40 / 100)
             {
                 itemp = iBottomRight;
             }
         }
-        if (ScreenPos.x < Screen.width / 100 * 40)
+        if (ScreenPos.x < Screen.width * 40 / 100)
         {
-            if (ScreenPos.y > Screen.height / 100 * 60)
+            if (ScreenPos.y > Screen.height * 60 / 100)
             {
                 itemp = iTopLeft;
             }
-            if (ScreenPos.y < Screen.height / 100 * 40)
+            if (ScreenPos.y < Screen.height * 40 / 100)
             {
                 itemp = iBottomLeft;
             }
@@ -172,32 +170,32 @@ public class MovementManager : MonoBehaviour {
     {
         int itemp = 0;
         if(
-        ScreenPos.x > Screen.width / 100 * 40 &&
-        ScreenPos.x < Screen.width / 100 * 60
+        ScreenPos.x > Screen.width * 40 / 100 &&
+        ScreenPos.x < Screen.width * 60 / 100
         )
         {
             itemp = iVerticalMBar;
         }
         if (
-        ScreenPos.y > Screen.height / 100 * 40 &&
-        ScreenPos.y < Screen.height / 100 * 60
+        ScreenPos.y > Screen.height * 40 / 100 &&
+        ScreenPos.y < Screen.height * 60 / 100
         )
         {
             itemp = iHorizontalMBar;
         }
         
         if (
-        ScreenPos.x > Screen.width / 100 * 60 &&
-        ScreenPos.y > Screen.height / 100 * 40 &&
-        ScreenPos.y < Screen.height / 100 * 60
+        ScreenPos.x > Screen.width * 60 / 100 &&
+        ScreenPos.y > Screen.height * 40 / 100 &&
+        ScreenPos.y < Screen.height * 60 / 100
         )
         {
             itemp = iRightMBar;
         }
         if (
-        ScreenPos.x < Screen.width / 100 * 40 &&
-        ScreenPos.y > Screen.height / 100 * 40 &&
-        ScreenPos.y < Screen.height / 100 * 60
+        ScreenPos.x < Screen.width * 40 / 100 &&
+        ScreenPos.y > Screen.height * 40 / 100 &&
+        ScreenPos.y < Screen.height * 60 / 100
         )
         {
             itemp = iLeftMBar;
@@ -351,42 +349,41 @@ public class MovementManager : MonoBehaviour {
             switch (action)
             {
                 case "T":
-                    // Translate uses local space by default, so passing a world-space direction
-                    // turns a rotated object's motion again; diagonals move about 1.41 times
-                    // faster than single keys.
-                    movetran.Translate(movetran.forward * fMoveSpeed * Time.deltaTime);
+                    // Translate uses local space by default, so the directions are the local
+                    // axes; diagonals move about 1.41 times faster than single keys.
+                    movetran.Translate(Vector3.forward * fMoveSpeed * Time.deltaTime);
                     action = string.Empty;
                     break;
                 case "B":
-                    movetran.Translate(-movetran.forward * fMoveSpeed * Time.deltaTime);
+                    movetran.Translate(-Vector3.forward * fMoveSpeed * Time.deltaTime);
                     action = string.Empty;
                     break;
                 case "L":
-                    movetran.Translate(-movetran.right * fMoveSpeed * Time.deltaTime);
+                    movetran.Translate(-Vector3.right * fMoveSpeed * Time.deltaTime);
                     action = string.Empty;
                     break;
                 case "R":
-                    movetran.Translate(movetran.right * fMoveSpeed * Time.deltaTime);
+                    movetran.Translate(Vector3.right * fMoveSpeed * Time.deltaTime);
                     action = string.Empty;
                     break;
 				case "TR":
-                    movetran.Translate(movetran.forward * fMoveSpeed * Time.deltaTime);
-					movetran.Translate(movetran.right * fMoveSpeed * Time.deltaTime);
+                    movetran.Translate(Vector3.forward * fMoveSpeed * Time.deltaTime);
+					movetran.Translate(Vector3.right * fMoveSpeed * Time.deltaTime);
                     action = string.Empty;
                     break;
 				case "TL":
-                    movetran.Translate(movetran.forward * fMoveSpeed * Time.deltaTime);
-					movetran.Translate(-movetran.right * fMoveSpeed * Time.deltaTime);
+                    movetran.Translate(Vector3.forward * fMoveSpeed * Time.deltaTime);
+					movetran.Translate(-Vector3.right * fMoveSpeed * Time.deltaTime);
                     action = string.Empty;
                     break;
 				case "BR":
-                    movetran.Translate(-movetran.forward * fMoveSpeed * Time.deltaTime);
-					movetran.Translate(movetran.right * fMoveSpeed * Time.deltaTime);
+                    movetran.Translate(-Vector3.forward * fMoveSpeed * Time.deltaTime);
+					movetran.Translate(Vector3.right * fMoveSpeed * Time.deltaTime);
                     action = string.Empty;
                     break;
 				case "BL":
-                    movetran.Translate(-movetran.forward * fMoveSpeed * Time.deltaTime);
-					movetran.Translate(-movetran.right * fMoveSpeed * Time.deltaTime);
+                    movetran.Translate(-Vector3.forward * fMoveSpeed * Time.deltaTime);
+					movetran.Translate(-Vector3.right * fMoveSpeed * Time.deltaTime);
                     action = string.Empty;
                     break;
                 default:

@@ -675,8 +675,7 @@ public static float CalcOrbit(float smallmass,float bigmass, Vector3 smallpos, V
     
     /// <summary>
     /// Pushes every live enemy in the circle and applies damage in three distance bands. Example
-    /// with dmg 40 and radius 10: a hit at distance 3 takes 40, at 6 takes 20, and at 9 takes 30.
-    /// The outer band takes more than the middle one.
+    /// with dmg 40 and radius 10: a hit at distance 3 takes 40, at 6 takes 30, and at 9 takes 20.
     /// </summary>
     public static void AddExplosionForceManyBodiesNotChangingMassNDamage(Vector2 pos, float radius, float power,int dmg)
     {     
@@ -701,12 +700,12 @@ public static float CalcOrbit(float smallmass,float bigmass, Vector3 smallpos, V
 							}else 
 							if(distofhit<(radius * MyF.SeventyFivePercent)){								
 							bsc.RootLink.CameraMgrLink.CanvasTextPopUp(bsc.tMyTran.position,
-									Color.green,36,"-"+(dmg*halfPercent).ToString());
-								bsc.DoHitAndDie(Mathf.RoundToInt(dmg*halfPercent));
-							}else{
-							bsc.RootLink.CameraMgrLink.CanvasTextPopUp(bsc.tMyTran.position,
 									Color.green,36,"-"+(dmg * MyF.SeventyFivePercent).ToString());
 								bsc.DoHitAndDie(Mathf.RoundToInt(dmg * MyF.SeventyFivePercent));
+							}else{
+							bsc.RootLink.CameraMgrLink.CanvasTextPopUp(bsc.tMyTran.position,
+									Color.green,36,"-"+(dmg*halfPercent).ToString());
+								bsc.DoHitAndDie(Mathf.RoundToInt(dmg*halfPercent));
 							}                        
 						}else{
 							// Pickup bars get half power here, while the variant without damage
@@ -870,18 +869,18 @@ public static float CalcOrbit(float smallmass,float bigmass, Vector3 smallpos, V
       return Mathf.Clamp(ffloat, min, max);
    } 
 
-		public static void IncrementPivotTillChange(this int pivot,int MaxIncrement){
+		public static void IncrementPivotTillChange(this ref int pivot,int MaxIncrement){
 			pivot++;
 		if(pivot>=MaxIncrement)pivot=0;                
 	}
 
 		//maths
 		public static float round(this float x,int decimalPlaces){
-			return Mathf.Round(x * Mathf.Pow(fTen, decimalPlaces));
+			return Mathf.Round(x * Mathf.Pow(fTen, decimalPlaces)) / Mathf.Pow(fTen, decimalPlaces);
 		}
 
 		public static float roundFloat(float x,int decimalPlaces){
-			return Mathf.Round(x * Mathf.Pow(fTen, decimalPlaces));
+			return Mathf.Round(x * Mathf.Pow(fTen, decimalPlaces)) / Mathf.Pow(fTen, decimalPlaces);
 
 		}
 
@@ -904,7 +903,7 @@ public static float CalcOrbit(float smallmass,float bigmass, Vector3 smallpos, V
 		}
 
 
-       public static void IsBooleanSwitch(bool boolean){
+       public static void IsBooleanSwitch(ref bool boolean){
 		if(boolean==true)
                 {
                        boolean=!boolean;
@@ -1119,7 +1118,7 @@ public static void SetupCubeScript(this GameObject go,GameManager gm, myPlayerS 
 
 public static void SetGameObjectCollisionLayer(this GameObject gThis, string sLayerName)
 {
-    if (LayerMask.LayerToName(LayerMask.NameToLayer(sLayerName)) != null)
+    if (LayerMask.LayerToName(LayerMask.NameToLayer(sLayerName)) != "")
     {
         if (gThis.layer != LayerMask.NameToLayer(sLayerName))
         {

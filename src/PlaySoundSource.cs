@@ -551,8 +551,7 @@ public class PlaySoundSource : MonoBehaviour
 	}
     public void TweekPitchWithvalue(float fDefault, float value, AudioSource aus)
 	{
-		// The return value of round is thrown away, so value reaches the checks below unrounded.
-		MyF.round(value,2);
+		value = MyF.round(value,2);
 		// Values within ±0.01 snap to the default, which absorbs small jitter. Default 1 with
 		// value 0.3 gives pitch 1.3.
 		if (value > .01f || (value < -.01f) )
@@ -569,7 +568,7 @@ public class PlaySoundSource : MonoBehaviour
 	}
 	public void TweekStereoPanWithvalue(float value, AudioSource aus)
 	{
-		MyF.round(value,2);
+		value = MyF.round(value,2);
 		// Same dead zone as pitch: values within ±0.01 centre the pan at 0.
 		if (value > .01f || (value < -.01f) )
 		{
@@ -635,11 +634,12 @@ public class PlaySoundSource : MonoBehaviour
 				
 			}
 			// aus1 starts looping only when no other theme is playing. If aus1 is already playing,
-			// the loop keeps running.
-			if (bStillPlaying == false && aus1.isPlaying == false)
+			// it is set to loop and left playing.
+			if (bStillPlaying == false)
 			{
 				aus1.loop = true;
-				aus1.Play();
+				if (aus1.isPlaying == false)
+					aus1.Play();
 				break;
 			}
 			// WaitForSeconds(0) still waits one frame, so this checks about once per frame.

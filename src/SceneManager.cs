@@ -2545,7 +2545,7 @@ public class SceneManager : MonoBehaviour
 				                 		         UnityEngine.Random.Range(0,16),
 				                 		         UnityEngine.Random.Range(0,2),
 				                    		     UnityEngine.Random.Range(25000,40000), 
-				                    		     UnityEngine.Random.Range(-50,50), 
+				                    		     UnityEngine.Random.Range(0,3), 
 				                    		     UnityEngine.Random.Range(0,4)));
 						}
 					}

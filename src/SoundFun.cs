@@ -15,9 +15,12 @@ public class SoundFun : MonoBehaviour
 			Debug.Log("Name: " + device);
 		}
 		aud = GetComponent<AudioSource>();
-		// Records 10 seconds at 44100 Hz, without looping, from the first device. With no
-		// microphone the index throws.
-		aud.clip = Microphone.Start(Microphone.devices[0], false, 10, 44100);
+		// Records into a 10 second buffer at 44100 Hz that loops, so the live sound goes on, from
+		// the first device. With no microphone there is nothing to record.
+		if (Microphone.devices.Length > 0)
+		{
+			aud.clip = Microphone.Start(Microphone.devices[0], true, 10, 44100);
+		}
 	}
 
 	IEnumerator Start()

@@ -276,24 +276,28 @@ public class Root : MonoBehaviour {
     {
         WWW internet = new WWW("www.google.com");
         yield return internet;
-        // Reachability alone decides when the device reports a network; the request's error only
-        // counts when it reports none.
-        if (Application.internetReachability != NetworkReachability.NotReachable) {
+        // A device that reports a network counts only when the request got through; a failed
+        // request means no internet.
+        if (Application.internetReachability != NetworkReachability.NotReachable && internet.error == null) {
             bisInternet = true;
         } else if (internet.error != null) {
             bisInternet = false;
         } else {
             bisInternet = true;
         }
+        internet.Dispose();
     }
 
     public string FrameRateReading()
     {
         timeleft -= Time.deltaTime;
-        // Dividing timeScale by deltaTime gives game-speed frames per second; at 0.1 speed and 60
-        // real fps a frame adds 6.
-        accum += Time.timeScale / Time.deltaTime;
-        ++frames;
+        // deltaTime is scaled, so timeScale over deltaTime is the real frames per second. A paused
+        // frame (deltaTime 0) is skipped, as 0 / 0 would make the reading NaN.
+        if (Time.deltaTime > 0f)
+        {
+            accum += Time.timeScale / Time.deltaTime;
+            ++frames;
+        }
 
         // Interval ended - update GUI text and start new interval
         if (timeleft <= 0.0)

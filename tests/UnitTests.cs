@@ -146,8 +146,19 @@ public class UnitTests
         Assert.False(sm.bSelectedObjShootToggle);
         // An enemy ship above the sentry shoots lazers at it.
         sm.CallWaveGenPos(1, 13, aim, 0, 0f, 0, 0f);
-        Game.Do("frames 600");
+        Game.Do("frames 3");
+        BSCollisionNSetup ship = sm.lEnemyPool.Last(e => e.name == "FlyingEnemy" && e.gameObject.activeSelf);
+        ship.iStartHealth = ship.iItemHealth = 10000;
+        for (int i = 0; i < 600 && sentry.iItemHealth == sentry.iStartHealth; i++)
+        {
+            Game.Do("frames 1");
+        }
         Assert.True(sentry.iItemHealth < sentry.iStartHealth);
+        // Hit to half health during the 2 s cooldown after that shot, the ship still fires again.
+        int health = sentry.iItemHealth;
+        ship.DoHitAndDie(5001);
+        Game.Do("frames 240");
+        Assert.True(sentry.iItemHealth < health);
         Assert.Equal(0, Player.exceptions);
     }
 
@@ -182,6 +193,13 @@ public class UnitTests
         Assert.False(mine.gameObject.activeSelf);
         Assert.True(rock.iItemHealth <= 0 || !rock.gameObject.activeSelf);
         Assert.Equal(0, root.GuiButtonManagerLink.iFriendItemAmount);
+        // A mine's blast (radius 10, 1000) hurts less further out: 75 % in its middle band, 50 % in its outer one.
+        BSCollisionNSetup middle = Asteroid(root, 2, new Vector3(6f, 30f, 0f));
+        BSCollisionNSetup outer = Asteroid(root, 2, new Vector3(-9f, 30f, 0f));
+        middle.iItemHealth = outer.iItemHealth = 5000;
+        MyF.AddExplosionForceManyBodiesNotChangingMassNDamage(new Vector3(0f, 30f, 0f), 10f, 50f, 1000);
+        Assert.Equal(4250, middle.iItemHealth);
+        Assert.Equal(4500, outer.iItemHealth);
         Assert.Equal(0, Player.exceptions);
     }
 

@@ -410,6 +410,12 @@ namespace UnityEngine
             return Player.StartRoutine(this, e);
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.routine.done = true;
+            routines.Remove(routine.routine);
+        }
+
         public void StopAllCoroutines()
         {
             foreach (Routine r in routines)

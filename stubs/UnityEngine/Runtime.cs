@@ -190,9 +190,12 @@ namespace UnityEngine
     }
 
     // A request made with no network: done at once, with an error.
-    public sealed class WWW : YieldInstruction
+    public sealed class WWW : YieldInstruction, IDisposable
     {
         public WWW(string url) { }
+
+        // Nothing native is held.
+        public void Dispose() { }
 
         public string error
         {
