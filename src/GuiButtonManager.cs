@@ -1602,15 +1602,7 @@ public class GuiButtonManager : MonoBehaviour
         }
         //make all turned off GUIs false so coroutines prper - as WaitandChangeGUITexture mightbe active on open page
         ResetAllGUIs();
-        //turn off pages not animating stuff case 1 - an animated close leaves them on for their items to move back
-        for (int i = 0; i < gPages.Length; i++)
-        {
-            if (bInstantDeath && gPages[i] != null && gPages[i].activeSelf)
-            {
-                gPages[i].SetActive(!gPages[i].activeSelf);
-            }
-        }
-        //check if instant death, if not lerp em here not inside a function
+        //check if instant death, if not lerp em here not inside a function - their move back then turns the page off
         if (bInstantDeath)
         {
             //turn off pages not animating stuff case 1

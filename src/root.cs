@@ -276,15 +276,8 @@ public class Root : MonoBehaviour {
     {
         WWW internet = new WWW("www.google.com");
         yield return internet;
-        // A device that reports a network counts only when the request got through; a failed
-        // request means no internet.
-        if (Application.internetReachability != NetworkReachability.NotReachable && internet.error == null) {
-            bisInternet = true;
-        } else if (internet.error != null) {
-            bisInternet = false;
-        } else {
-            bisInternet = true;
-        }
+        // The request decides, whatever the device reports: a failed one means no internet.
+        bisInternet = internet.error == null;
         internet.Dispose();
     }
 

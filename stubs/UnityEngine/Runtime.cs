@@ -10,8 +10,6 @@ namespace UnityEngine
 
     public enum ScreenOrientation { LandscapeLeft, LandscapeRight }
 
-    public enum NetworkReachability { NotReachable }
-
     [Flags]
     public enum UserAuthorization { WebCam = 1, Microphone = 2 }
 
@@ -65,11 +63,6 @@ namespace UnityEngine
         // Set by the host (--platform).
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static int targetFrameRate = -1;
-
-        public static NetworkReachability internetReachability
-        {
-            get { return NetworkReachability.NotReachable; }
-        }
 
         public static void OpenURL(string url)
         {
