@@ -144,7 +144,7 @@ public class Gun : MonoBehaviour
         fShootingWait = 0.8f;
         // Base damage is 10 (the grade-10 constant used as a number); each case below adds to it,
         // e.g. grade 10 gives 110.
-        iDamage = (int)(iGrade10);
+        iDamage = iGrade10;
 
         // Grades 1-3 fire missiles, 4-5 lasers, 6-10 plasma balls; the wait drops from 0.8s to
         // 0.04s at grade 10.
