@@ -1400,18 +1400,18 @@ public static bool DontMakeGroundItems(string sName){
    static bool bNotGroundLayerTrigger;
 
 public static bool isProjectileItemNm(string sName){
-	bNotProjectileTrigger=false;
+	bisProjectileTrigger=false;
 	switch(sName){            
-            default: bNotProjectileTrigger= false; break;
-		case sMissileNm: bNotProjectileTrigger= true; break;
-		case sLazerNm: bNotProjectileTrigger= true;break;
-	 	case sPlazmaBallNm: bNotProjectileTrigger= true; break;
-		case sSlowerLazerNm: bNotProjectileTrigger= true; break;
-		case sOrbitLazerNm: bNotProjectileTrigger= true;break;
+            default: bisProjectileTrigger= false; break;
+		case sMissileNm: bisProjectileTrigger= true; break;
+		case sLazerNm: bisProjectileTrigger= true;break;
+	 	case sPlazmaBallNm: bisProjectileTrigger= true; break;
+		case sSlowerLazerNm: bisProjectileTrigger= true; break;
+		case sOrbitLazerNm: bisProjectileTrigger= true;break;
 	}
-	return bNotProjectileTrigger;
+	return bisProjectileTrigger;
    }
-   static bool bNotProjectileTrigger;
+   static bool bisProjectileTrigger;
 
 public static bool DontMakePlanetParent(string sName){
 	bNotPlanetParentTrigger=false;
@@ -1438,29 +1438,29 @@ public static bool DontMakePlanetParent(string sName){
    static bool bNotPlanetParentTrigger;
     
    public static bool isTargetItemNm(string sName){
-	bNotTargetTrigger=false;
+	bisTargetTrigger=false;
 	switch(sName){            
-            default: bNotTargetTrigger= false; break;
-		case sFlyingShipEnemyNm: bNotTargetTrigger= true; break;
-		case sFlyingEnemy2Nm: bNotTargetTrigger= true; break;
-		case sFloorEnemyNm: bNotTargetTrigger= true; break;
-		case sAsteroidNthNm: bNotTargetTrigger= true; break;
+            default: bisTargetTrigger= false; break;
+		case sFlyingShipEnemyNm: bisTargetTrigger= true; break;
+		case sFlyingEnemy2Nm: bisTargetTrigger= true; break;
+		case sFloorEnemyNm: bisTargetTrigger= true; break;
+		case sAsteroidNthNm: bisTargetTrigger= true; break;
 	}
-	return bNotTargetTrigger;
+	return bisTargetTrigger;
     }
-    static bool bNotTargetTrigger;
+    static bool bisTargetTrigger;
 
    public static bool isPickUpItemNm(string sName){
-	bNotPickUpTrigger=false;
+	bisPickUpTrigger=false;
 	switch(sName){            
-            default: bNotPickUpTrigger= false; break;
-		case sIronBarNm: bNotPickUpTrigger= true; break;
-		case sGoldBarNm: bNotPickUpTrigger= true;break;
-		case sDiamondBarNm: bNotPickUpTrigger= true;break;
+            default: bisPickUpTrigger= false; break;
+		case sIronBarNm: bisPickUpTrigger= true; break;
+		case sGoldBarNm: bisPickUpTrigger= true;break;
+		case sDiamondBarNm: bisPickUpTrigger= true;break;
 	}
-	return bNotPickUpTrigger;
+	return bisPickUpTrigger;
    }
-   static bool bNotPickUpTrigger;
+   static bool bisPickUpTrigger;
 
    public static bool isSentryGunItemNm(string sName){
 	bisSentryGun=false;
