@@ -704,7 +704,7 @@ public class SceneManager : MonoBehaviour
 
 
 		 // MIDDLE OF GAME CHECKS FOR ROCKET MAN ++++++++++
-		if( MyF.iGameState == 0 ) // if main menu
+		if( MyF.iGameState == MyF.iMenuState ) // if main menu
 		{
 			if( bAutoWaveToggle && 
 				bDonewaves &&
@@ -720,7 +720,7 @@ public class SceneManager : MonoBehaviour
 			RootLink.CameraMgrLink.TurnCameraOff();
 
 		}
-		if( MyF.iGameState == 1 ) // if game state
+		if( MyF.iGameState == MyF.iPlayState ) // if game state
 		{
 			// Between waves in play: once every wave coroutine has ended and the enemy list is
 			// empty, a 30 second countdown starts. The wave itself is launched when the countdown
@@ -820,7 +820,7 @@ public class SceneManager : MonoBehaviour
 	/// </summary>
 	public void doLateUpdate ()
 	{ // late update
-		if( MyF.iGameState == 1 ) // if game state
+		if( MyF.iGameState == MyF.iPlayState ) // if game state
 		{
 			if( ! RootLink.GuiButtonManagerLink.INfadeToggle  && 
 				! RootLink.GuiButtonManagerLink.OutfadeToggle )
@@ -911,7 +911,7 @@ public class SceneManager : MonoBehaviour
 	/// </summary>
 	public void doFixedUpdate ()
 	{
-		if( MyF.iGameState == 1 && bRobotCreated )
+		if( MyF.iGameState == MyF.iPlayState && bRobotCreated )
 		{
 			RocketManScriptLink.PlayerFixedUpdate() ;
 		}
@@ -1207,7 +1207,7 @@ public class SceneManager : MonoBehaviour
 					break ;
 			}
 
-			if( MyF.iGameState == 1 )
+			if( MyF.iGameState == MyF.iPlayState )
 			{
 				RootLink.GuiButtonManagerLink
 					.CallDoColorPulseCo(RootLink.
@@ -2702,7 +2702,7 @@ public class SceneManager : MonoBehaviour
 	/// </summary>
 	private GameObject DoBlackHole( Vector3 Pos)
 	{
-		if( MyF.iGameState == 1 )
+		if( MyF.iGameState == MyF.iPlayState )
 		{
 			RootLink.PlaySoundSourceLink.ForcePlay(RootLink.PlaySoundSourceLink.m_aBlackHoleOpen);
 		}
@@ -2735,7 +2735,7 @@ public class SceneManager : MonoBehaviour
 		// true when the count falls to 0.
 		iWavesCountActive++ ; // increment wave num
 		GameObject gBlackHoleHolder = null ;
-		if( MyF.iGameState == 1 )
+		if( MyF.iGameState == MyF.iPlayState )
 		{
 			switch( iSpawnPointId )
 			{
@@ -2926,7 +2926,7 @@ public class SceneManager : MonoBehaviour
 			// take no launch setup.
 			if(iItemYypeId<=12 ) 
 			{
-				if( MyF.iGameState == 1 )
+				if( MyF.iGameState == MyF.iPlayState )
 				{
 			
 				  	switch( iSpawnPointId )
@@ -3154,7 +3154,7 @@ public class SceneManager : MonoBehaviour
 			yield return new WaitForSeconds(fCreationGapTimeWait) ;
 			// On the menu, once more than two waves overlap, a wave stops after its current item
 			// so the background does not pile up.
-			if( MyF.iGameState == 0 && iWavesCountActive > 2 )
+			if( MyF.iGameState == MyF.iMenuState && iWavesCountActive > 2 )
 			{
 				break; // kill loop if on menu scene
 			}
@@ -3353,7 +3353,7 @@ public class SceneManager : MonoBehaviour
 				
 			}
 			yield return new WaitForSeconds(fCreationGapTimeWait) ;
-			if( MyF.iGameState == 0 && iWavesCountActive > 2 )
+			if( MyF.iGameState == MyF.iMenuState && iWavesCountActive > 2 )
 			{
 				break; // kill loop if on menu scene
 			}
@@ -3809,7 +3809,7 @@ public class SceneManager : MonoBehaviour
 		                       2);
 			aoBlackHole.DoDeactivateAnimatedObjectItem() ;
 			
-			if( MyF.iGameState == 0 && iWavesCountActive > 2 )
+			if( MyF.iGameState == MyF.iMenuState && iWavesCountActive > 2 )
 			{
 				break ; // kill loop if on menu scene
 			}
@@ -3832,7 +3832,7 @@ public class SceneManager : MonoBehaviour
 	/// </summary>
 	private GameObject CreateSetEnemy( int iItemYypeId , Vector3 vSpawn )
 	{
-		if( MyF.iGameState == 1 )
+		if( MyF.iGameState == MyF.iPlayState )
 		{
 			RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aBlackHoleSpawn);
 		}
@@ -3859,7 +3859,7 @@ public class SceneManager : MonoBehaviour
 	public GameObject CreateSetAsteroid(int iItemYypeId, 
 	                                    Vector3 vSpawnPos)
 	{
-		if( MyF.iGameState == 1 )
+		if( MyF.iGameState == MyF.iPlayState )
 		{
 			RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aBlackHoleSpawn);
 		}
@@ -3873,7 +3873,7 @@ public class SceneManager : MonoBehaviour
 				GetComponent <BSCollisionNSetup>() ;
 			if( sCol )
 			{
-				if(MyF.iGameState == 1 )
+				if(MyF.iGameState == MyF.iPlayState )
 				{
 					// Types 0 to 11 get 20 + 20*wave, so wave 5 gives 120. Type 12 gets 500 +
 					// 100*wave, so wave 5 gives 1000. Menu asteroids always get 50.
@@ -4768,7 +4768,7 @@ public class SceneManager : MonoBehaviour
 		/// </summary>
 		public void doPickupItem(BSCollisionNSetup sItem)
 		{
-			if( MyF.iGameState == 1 )
+			if( MyF.iGameState == MyF.iPlayState )
 			{
 				RootLink.PlaySoundSourceLink.ForcePlay(RootLink.PlaySoundSourceLink.m_aAddPoint);
 				switch(sItem.ThisAnimatedObjectLink.sTranName ) 
@@ -5682,7 +5682,7 @@ public class SceneManager : MonoBehaviour
 					                       60,
 					                       150,
 					                       .1f);
-			if( MyF.iGameState == 0 )
+			if( MyF.iGameState == MyF.iMenuState )
 			{
 			// reset the camera 
 				ResetCameraAndWaves();
@@ -5981,7 +5981,7 @@ public class SceneManager : MonoBehaviour
 				SetOrthoSize(20) ;
 			// Play state moves the camera to the play centre. The menu also rebuilds the spawn
 			// rings around the menu centre.
-			if( MyF.iGameState == 1 )
+			if( MyF.iGameState == MyF.iPlayState )
 			{ // if game state
 				RootLink.
 				CameraMgrLink.
@@ -6015,7 +6015,7 @@ public class SceneManager : MonoBehaviour
 			StopAllCoroutines() ;
 			RootLink.PlaySoundSourceLink
 				.StopAllCoroutines() ;
-			MyF.iGameState = 0 ;
+			MyF.iGameState = MyF.iMenuState ;
 			RootLink.ResetPause();
 			if(RootLink.bisSlowYo)
 			{ // if currently in slow mo
@@ -6257,7 +6257,7 @@ public class SceneManager : MonoBehaviour
 
 			
 			// Starting credits are 175.
-			MyF.iGameState = 1 ;
+			MyF.iGameState = MyF.iPlayState ;
 			// give them money 
 			RootLink.GameManagerLink
 				.iPlayerCredits = 175 ;
