@@ -290,9 +290,7 @@ public class Gun : MonoBehaviour
 
     bool ifLookingAtTarget()
     {
-        float hold;
-        hold = Vector3.Dot(vLookDirectionOfTarget, tMyTran.up);
-        if (hold > 0.98f)
+        if (Vector3.Dot(vLookDirectionOfTarget, tMyTran.up) > 0.98f)
         {
             return true;
         }
