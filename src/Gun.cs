@@ -357,7 +357,7 @@ public class Gun : MonoBehaviour
         b = g.GetComponent<BSCollisionNSetup>();
         // Pooled missiles may come back with another sprite or flags, so rotation, gravity,
         // velocity facing and sprite are set again on every shot.
-        b.ThisAnimatedObjectLink.tMyTran.rotation = MyF.LookatDir(vLookDirectionOfTarget, -Vector3.forward); ;
+        b.ThisAnimatedObjectLink.tMyTran.rotation = MyF.LookatDir(vLookDirectionOfTarget, -Vector3.forward);
         b.ThisAnimatedObjectLink.bGravityItem = true;
         b.ThisAnimatedObjectLink.bLookAtVelocity = true;
         //use default gun image 
@@ -381,7 +381,7 @@ public class Gun : MonoBehaviour
             g.layer = LayerMask.NameToLayer("Bullet");
         }
         b = g.GetComponent<BSCollisionNSetup>();
-        b.ThisAnimatedObjectLink.tMyTran.rotation = MyF.LookatDir(vLookDirectionOfTarget, -Vector3.forward); ;
+        b.ThisAnimatedObjectLink.tMyTran.rotation = MyF.LookatDir(vLookDirectionOfTarget, -Vector3.forward);
         b.iWeaponDamage = iDamage;
         b.fAddForceAmount = 70;
         b.vMoveDirection = vLookDirectionOfTarget;
