@@ -47,7 +47,7 @@ public class PoolingManger : MonoBehaviour {
         
         // New items spawn at the holding position with identity rotation so they start off-screen
         // until placed.
-        GameObject poolItem = Instantiate(Prefab, PoolingHoldingPos, MyF.m_qIdentity) as GameObject;
+        GameObject poolItem = Instantiate(Prefab, PoolingHoldingPos, MyF.m_qIdentity);
         if (poolItem)
         {
             poolItem.name = sName;
@@ -61,7 +61,7 @@ public class PoolingManger : MonoBehaviour {
         GameObject poolItem = null;
         for (int i = 0; i < Amount; i++)
         {
-                poolItem = Instantiate(Prefab, PoolingHoldingPos, MyF.m_qIdentity) as GameObject;
+                poolItem = Instantiate(Prefab, PoolingHoldingPos, MyF.m_qIdentity);
                 if (poolItem)
                 {
                     
@@ -79,7 +79,7 @@ public class PoolingManger : MonoBehaviour {
         GameObject poolItem = null;
         for (int i = 0; i < Amount; i++)
         {
-            poolItem = Instantiate(Prefab, PoolingHoldingPos, MyF.m_qIdentity) as GameObject;
+            poolItem = Instantiate(Prefab, PoolingHoldingPos, MyF.m_qIdentity);
             if (poolItem)
             {
                 poolItem.name = sName;
