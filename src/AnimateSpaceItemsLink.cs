@@ -185,7 +185,7 @@ public class AnimateSpaceItemsLink : MonoBehaviour {
 
                    // Turns toward fVelocityAngle at 8 times the step fraction per step, for
                    // example 8 * 0.02 = 0.16 of the remaining angle at 50 steps per second.
-                   if (OrbModItem.bFixedLookAtDo == true)   { OrbModItem.rMyRig2D.MoveRotation(Mathf.LerpAngle(OrbModItem.rMyRig2D.rotation, OrbModItem.fVelocityAngle, 8f * Time.fixedDeltaTime)); }
+                   if (OrbModItem.bFixedLookAtDo == true)   { OrbModItem.rMyRig2D.MoveRotation(Mathf.LerpAngle(OrbModItem.rMyRig2D.rotation, OrbModItem.fVelocityAngle, fSpeedOfFixedUpdateRotate * Time.fixedDeltaTime)); }
                }
            }
        }
