@@ -561,9 +561,8 @@ public class AnimateSpaceItemsLink : MonoBehaviour {
             // is too close.
             go.vMoveKeepOrbitDir = (go.sPlanetOn.tMyTran.position-go.tMyTran.position).normalized * (go.fGravityVelocity*10);
             MyF.m_fModableFloat = Vector3.Distance(go.tMyTran.position, go.sPlanetOn.tMyTran.position);
-        // Only acts when the distance differs from fStartGravityDist by 0.15 or more;
-        // fOrbitMargenAmount holds the same value but is not read.
-        if (checkinMargen(go.fStartGravityDist, MyF.m_fModableFloat, 0.15f) == false) {
+        // Only acts when the distance differs from fStartGravityDist by fOrbitMargenAmount or more.
+        if (checkinMargen(go.fStartGravityDist, MyF.m_fModableFloat, fOrbitMargenAmount) == false) {
             if (go.fStartGravityDist < MyF.m_fModableFloat) {
                 if (go.bOrbit == false) { go.bOrbit = !go.bOrbit; }
                 if (go.bDoKeepInOrbit == false) { go.bDoKeepInOrbit = !go.bDoKeepInOrbit; }
