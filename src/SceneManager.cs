@@ -4964,14 +4964,14 @@ public class SceneManager : MonoBehaviour
 						ThisAnimatedObjectLink.tMyTran.position,
                         sMoveObj.ThisAnimatedObjectLink.sPlanetOn.tMyTran.position) ;
 
-						if( MyF.m_fModableFloat >= 14 )
+						if( MyF.m_fModableFloat >= MyF.fMinOrbitDist )
 						{ // make gravity dist stretch over 14
 							sMoveObj.ThisAnimatedObjectLink.fStartGravityDist = 
 								Mathf.Round(MyF.m_fModableFloat) ;
 						}
 						else
 						{ // set gravity dist to 14
-							sMoveObj.ThisAnimatedObjectLink.fStartGravityDist = 14 ;
+							sMoveObj.ThisAnimatedObjectLink.fStartGravityDist = MyF.fMinOrbitDist ;
 						}
 
 						MyF.
@@ -5004,14 +5004,14 @@ public class SceneManager : MonoBehaviour
 				MyF.m_fModableFloat = Vector3.Distance( sMoveObj.
 				ThisAnimatedObjectLink.sPlanetOn.tMyTran.position , 
 		        sMoveObj.ThisAnimatedObjectLink.tMyTran.position) ;
-				if( MyF.m_fModableFloat >= 14 )
+				if( MyF.m_fModableFloat >= MyF.fMinOrbitDist )
 				{ // make gravity dist stretch over 14
 					MyF.m_fModableFloat =
 						Mathf.Round(MyF.m_fModableFloat) ;
 				}
 				else
 				{ // set gravity dist to 14
-					MyF.m_fModableFloat = 14 ;
+					MyF.m_fModableFloat = MyF.fMinOrbitDist ;
 				}
 
 				MyF.
@@ -5710,7 +5710,7 @@ public class SceneManager : MonoBehaviour
 				{
 					sPW = gNewItemMod.GetComponent<BSCollisionNSetup>() ;
 					sPW.ThisAnimatedObjectLink.bOrbitClockwize = true ;
-					sPW.ThisAnimatedObjectLink.fStartGravityDist = 14 ;
+					sPW.ThisAnimatedObjectLink.fStartGravityDist = MyF.fMinOrbitDist ;
 					sPW.SetAliveNPos(vSpawn);
 					sPW.ItemSetupOnCreate();
 				}
@@ -5726,7 +5726,7 @@ public class SceneManager : MonoBehaviour
 				{
 					sPW = gNewItemMod.GetComponent<BSCollisionNSetup>() ;
 					sPW.ThisAnimatedObjectLink.bOrbitClockwize = true ;
-					sPW.ThisAnimatedObjectLink.fStartGravityDist = 14 ;
+					sPW.ThisAnimatedObjectLink.fStartGravityDist = MyF.fMinOrbitDist ;
 					sPW.iSentryTypeId = type ;
 					sPW.SetAliveNPos(vSpawn);
 					sPW.ItemSetupOnCreate();
@@ -5774,7 +5774,7 @@ public class SceneManager : MonoBehaviour
 				{
 					sPW = gNewItemMod.GetComponent<BSCollisionNSetup>() ;
 					sPW.ThisAnimatedObjectLink.bOrbitClockwize = true ;
-					sPW.ThisAnimatedObjectLink.fStartGravityDist = 14 ;
+					sPW.ThisAnimatedObjectLink.fStartGravityDist = MyF.fMinOrbitDist ;
 					sPW.SetAliveNPos(vSpawn);
 					sPW.ItemSetupOnCreate();
 				}
