@@ -180,9 +180,9 @@ public class BikeBrain : MonoBehaviour
         this.Rigidbodies = this.tMyTran.GetComponentsInChildren<Rigidbody2D>();
         // Each wheel's collider is found through the joint's connected body, so the wheel
         // rigidbody must carry the CircleCollider2D itself.
-        this.FrontWheelCC = ((Joint2D)this.FrontWheel).connectedBody.gameObject.GetComponent<CircleCollider2D>();
+        this.FrontWheelCC = this.FrontWheel.connectedBody.gameObject.GetComponent<CircleCollider2D>();
         this.tFrontWheelTran = this.FrontWheelCC.transform;
-        this.BackWheelCC = ((Joint2D)this.BackWheel).connectedBody.gameObject.GetComponent<CircleCollider2D>();
+        this.BackWheelCC = this.BackWheel.connectedBody.gameObject.GetComponent<CircleCollider2D>();
         this.tBackWheelTran = this.BackWheelCC.transform;
         this.distToGround = this.FrontWheelCC.bounds.extents.y;
     }
@@ -311,12 +311,12 @@ public class BikeBrain : MonoBehaviour
                 // degrees. This limits how far the nose can be driven down.
                 if (!MyF.IsFloatInMinMax(this.tMyTran.eulerAngles.z, 180, 360))
                 {
-                    ((Joint2D)this.FrontWheel).connectedBody.AddForce(-this.ChassisRigBody.transform.up * this.fAccelerometerForce * Time.fixedDeltaTime);
+                    this.FrontWheel.connectedBody.AddForce(-this.ChassisRigBody.transform.up * this.fAccelerometerForce * Time.fixedDeltaTime);
                 }
             }
             else if (!MyF.IsFloatInMinMax(this.tMyTran.eulerAngles.z, 30, 330))
             {
-                ((Joint2D)this.FrontWheel).connectedBody.AddForce(this.ChassisRigBody.transform.up * this.fAccelerometerForce * Time.fixedDeltaTime);
+                this.FrontWheel.connectedBody.AddForce(this.ChassisRigBody.transform.up * this.fAccelerometerForce * Time.fixedDeltaTime);
             }
         }
     }
@@ -718,8 +718,8 @@ public class BikeBrain : MonoBehaviour
     public void TurnOffPhysics()
     {
         this.ChassisRigBody.gravityScale = 0f;
-        ((Joint2D)this.FrontWheel).connectedBody.gravityScale = 0f;
-        ((Joint2D)this.BackWheel).connectedBody.gravityScale = 0f;
+        this.FrontWheel.connectedBody.gravityScale = 0f;
+        this.BackWheel.connectedBody.gravityScale = 0f;
     }
 
     /// <summary>
