@@ -453,29 +453,29 @@ public class BikeBrain : MonoBehaviour
         }
         else
         {
-            if (this.m_fPowerF > (float)(-(float)this.iMaxPower))
+            if (this.m_fPowerF > -(float)this.iMaxPower)
             {
                 this.m_fPowerF -= (float)this.iAccelerationPower;
-                if (this.m_fPowerF < (float)(-(float)this.iMaxPower))
+                if (this.m_fPowerF < -(float)this.iMaxPower)
                 {
-                    this.m_fPowerF = (float)(-(float)this.iMaxPower);
+                    this.m_fPowerF = -(float)this.iMaxPower;
                 }
             }
-            else if (this.m_fPowerF != (float)(-(float)this.iMaxPower))
+            else if (this.m_fPowerF != -(float)this.iMaxPower)
             {
-                this.m_fPowerF = (float)(-(float)this.iMaxPower);
+                this.m_fPowerF = -(float)this.iMaxPower;
             }
-            if (this.m_fPowerB > (float)(-(float)this.iMaxPower))
+            if (this.m_fPowerB > -(float)this.iMaxPower)
             {
                 this.m_fPowerB -= (float)this.iAccelerationPower;
-                if (this.m_fPowerB < (float)(-(float)this.iMaxPower))
+                if (this.m_fPowerB < -(float)this.iMaxPower)
                 {
-                    this.m_fPowerB = (float)(-(float)this.iMaxPower);
+                    this.m_fPowerB = -(float)this.iMaxPower;
                 }
             }
-            else if (this.m_fPowerB != (float)(-(float)this.iMaxPower))
+            else if (this.m_fPowerB != -(float)this.iMaxPower)
             {
-                this.m_fPowerB = (float)(-(float)this.iMaxPower);
+                this.m_fPowerB = -(float)this.iMaxPower;
             }
         }
     }
