@@ -492,7 +492,7 @@ public class BikeBrain : MonoBehaviour
             {
                 if (isHandBreak)
                 {
-                    this.m_fPowerF -= 5f;
+                    this.m_fPowerF -= iHandBreak;
                 }
                 else
                 {
@@ -509,7 +509,7 @@ public class BikeBrain : MonoBehaviour
             {
                 if (isHandBreak)
                 {
-                    this.m_fPowerF += 5f;
+                    this.m_fPowerF += iHandBreak;
                 }
                 else
                 {
@@ -529,7 +529,7 @@ public class BikeBrain : MonoBehaviour
         {
             if (isHandBreak)
             {
-                this.m_fPowerB -= 5f;
+                this.m_fPowerB -= iHandBreak;
             }
             else
             {
@@ -544,7 +544,7 @@ public class BikeBrain : MonoBehaviour
         {
             if (isHandBreak)
             {
-                this.m_fPowerB += 5f;
+                this.m_fPowerB += iHandBreak;
             }
             else
             {
