@@ -788,16 +788,16 @@ public class BikeBrain : MonoBehaviour
         this.decelerationSpeedG5 = 100;
         this.FrontWheel.suspension = this.SetupWheelJointNew(0.5f, 4.8f, 110f);
         this.BackWheel.suspension = this.SetupWheelJointNew(0.5f, 4.8f, 90f);
-        this.fFrictionG1FW = 1.2f;
-        this.fFrictionG2FW = 1.2f;
-        this.fFrictionG3FW = 1.2f;
-        this.fFrictionG4FW = 1.2f;
-        this.fFrictionG5FW = 1.2f;
-        this.fFrictionG1BW = 2f;
-        this.fFrictionG2BW = 2f;
-        this.fFrictionG3BW = 2f;
-        this.fFrictionG4BW = 2f;
-        this.fFrictionG5BW = 2f;
+        this.fFrictionG1FW = fBikeFrictionFW;
+        this.fFrictionG2FW = fBikeFrictionFW;
+        this.fFrictionG3FW = fBikeFrictionFW;
+        this.fFrictionG4FW = fBikeFrictionFW;
+        this.fFrictionG5FW = fBikeFrictionFW;
+        this.fFrictionG1BW = fBikeFrictionBW;
+        this.fFrictionG2BW = fBikeFrictionBW;
+        this.fFrictionG3BW = fBikeFrictionBW;
+        this.fFrictionG4BW = fBikeFrictionBW;
+        this.fFrictionG5BW = fBikeFrictionBW;
     }
 
     /// <summary>
@@ -878,16 +878,16 @@ public class BikeBrain : MonoBehaviour
             // damping 0.5 and frequency 4.8.
             this.FrontWheel.suspension = this.SetupWheelJointNew(0.5f, 4.8f, 110f);
             this.BackWheel.suspension = this.SetupWheelJointNew(0.5f, 4.8f, 90f);
-            this.fFrictionG1FW = 1.2f;
-            this.fFrictionG2FW = 1.2f;
-            this.fFrictionG3FW = 1.2f;
-            this.fFrictionG4FW = 1.2f;
-            this.fFrictionG5FW = 1.2f;
-            this.fFrictionG1BW = 2f;
-            this.fFrictionG2BW = 2f;
-            this.fFrictionG3BW = 2f;
-            this.fFrictionG4BW = 2f;
-            this.fFrictionG5BW = 2f;
+            this.fFrictionG1FW = fBikeFrictionFW;
+            this.fFrictionG2FW = fBikeFrictionFW;
+            this.fFrictionG3FW = fBikeFrictionFW;
+            this.fFrictionG4FW = fBikeFrictionFW;
+            this.fFrictionG5FW = fBikeFrictionFW;
+            this.fFrictionG1BW = fBikeFrictionBW;
+            this.fFrictionG2BW = fBikeFrictionBW;
+            this.fFrictionG3BW = fBikeFrictionBW;
+            this.fFrictionG4BW = fBikeFrictionBW;
+            this.fFrictionG5BW = fBikeFrictionBW;
         }
         if (iVehicle == 1)
         {
@@ -954,16 +954,16 @@ public class BikeBrain : MonoBehaviour
             this.decelerationSpeedG5 = 100;
             this.FrontWheel.suspension = this.SetupWheelJointNew(0.5f, 4.8f, 110f);
             this.BackWheel.suspension = this.SetupWheelJointNew(0.5f, 4.8f, 90f);
-            this.fFrictionG1FW = 1.2f;
-            this.fFrictionG2FW = 1.2f;
-            this.fFrictionG3FW = 1.2f;
-            this.fFrictionG4FW = 1.2f;
-            this.fFrictionG5FW = 1.2f;
-            this.fFrictionG1BW = 2f;
-            this.fFrictionG2BW = 2f;
-            this.fFrictionG3BW = 2f;
-            this.fFrictionG4BW = 2f;
-            this.fFrictionG5BW = 2f;
+            this.fFrictionG1FW = fBikeFrictionFW;
+            this.fFrictionG2FW = fBikeFrictionFW;
+            this.fFrictionG3FW = fBikeFrictionFW;
+            this.fFrictionG4FW = fBikeFrictionFW;
+            this.fFrictionG5FW = fBikeFrictionFW;
+            this.fFrictionG1BW = fBikeFrictionBW;
+            this.fFrictionG2BW = fBikeFrictionBW;
+            this.fFrictionG3BW = fBikeFrictionBW;
+            this.fFrictionG4BW = fBikeFrictionBW;
+            this.fFrictionG5BW = fBikeFrictionBW;
         }
         if (iVehicle == 3)
         {
@@ -1030,16 +1030,16 @@ public class BikeBrain : MonoBehaviour
             this.decelerationSpeedG5 = 100;
             this.FrontWheel.suspension = this.SetupWheelJointNew(0.5f, 4.8f, 110f);
             this.BackWheel.suspension = this.SetupWheelJointNew(0.5f, 4.8f, 90f);
-            this.fFrictionG1FW = 1.2f;
-            this.fFrictionG2FW = 1.2f;
-            this.fFrictionG3FW = 1.2f;
-            this.fFrictionG4FW = 1.2f;
-            this.fFrictionG5FW = 1.2f;
-            this.fFrictionG1BW = 2f;
-            this.fFrictionG2BW = 2f;
-            this.fFrictionG3BW = 2f;
-            this.fFrictionG4BW = 2f;
-            this.fFrictionG5BW = 2f;
+            this.fFrictionG1FW = fBikeFrictionFW;
+            this.fFrictionG2FW = fBikeFrictionFW;
+            this.fFrictionG3FW = fBikeFrictionFW;
+            this.fFrictionG4FW = fBikeFrictionFW;
+            this.fFrictionG5FW = fBikeFrictionFW;
+            this.fFrictionG1BW = fBikeFrictionBW;
+            this.fFrictionG2BW = fBikeFrictionBW;
+            this.fFrictionG3BW = fBikeFrictionBW;
+            this.fFrictionG4BW = fBikeFrictionBW;
+            this.fFrictionG5BW = fBikeFrictionBW;
         }
         if (iVehicle == 2)
         {
@@ -1106,16 +1106,16 @@ public class BikeBrain : MonoBehaviour
             this.decelerationSpeedG5 = 100;
             this.FrontWheel.suspension = this.SetupWheelJointNew(0.5f, 4.8f, 110f);
             this.BackWheel.suspension = this.SetupWheelJointNew(0.5f, 4.8f, 90f);
-            this.fFrictionG1FW = 1.2f;
-            this.fFrictionG2FW = 1.2f;
-            this.fFrictionG3FW = 1.2f;
-            this.fFrictionG4FW = 1.2f;
-            this.fFrictionG5FW = 1.2f;
-            this.fFrictionG1BW = 2f;
-            this.fFrictionG2BW = 2f;
-            this.fFrictionG3BW = 2f;
-            this.fFrictionG4BW = 2f;
-            this.fFrictionG5BW = 2f;
+            this.fFrictionG1FW = fBikeFrictionFW;
+            this.fFrictionG2FW = fBikeFrictionFW;
+            this.fFrictionG3FW = fBikeFrictionFW;
+            this.fFrictionG4FW = fBikeFrictionFW;
+            this.fFrictionG5FW = fBikeFrictionFW;
+            this.fFrictionG1BW = fBikeFrictionBW;
+            this.fFrictionG2BW = fBikeFrictionBW;
+            this.fFrictionG3BW = fBikeFrictionBW;
+            this.fFrictionG4BW = fBikeFrictionBW;
+            this.fFrictionG5BW = fBikeFrictionBW;
         }
     }
 
