@@ -823,7 +823,7 @@ public class BikeBrain : MonoBehaviour
             // The chassis mass of 650 and the wheel mass of 160 set how hard the motors and the
             // 45000 tilt force move the bike.
             this.ChassisRigBody.mass = 650f;
-            this.ChassisRigBody.gravityScale = 0.3f;
+            this.ChassisRigBody.gravityScale = fGravityScale;
             this.ChassisRigBody.angularDrag = 0f;
             this.ChassisRigBody.drag = 0f;
             for (int i = 0; i < this.Rigidbodies.Length; i++)
@@ -832,7 +832,7 @@ public class BikeBrain : MonoBehaviour
                 {
                     Debug.Log("Found front wheel");
                     this.Rigidbodies[i].mass = 160f;
-                    this.Rigidbodies[i].gravityScale = 0.2f;
+                    this.Rigidbodies[i].gravityScale = fGravityScaleWheel;
                     this.Rigidbodies[i].angularDrag = 0f;
                     this.Rigidbodies[i].drag = 0f;
                 }
@@ -840,7 +840,7 @@ public class BikeBrain : MonoBehaviour
                 {
                     Debug.Log("Found back wheel");
                     this.Rigidbodies[i].mass = 160f;
-                    this.Rigidbodies[i].gravityScale = 0.2f;
+                    this.Rigidbodies[i].gravityScale = fGravityScaleWheel;
                     this.Rigidbodies[i].angularDrag = 0f;
                     this.Rigidbodies[i].drag = 0f;
                 }
@@ -901,7 +901,7 @@ public class BikeBrain : MonoBehaviour
                 this.DriverParts[j].gravityScale = 0.01f;
             }
             this.ChassisRigBody.mass = 650f;
-            this.ChassisRigBody.gravityScale = 0.3f;
+            this.ChassisRigBody.gravityScale = fGravityScale;
             this.ChassisRigBody.angularDrag = 0f;
             this.ChassisRigBody.drag = 0f;
             for (int j = 0; j < this.Rigidbodies.Length; j++)
@@ -910,7 +910,7 @@ public class BikeBrain : MonoBehaviour
                 {
                     Debug.Log("Found front wheel");
                     this.Rigidbodies[j].mass = 160f;
-                    this.Rigidbodies[j].gravityScale = 0.2f;
+                    this.Rigidbodies[j].gravityScale = fGravityScaleWheel;
                     this.Rigidbodies[j].angularDrag = 0f;
                     this.Rigidbodies[j].drag = 0f;
                 }
@@ -918,7 +918,7 @@ public class BikeBrain : MonoBehaviour
                 {
                     Debug.Log("Found back wheel");
                     this.Rigidbodies[j].mass = 160f;
-                    this.Rigidbodies[j].gravityScale = 0.2f;
+                    this.Rigidbodies[j].gravityScale = fGravityScaleWheel;
                     this.Rigidbodies[j].angularDrag = 0f;
                     this.Rigidbodies[j].drag = 0f;
                 }
@@ -977,7 +977,7 @@ public class BikeBrain : MonoBehaviour
                 this.DriverParts[k].gravityScale = 0.01f;
             }
             this.ChassisRigBody.mass = 650f;
-            this.ChassisRigBody.gravityScale = 0.3f;
+            this.ChassisRigBody.gravityScale = fGravityScale;
             this.ChassisRigBody.angularDrag = 0f;
             this.ChassisRigBody.drag = 0f;
             for (int k = 0; k < this.Rigidbodies.Length; k++)
@@ -986,7 +986,7 @@ public class BikeBrain : MonoBehaviour
                 {
                     Debug.Log("Found front wheel");
                     this.Rigidbodies[k].mass = 160f;
-                    this.Rigidbodies[k].gravityScale = 0.2f;
+                    this.Rigidbodies[k].gravityScale = fGravityScaleWheel;
                     this.Rigidbodies[k].angularDrag = 0f;
                     this.Rigidbodies[k].drag = 0f;
                 }
@@ -994,7 +994,7 @@ public class BikeBrain : MonoBehaviour
                 {
                     Debug.Log("Found back wheel");
                     this.Rigidbodies[k].mass = 160f;
-                    this.Rigidbodies[k].gravityScale = 0.2f;
+                    this.Rigidbodies[k].gravityScale = fGravityScaleWheel;
                     this.Rigidbodies[k].angularDrag = 0f;
                     this.Rigidbodies[k].drag = 0f;
                 }
@@ -1053,7 +1053,7 @@ public class BikeBrain : MonoBehaviour
                 this.DriverParts[l].gravityScale = 0.01f;
             }
             this.ChassisRigBody.mass = 650f;
-            this.ChassisRigBody.gravityScale = 0.3f;
+            this.ChassisRigBody.gravityScale = fGravityScale;
             this.ChassisRigBody.angularDrag = 0f;
             this.ChassisRigBody.drag = 0f;
             for (int l = 0; l < this.Rigidbodies.Length; l++)
@@ -1062,7 +1062,7 @@ public class BikeBrain : MonoBehaviour
                 {
                     Debug.Log("Found front wheel");
                     this.Rigidbodies[l].mass = 160f;
-                    this.Rigidbodies[l].gravityScale = 0.2f;
+                    this.Rigidbodies[l].gravityScale = fGravityScaleWheel;
                     this.Rigidbodies[l].angularDrag = 0f;
                     this.Rigidbodies[l].drag = 0f;
                 }
@@ -1070,7 +1070,7 @@ public class BikeBrain : MonoBehaviour
                 {
                     Debug.Log("Found back wheel");
                     this.Rigidbodies[l].mass = 160f;
-                    this.Rigidbodies[l].gravityScale = 0.2f;
+                    this.Rigidbodies[l].gravityScale = fGravityScaleWheel;
                     this.Rigidbodies[l].angularDrag = 0f;
                     this.Rigidbodies[l].drag = 0f;
                 }
