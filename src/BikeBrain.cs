@@ -1128,8 +1128,7 @@ public class BikeBrain : MonoBehaviour
         // The chassis needs an existing CircleCollider2D, which is re-enabled here. A second
         // collider with a radius of 0.25 is then added.
         this.ChassisRigBody.gameObject.GetComponent<CircleCollider2D>().enabled = true;
-        CircleCollider2D circleCollider2D = this.ChassisRigBody.gameObject.AddComponent<CircleCollider2D>();
-        circleCollider2D.radius = 0.25f;
+        this.ChassisRigBody.gameObject.AddComponent<CircleCollider2D>().radius = 0.25f;
         // This is the only null check in this method. Every other lookup here assumes its
         // component exists.
         if (this.fjDriverHead != null)
