@@ -1142,15 +1142,15 @@ public class BikeBrain : MonoBehaviour
             // Upper limbs swap fixed joints for hinges so they can swing at the shoulder and hip.
             if (this.DriverParts[i].name == "ArmTop" || this.DriverParts[i].name == "LegTop")
             {
-                FixedJoint2D[] components = this.DriverParts[i].GetComponents<FixedJoint2D>();
-                for (int j = 0; j < components.Length; j++)
+                FixedJoint2D[] fixedJoints = this.DriverParts[i].GetComponents<FixedJoint2D>();
+                for (int j = 0; j < fixedJoints.Length; j++)
                 {
-                    components[j].enabled = false;
+                    fixedJoints[j].enabled = false;
                 }
-                HingeJoint2D[] components2 = this.DriverParts[i].GetComponents<HingeJoint2D>();
-                for (int k = 0; k < components2.Length; k++)
+                HingeJoint2D[] hingeJoints = this.DriverParts[i].GetComponents<HingeJoint2D>();
+                for (int k = 0; k < hingeJoints.Length; k++)
                 {
-                    components2[k].enabled = true;
+                    hingeJoints[k].enabled = true;
                 }
             }
             if (this.DriverParts[i].name == "ArmBottom" || this.DriverParts[i].name == "LegBottom")
