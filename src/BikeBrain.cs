@@ -426,56 +426,56 @@ public class BikeBrain : MonoBehaviour
     {
         if (isForward)
         {
-            if (this.m_fPowerF < (float)this.iMaxPower)
+            if (this.m_fPowerF < this.iMaxPower)
             {
-                this.m_fPowerF += (float)this.iAccelerationPower;
-                if (this.m_fPowerF > (float)this.iMaxPower)
+                this.m_fPowerF += this.iAccelerationPower;
+                if (this.m_fPowerF > this.iMaxPower)
                 {
-                    this.m_fPowerF = (float)this.iMaxPower;
+                    this.m_fPowerF = this.iMaxPower;
                 }
             }
-            else if (this.m_fPowerF != (float)this.iMaxPower)
+            else if (this.m_fPowerF != this.iMaxPower)
             {
-                this.m_fPowerF = (float)this.iMaxPower;
+                this.m_fPowerF = this.iMaxPower;
             }
-            if (this.m_fPowerB < (float)this.iMaxPower)
+            if (this.m_fPowerB < this.iMaxPower)
             {
-                this.m_fPowerB += (float)this.iAccelerationPower;
-                if (this.m_fPowerB > (float)this.iMaxPower)
+                this.m_fPowerB += this.iAccelerationPower;
+                if (this.m_fPowerB > this.iMaxPower)
                 {
-                    this.m_fPowerB = (float)this.iMaxPower;
+                    this.m_fPowerB = this.iMaxPower;
                 }
             }
-            else if (this.m_fPowerB != (float)this.iMaxPower)
+            else if (this.m_fPowerB != this.iMaxPower)
             {
-                this.m_fPowerB = (float)this.iMaxPower;
+                this.m_fPowerB = this.iMaxPower;
             }
         }
         else
         {
-            if (this.m_fPowerF > -(float)this.iMaxPower)
+            if (this.m_fPowerF > -this.iMaxPower)
             {
-                this.m_fPowerF -= (float)this.iAccelerationPower;
-                if (this.m_fPowerF < -(float)this.iMaxPower)
+                this.m_fPowerF -= this.iAccelerationPower;
+                if (this.m_fPowerF < -this.iMaxPower)
                 {
-                    this.m_fPowerF = -(float)this.iMaxPower;
+                    this.m_fPowerF = -this.iMaxPower;
                 }
             }
-            else if (this.m_fPowerF != -(float)this.iMaxPower)
+            else if (this.m_fPowerF != -this.iMaxPower)
             {
-                this.m_fPowerF = -(float)this.iMaxPower;
+                this.m_fPowerF = -this.iMaxPower;
             }
-            if (this.m_fPowerB > -(float)this.iMaxPower)
+            if (this.m_fPowerB > -this.iMaxPower)
             {
-                this.m_fPowerB -= (float)this.iAccelerationPower;
-                if (this.m_fPowerB < -(float)this.iMaxPower)
+                this.m_fPowerB -= this.iAccelerationPower;
+                if (this.m_fPowerB < -this.iMaxPower)
                 {
-                    this.m_fPowerB = -(float)this.iMaxPower;
+                    this.m_fPowerB = -this.iMaxPower;
                 }
             }
-            else if (this.m_fPowerB != -(float)this.iMaxPower)
+            else if (this.m_fPowerB != -this.iMaxPower)
             {
-                this.m_fPowerB = -(float)this.iMaxPower;
+                this.m_fPowerB = -this.iMaxPower;
             }
         }
     }
@@ -496,7 +496,7 @@ public class BikeBrain : MonoBehaviour
                 }
                 else
                 {
-                    this.m_fPowerF -= (float)this.iDecelerationPower;
+                    this.m_fPowerF -= this.iDecelerationPower;
                 }
                 // The clamp stops the power from overshooting into the opposite direction. For
                 // example, 3 - 5 gives 0, not -2.
@@ -513,7 +513,7 @@ public class BikeBrain : MonoBehaviour
                 }
                 else
                 {
-                    this.m_fPowerF += (float)this.iDecelerationPower;
+                    this.m_fPowerF += this.iDecelerationPower;
                 }
                 if (this.m_fPowerF > 0f)
                 {
@@ -533,7 +533,7 @@ public class BikeBrain : MonoBehaviour
             }
             else
             {
-                this.m_fPowerB -= (float)this.iDecelerationPower;
+                this.m_fPowerB -= this.iDecelerationPower;
             }
             if (this.m_fPowerB < 0f)
             {
@@ -548,7 +548,7 @@ public class BikeBrain : MonoBehaviour
             }
             else
             {
-                this.m_fPowerB += (float)this.iDecelerationPower;
+                this.m_fPowerB += this.iDecelerationPower;
             }
             if (this.m_fPowerB > 0f)
             {
