@@ -319,42 +319,40 @@ public static class TowerDefenceVariables
 				itemid = iSentryMissile3Cost;
 				break;
 			case 3:
-				// Several cases return literals equal to the cost constants, for example 200 here
-				// matches iSentryLazerCost. Changing a constant does not change these cases.
-				itemid = 200;
+				itemid = iSentryLazerCost;
 				break;
 			case 4:
 				itemid = iSentryLazer3Cost;
 				break;
 			case 5:
-				itemid = 300;
+				itemid = iSentryPlazmaCost;
 				break;
 			case 6:
-				itemid = 3000;
+				itemid = iSentryPlazma3Cost;
 				break;
 			case 7:
-				itemid = 300;
+				itemid = iSentryHomingCost;
 				break;
 			case 8:
-				itemid = 3000;
+				itemid = iSentryHoming3Cost;
 				break;
 			case 9:
-				itemid = 300;
+				itemid = iSentryBeamCost;
 				break;
 			case 10:
-				itemid = 3000;
+				itemid = iSentryBeam3Cost;
 				break;
 			case 11:
-				itemid = 500;
+				itemid = iSentrySlowerCost;
 				break;
 			case 12:
-				itemid = 500;
+				itemid = iSentryOrbitCost;
 				break;
 			case 13:
 				itemid = iSatCost;
 				break;
 			case 14:
-				itemid = iBoxCost;
+				itemid = iMineCost;
 				break;
 			case 15:
 				itemid = iBoxCost;
@@ -363,34 +361,34 @@ public static class TowerDefenceVariables
 				itemid = iGirderCost;
 				break;
 			case 17:
-				itemid = 400;
+				itemid = iSatSentryMissileCost;
 				break;
 			case 18:
 				itemid = iSatSentryMissile3Cost;
 				break;
 			case 19:
-				itemid = 500;
+				itemid = iSatSentryLazerCost;
 				break;
 			case 20:
 				itemid = iSatSentryLazer3Cost;
 				break;
 			case 21:
-				itemid = 600;
+				itemid = iSatSentryPlazmaCost;
 				break;
 			case 22:
-				itemid = 6000;
+				itemid = iSatSentryPlazma3Cost;
 				break;
 			case 23:
-				itemid = 600;
+				itemid = iSatSentryHomingCost;
 				break;
 			case 24:
-				itemid = 6000;
+				itemid = iSatSentryHoming3Cost;
 				break;
 			case 25:
-				itemid = 600;
+				itemid = iSatSentryBeemCost;
 				break;
 			case 26:
-				itemid = 6000;
+				itemid = iSatSentryBeem3Cost;
 				break;
 			case 27:
 				itemid = iShieldCost;
