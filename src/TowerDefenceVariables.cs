@@ -309,88 +309,88 @@ public static class TowerDefenceVariables
 	{
 		switch (itemid)
 		{
-			case 0:
+			case iRobotID:
 				itemid = iRobotCost;
 				break;
-			case 1:
+			case iSentryMissileID:
 				itemid = iSentryMissileCost;
 				break;
-			case 2:
+			case iSentryMissile3ID:
 				itemid = iSentryMissile3Cost;
 				break;
-			case 3:
+			case iSentryLazerID:
 				itemid = iSentryLazerCost;
 				break;
-			case 4:
+			case iSentryLazer3ID:
 				itemid = iSentryLazer3Cost;
 				break;
-			case 5:
+			case iSentryPlazmaID:
 				itemid = iSentryPlazmaCost;
 				break;
-			case 6:
+			case iSentryPlazma3ID:
 				itemid = iSentryPlazma3Cost;
 				break;
-			case 7:
+			case iSentryHomingID:
 				itemid = iSentryHomingCost;
 				break;
-			case 8:
+			case iSentryHoming3ID:
 				itemid = iSentryHoming3Cost;
 				break;
-			case 9:
+			case iSentryBeamID:
 				itemid = iSentryBeamCost;
 				break;
-			case 10:
+			case iSentryBeam3ID:
 				itemid = iSentryBeam3Cost;
 				break;
-			case 11:
+			case iSentrySlowerID:
 				itemid = iSentrySlowerCost;
 				break;
-			case 12:
+			case iSentryOrbitID:
 				itemid = iSentryOrbitCost;
 				break;
-			case 13:
+			case iSateliteID:
 				itemid = iSatCost;
 				break;
-			case 14:
+			case iMineID:
 				itemid = iMineCost;
 				break;
-			case 15:
+			case iBoxID:
 				itemid = iBoxCost;
 				break;
-			case 16:
+			case iGirderID:
 				itemid = iGirderCost;
 				break;
-			case 17:
+			case iSatSentryMissileID:
 				itemid = iSatSentryMissileCost;
 				break;
-			case 18:
+			case iSatSentryMissile3ID:
 				itemid = iSatSentryMissile3Cost;
 				break;
-			case 19:
+			case iSatSentryLazerID:
 				itemid = iSatSentryLazerCost;
 				break;
-			case 20:
+			case iSatSentryLazer3ID:
 				itemid = iSatSentryLazer3Cost;
 				break;
-			case 21:
+			case iSatSentryPlazmaID:
 				itemid = iSatSentryPlazmaCost;
 				break;
-			case 22:
+			case iSatSentryPlazma3ID:
 				itemid = iSatSentryPlazma3Cost;
 				break;
-			case 23:
+			case iSatSentryHomingID:
 				itemid = iSatSentryHomingCost;
 				break;
-			case 24:
+			case iSatSentryHoming3ID:
 				itemid = iSatSentryHoming3Cost;
 				break;
-			case 25:
+			case iSatSentryBeamID:
 				itemid = iSatSentryBeemCost;
 				break;
-			case 26:
+			case iSatSentryBeam3ID:
 				itemid = iSatSentryBeem3Cost;
 				break;
-			case 27:
+			case iShieldID:
 				itemid = iShieldCost;
 				break;
 			default:
