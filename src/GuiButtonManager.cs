@@ -2187,7 +2187,7 @@ public class GuiButtonManager : MonoBehaviour
         if (RootLink.SceneManagerLink.DoCostCheck(Cost))
         {
             //check if defensive unit
-            if (Item == 0)//locked item
+            if (Item == TowerDefenceVariables.iRobotID)//locked item
             {
                 //for robot check only on robot
                 if (iFriendItemAmount < iFriendCapLimit)
@@ -2500,142 +2500,142 @@ public class GuiButtonManager : MonoBehaviour
     //buy buttons
     private void ItemBuyButton1Do()
     {
-        DoBuyAndCreate(1, TowerDefenceVariables.GetCostOfItem(1));
+        DoBuyAndCreate(TowerDefenceVariables.iSentryMissileID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentryMissileID));
     }
 
     private void ItemBuyButton2Do()
     {
-        DoBuyAndCreate(2, TowerDefenceVariables.GetCostOfItem(2));
+        DoBuyAndCreate(TowerDefenceVariables.iSentryMissile3ID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentryMissile3ID));
     }
 
     private void ItemBuyButton3Do()
     {
-        DoBuyAndCreate(17, TowerDefenceVariables.GetCostOfItem(17));
+        DoBuyAndCreate(TowerDefenceVariables.iSatSentryMissileID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSatSentryMissileID));
     }
 
     private void ItemBuyButton4Do()
     {
-        DoBuyAndCreate(18, TowerDefenceVariables.GetCostOfItem(18));
+        DoBuyAndCreate(TowerDefenceVariables.iSatSentryMissile3ID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSatSentryMissile3ID));
     }
 
     private void ItemBuyButton5Do()
     {
-        DoBuyAndCreate(3, TowerDefenceVariables.GetCostOfItem(3));
+        DoBuyAndCreate(TowerDefenceVariables.iSentryLazerID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentryLazerID));
     }
 
     private void ItemBuyButton6Do()
     {
-        DoBuyAndCreate(4, TowerDefenceVariables.GetCostOfItem(4));
+        DoBuyAndCreate(TowerDefenceVariables.iSentryLazer3ID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentryLazer3ID));
     }
 
     private void ItemBuyButton7Do()
     {
-        DoBuyAndCreate(19, TowerDefenceVariables.GetCostOfItem(19));
+        DoBuyAndCreate(TowerDefenceVariables.iSatSentryLazerID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSatSentryLazerID));
     }
 
     private void ItemBuyButton8Do()
     {
-        DoBuyAndCreate(iFriendCapLimit, TowerDefenceVariables.GetCostOfItem(iFriendCapLimit));
+        DoBuyAndCreate(TowerDefenceVariables.iSatSentryLazer3ID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSatSentryLazer3ID));
     }
 
     private void ItemBuyButton9Do()
     {
-        DoBuyAndCreate(5, TowerDefenceVariables.GetCostOfItem(5));
+        DoBuyAndCreate(TowerDefenceVariables.iSentryPlazmaID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentryPlazmaID));
     }
 
     private void ItemBuyButton10Do()
     {
-        DoBuyAndCreate(6, TowerDefenceVariables.GetCostOfItem(6));
+        DoBuyAndCreate(TowerDefenceVariables.iSentryPlazma3ID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentryPlazma3ID));
     }
 
     private void ItemBuyButton11Do()
     {
-        DoBuyAndCreate(21, TowerDefenceVariables.GetCostOfItem(21));
+        DoBuyAndCreate(TowerDefenceVariables.iSatSentryPlazmaID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSatSentryPlazmaID));
     }
 
     private void ItemBuyButton12Do()
     {
-        DoBuyAndCreate(22, TowerDefenceVariables.GetCostOfItem(22));
+        DoBuyAndCreate(TowerDefenceVariables.iSatSentryPlazma3ID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSatSentryPlazma3ID));
     }
 
     private void ItemBuyButton13Do()
     {
-        DoBuyAndCreate(7, TowerDefenceVariables.GetCostOfItem(7));
+        DoBuyAndCreate(TowerDefenceVariables.iSentryHomingID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentryHomingID));
     }
 
     private void ItemBuyButton14Do()
     {
-        DoBuyAndCreate(8, TowerDefenceVariables.GetCostOfItem(8));
+        DoBuyAndCreate(TowerDefenceVariables.iSentryHoming3ID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentryHoming3ID));
     }
 
     private void ItemBuyButton15Do()
     {
-        DoBuyAndCreate(23, TowerDefenceVariables.GetCostOfItem(23));
+        DoBuyAndCreate(TowerDefenceVariables.iSatSentryHomingID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSatSentryHomingID));
     }
 
     private void ItemBuyButton16Do()
     {
-        DoBuyAndCreate(24, TowerDefenceVariables.GetCostOfItem(24));
+        DoBuyAndCreate(TowerDefenceVariables.iSatSentryHoming3ID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSatSentryHoming3ID));
     }
 
     private void ItemBuyButton17Do()
     {
-        DoBuyAndCreate(9, TowerDefenceVariables.GetCostOfItem(9));
+        DoBuyAndCreate(TowerDefenceVariables.iSentryBeamID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentryBeamID));
     }
 
     private void ItemBuyButton18Do()
     {
-        DoBuyAndCreate(10, TowerDefenceVariables.GetCostOfItem(10));
+        DoBuyAndCreate(TowerDefenceVariables.iSentryBeam3ID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentryBeam3ID));
     }
 
     private void ItemBuyButton19Do()
     {
-        DoBuyAndCreate(25, TowerDefenceVariables.GetCostOfItem(25));
+        DoBuyAndCreate(TowerDefenceVariables.iSatSentryBeamID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSatSentryBeamID));
     }
 
     private void ItemBuyButton20Do()
     {
-        DoBuyAndCreate(26, TowerDefenceVariables.GetCostOfItem(26));
+        DoBuyAndCreate(TowerDefenceVariables.iSatSentryBeam3ID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSatSentryBeam3ID));
     }
 
     private void ItemBuyButton21Do()
     {
-        DoBuyAndCreate(11, TowerDefenceVariables.GetCostOfItem(11));
+        DoBuyAndCreate(TowerDefenceVariables.iSentrySlowerID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentrySlowerID));
     }
 
     private void ItemBuyButton22Do()
     {
-        DoBuyAndCreate(12, TowerDefenceVariables.GetCostOfItem(12));
+        DoBuyAndCreate(TowerDefenceVariables.iSentryOrbitID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSentryOrbitID));
     }
 
     private void ItemBuyButton23Do()
     {
-        DoBuyAndCreate(14, TowerDefenceVariables.GetCostOfItem(14));
+        DoBuyAndCreate(TowerDefenceVariables.iMineID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iMineID));
     }
 
     private void ItemBuyButton24Do()
     {
-        DoBuyAndCreate(15, TowerDefenceVariables.GetCostOfItem(15));
+        DoBuyAndCreate(TowerDefenceVariables.iBoxID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iBoxID));
     }
 
     private void ItemBuyButton25Do()
     {
-        DoBuyAndCreate(13, TowerDefenceVariables.GetCostOfItem(13));
+        DoBuyAndCreate(TowerDefenceVariables.iSateliteID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iSateliteID));
     }
 
     private void ItemBuyButton26Do()
     {
-        DoBuyAndCreate(0, TowerDefenceVariables.GetCostOfItem(0));
+        DoBuyAndCreate(TowerDefenceVariables.iRobotID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iRobotID));
     }
 
     private void ItemBuyButton27Do()
     {
-        DoBuyAndCreate(27, TowerDefenceVariables.GetCostOfItem(27));
+        DoBuyAndCreate(TowerDefenceVariables.iShieldID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iShieldID));
     }
 
     private void ItemBuyButton28Do()
     {
-        DoBuyAndCreate(16, TowerDefenceVariables.GetCostOfItem(16));
+        DoBuyAndCreate(TowerDefenceVariables.iGirderID, TowerDefenceVariables.GetCostOfItem(TowerDefenceVariables.iGirderID));
     }
 
 
@@ -2647,7 +2647,7 @@ public class GuiButtonManager : MonoBehaviour
     {
         // Random.Range on ints excludes its upper bound, so items 1 to 15 are picked, at a fixed
         // cost of 400.
-        DoBuyAndCreate(Random.Range(1, 16), 400);
+        DoBuyAndCreate(Random.Range(1, 16), TowerDefenceVariables.iRandomItemCost);
     }
 
 
