@@ -815,94 +815,94 @@ public class GuiButtonManager : MonoBehaviour
 
             //FOR LEVEL 1 BUY BUTTONS
             case 0:
-                iTheCostOFId = 100;
+                iTheCostOFId = TowerDefenceVariables.iSentryMissileCost;
                 break;
             case 1:
-                iTheCostOFId = 1000;
+                iTheCostOFId = TowerDefenceVariables.iSentryMissile3Cost;
                 break;
             case 2:
-                iTheCostOFId = 400;
+                iTheCostOFId = TowerDefenceVariables.iSatSentryMissileCost;
                 break;
             case 3:
-                iTheCostOFId = 4000;
+                iTheCostOFId = TowerDefenceVariables.iSatSentryMissile3Cost;
                 break;
             case 4:
-                iTheCostOFId = 200;
+                iTheCostOFId = TowerDefenceVariables.iSentryLazerCost;
                 break;
             case 5:
-                iTheCostOFId = 2000;
+                iTheCostOFId = TowerDefenceVariables.iSentryLazer3Cost;
                 break;
             case 6:
-                iTheCostOFId = 500;
+                iTheCostOFId = TowerDefenceVariables.iSatSentryLazerCost;
                 break;
             case 7:
-                iTheCostOFId = 5000;
+                iTheCostOFId = TowerDefenceVariables.iSatSentryLazer3Cost;
                 break;
             //FOR SENTRY 1 
             case 8:
-                iTheCostOFId = 300;
+                iTheCostOFId = TowerDefenceVariables.iSentryPlazmaCost;
                 break;
             case 9:
-                iTheCostOFId = 3000;
+                iTheCostOFId = TowerDefenceVariables.iSentryPlazma3Cost;
                 break;
             case 10:
-                iTheCostOFId = 600;
+                iTheCostOFId = TowerDefenceVariables.iSatSentryPlazmaCost;
                 break;
             case 11:
-                iTheCostOFId = 6000;
+                iTheCostOFId = TowerDefenceVariables.iSatSentryPlazma3Cost;
                 break;
             //always colrs same way
             case 12:
-                iTheCostOFId = 300;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iSentryHomingCost;//cost<<<
                 break;
             case 13:
-                iTheCostOFId = 3000;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iSentryHoming3Cost;//cost<<<
                 break;
             case 14:
-                iTheCostOFId = 600;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iSatSentryHomingCost;//cost<<<
                 break;
             case 15:
-                iTheCostOFId = 6000;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iSatSentryHoming3Cost;//cost<<<
                 break;
             case 16:
-                iTheCostOFId = 300;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iSentryBeamCost;//cost<<<
                 break;
             case 17:
-                iTheCostOFId = 3000;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iSentryBeam3Cost;//cost<<<
                 break;
             case 18:
-                iTheCostOFId = 600;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iSatSentryBeemCost;//cost<<<
                 break;
             case 19:
-                iTheCostOFId = 6000;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iSatSentryBeem3Cost;//cost<<<
                 break;
             case 20:
-                iTheCostOFId = 500;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iSentrySlowerCost;//cost<<<
                 break;
             //FOR SENTRYS 3
             case 21:
-                iTheCostOFId = 500;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iSentryOrbitCost;//cost<<<
                 break;
             //sentry 4
             case 22:
-                iTheCostOFId = 100;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iMineCost;//cost<<<
                 break;
             //sentry 5
             case 23:
-                iTheCostOFId = 100;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iBoxCost;//cost<<<
                 break;
             //sentry 6
             case 24:
-                iTheCostOFId = 100;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iSatCost;//cost<<<
                 break;
             case 25:
-                iTheCostOFId = 1000;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iRobotCost;//cost<<<
                 break;
             case 26:
-                iTheCostOFId = 1000;
+                iTheCostOFId = TowerDefenceVariables.iShieldCost;
                 break;
             case 27:
-                iTheCostOFId = 100;//cost<<<
+                iTheCostOFId = TowerDefenceVariables.iGirderCost;//cost<<<
                 break;
             default:
                 iTheCostOFId = 0;//its 0 or -1
