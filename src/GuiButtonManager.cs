@@ -1801,55 +1801,55 @@ public class GuiButtonManager : MonoBehaviour
                 // iFriendCapLimit, 20). Slots 20 to 27 each get their own label.
                 if (i < 4)//modern tower static damage input
                 {
-                    SetGUIText(GIASI, "DMG Percent\n100 Rock\n70 Ice\n70 Lava\n70 Diamond\n70 Alien");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescMissile);
                 }
                 else if (i < 8)//fast gun tower damage input
                 {
-                    SetGUIText(GIASI, "DMG Percent\n50 Rock\n100 Ice\n50 Lava\n50 Diamond\n50 Alien");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescLazer);
                 }
                 else if (i < 12)//Lazer tower damage input
                 {
-                    SetGUIText(GIASI, "DMG Percent\n50 Rock\n50 Ice\n100 Lava\n50 Diamond\n100 Alien");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescPlazma);
                 }
                 else if (i < 16)//area tower damage input
                 {
-                    SetGUIText(GIASI, "DMG Percent\n100 Rock\n60 Ice\n60 Lava\n60 Diamond\n100 Alien");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescHoming);
                 }
                 else if (i < iFriendCapLimit)
                 {
-                    SetGUIText(GIASI, "DMG Percent\n40 Rock\n40 Ice\n40 Lava\n100 Diamond\n100 Alien");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescBeam);
                 }
                 else if (i == iFriendCapLimit)
                 {
-                    SetGUIText(GIASI, "Slow Velocity");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescSlower);
                 }
                 else if (i == 21)
                 {
-                    SetGUIText(GIASI, "Orbit");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescOrbit);
                 }
                 else if (i == 22)
                 {
-                    SetGUIText(GIASI, "Proxy Boom!");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescMine);
                 }
                 else if (i == 23)
                 {
-                    SetGUIText(GIASI, "Building");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescBox);
                 }
                 else if (i == 24)
                 {
-                    SetGUIText(GIASI, "Resource");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescSat);
                 }
                 else if (i == 25)
                 {
-                    SetGUIText(GIASI, "Manual");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescRobot);
                 }
                 else if (i == 26)
                 {
-                    SetGUIText(GIASI, "ArcNet");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescSheild);
                 }
                 else if (i == 27)
                 {
-                    SetGUIText(GIASI, "Building");
+                    SetGUIText(GIASI, TowerDefenceVariables.sGuiDescGirder);
                 }
                 else
                 {
