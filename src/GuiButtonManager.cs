@@ -1797,8 +1797,8 @@ public class GuiButtonManager : MonoBehaviour
             GIASI = gasScrollBoxItemDiscArray[i];
             if (GIASI)
             {
-                // Slots are grouped in fours: 0-3, 4-7, 8-11, 12-15, and 16-19 (bounded by
-                // iFriendCapLimit, 20). Slots 20 to 27 each get their own label.
+                // Slots are grouped in fours: 0-3, 4-7, 8-11, 12-15, and 16-19. Slots 20 to 27
+                // each get their own label.
                 if (i < 4)//modern tower static damage input
                 {
                     SetGUIText(GIASI, TowerDefenceVariables.sGuiDescMissile);
@@ -1815,11 +1815,11 @@ public class GuiButtonManager : MonoBehaviour
                 {
                     SetGUIText(GIASI, TowerDefenceVariables.sGuiDescHoming);
                 }
-                else if (i < iFriendCapLimit)
+                else if (i < 20)
                 {
                     SetGUIText(GIASI, TowerDefenceVariables.sGuiDescBeam);
                 }
-                else if (i == iFriendCapLimit)
+                else if (i == 20)
                 {
                     SetGUIText(GIASI, TowerDefenceVariables.sGuiDescSlower);
                 }
