@@ -593,8 +593,8 @@ public class GuiButtonManager : MonoBehaviour
 
         if (bRocketManPlayGUIon)
         {
-            SetGUIText(gasTextAloneText11, "Credits\n" + RootLink.GameManagerLink.iPlayerCredits);
-            SetGUIText(gasTextAloneText12, "Wave\n" + RootLink.SceneManagerLink.iWaveCount);
+            SetGUIText(gasTextAloneText11, TowerDefenceVariables.sCreditsEnterText + RootLink.GameManagerLink.iPlayerCredits);
+            SetGUIText(gasTextAloneText12, TowerDefenceVariables.sWavesEnterText + RootLink.SceneManagerLink.iWaveCount);
 
             //check how many planet
             if (RootLink.SceneManagerLink.iPlanetPlayAmountOnLoad > 1)
@@ -613,17 +613,17 @@ public class GuiButtonManager : MonoBehaviour
                 {
                     iPlanetHealthCount += RootLink.SceneManagerLink.bsPlanet3Link.iItemHealth;
                 }
-                SetGUIText(gasTextAloneText13, "Planet HP\n" + iPlanetHealthCount);
+                SetGUIText(gasTextAloneText13, TowerDefenceVariables.sPlanetHPsEnterText + iPlanetHealthCount);
             }
             else
             {
                 //just show planet health
-                SetGUIText(gasTextAloneText13, "Planet HP\n" + RootLink.SceneManagerLink.bsPlanetLink.iItemHealth);
+                SetGUIText(gasTextAloneText13, TowerDefenceVariables.sPlanetHPsEnterText + RootLink.SceneManagerLink.bsPlanetLink.iItemHealth);
             }
             //timer text display
             if (RootLink.SceneManagerLink.fAmountToGoDown != 0)//display countdown
             {
-                SetGUIText(gasTextAloneText10, "Astrological Disturbance Detected\n" + RootLink.SceneManagerLink.sDisplayCountDownString);
+                SetGUIText(gasTextAloneText10, TowerDefenceVariables.sNormalThreatDescription + RootLink.SceneManagerLink.sDisplayCountDownString);
             }
             else
             {
@@ -632,8 +632,8 @@ public class GuiButtonManager : MonoBehaviour
         }
         if (bRocketManShopMenuGUIon)
         {
-            SetGUIText(gasTextAloneText11, "Credits: " + RootLink.GameManagerLink.iPlayerCredits);
-            SetGUIText(gasTextAloneText12, "Wave\n" + RootLink.SceneManagerLink.iWaveCount);
+            SetGUIText(gasTextAloneText11, TowerDefenceVariables.sMenuCreditsEnterText + RootLink.GameManagerLink.iPlayerCredits);
+            SetGUIText(gasTextAloneText12, TowerDefenceVariables.sWavesEnterText + RootLink.SceneManagerLink.iWaveCount);
 
             //check how many planet
             if (RootLink.SceneManagerLink.iPlanetPlayAmountOnLoad > 1)
@@ -652,12 +652,12 @@ public class GuiButtonManager : MonoBehaviour
                 {
                     iPlanetHealthCount += RootLink.SceneManagerLink.bsPlanet3Link.iItemHealth;
                 }
-                SetGUIText(gasTextAloneText13, iPlanetHealthCount + " :Planet HP");
+                SetGUIText(gasTextAloneText13, iPlanetHealthCount + TowerDefenceVariables.sMenuPlanetHPsEnterText);
             }
             else
             {
                 //just show planet health
-                SetGUIText(gasTextAloneText13, RootLink.SceneManagerLink.bsPlanetLink.iItemHealth + " :Planet HP");
+                SetGUIText(gasTextAloneText13, RootLink.SceneManagerLink.bsPlanetLink.iItemHealth + TowerDefenceVariables.sMenuPlanetHPsEnterText);
             }
             SetGUIText(gasTextTopText, RootLink.SceneManagerLink.lEnemyPool.Count + " :Threats");
             SetGUIText(gasTextMiddleText, "Units " + iFriendItemAmount + " of " + iFriendCapLimit);
@@ -716,7 +716,7 @@ public class GuiButtonManager : MonoBehaviour
         }
         if (bRocketManEndLevelGUIon)
         {
-            SetGUIText(gasTextTopText, "Wave");
+            SetGUIText(gasTextTopText, TowerDefenceVariables.sWaveText);
             SetGUIText(gasTextMiddleText, iScoreCount + "");
             SetGUIText(gasTextAloneText2, sBestScore + "");
 
@@ -918,7 +918,7 @@ public class GuiButtonManager : MonoBehaviour
         {
             if (RootLink.GameManagerLink.bNewHighScore == true)
             {
-                SetGUIText(gasTextAloneText9, "New HighScore!");
+                SetGUIText(gasTextAloneText9, TowerDefenceVariables.sHighScoreTextP);
             }
             else
             {
@@ -933,7 +933,7 @@ public class GuiButtonManager : MonoBehaviour
         {
             if (RootLink.GameManagerLink.bNewHighScore == true)
             {
-                SetGUIText(gasTextAloneText9, "New HighScore!");
+                SetGUIText(gasTextAloneText9, TowerDefenceVariables.sHighScoreTextL);
             }
             else
             {
@@ -1004,7 +1004,7 @@ public class GuiButtonManager : MonoBehaviour
         if (bRocketManTextNoCreditsGUIon)
         {
             CallDoColorPulseCo(gasTextAloneText11, Color.red);
-            CallDoPulseCo(gasTextAloneText11, 1.52f);
+            CallDoPulseCo(gasTextAloneText11, TowerDefenceVariables.fTextPulseValueBig);
         }
         if (bRocketManEndLevelGUIon)
         {
@@ -2829,7 +2829,7 @@ public class GuiButtonManager : MonoBehaviour
     private void BSMoneyDo()
     {
         CallDoColorPulseCo(gasTextAloneText11, Color.green);
-        CallDoPulseCo(gasTextAloneText11, 1.52f);
+        CallDoPulseCo(gasTextAloneText11, TowerDefenceVariables.fTextPulseValueBig);
         // Each call adds 100000 credits with no limit.
         RootLink.GameManagerLink.iPlayerCredits += 100000;
     }
