@@ -114,7 +114,7 @@ public class CameraMgr : MonoBehaviour {
     private                 float                           fEndDistance;
     private                 float                           fMoveToSize;
     private                 float                           fSavedOrthoSize;
-    private                 bool                            fIsActive                                   = false;
+    private                 bool                            bIsPinching                                 = false;
     private                 const float                     fZoomSCalerDist                             = 0.07f;
     [System.NonSerialized]
 	public	string                          DirectionOfSwipeF1;
@@ -732,23 +732,23 @@ public class CameraMgr : MonoBehaviour {
         {
             fEndDistance = Vector3.Distance(RootLink.InputControlMgrLink.FingersPos[0], RootLink.InputControlMgrLink.FingersPos[1]);
             
-            if (!fIsActive)
+            if (!bIsPinching)
             {
                 // Start distance and size are captured only on the first two-finger frame, so the
                 // zoom stays anchored while the pinch is held.
                 fStartDistance = Vector3.Distance(RootLink.InputControlMgrLink.FingersPos[0], RootLink.InputControlMgrLink.FingersPos[1]);
                 fSavedOrthoSize = cMyCam.orthographicSize;
-                fIsActive = !fIsActive;
+                bIsPinching = !bIsPinching;
             }
         }
         else
         {
-            if (fIsActive)
+            if (bIsPinching)
             {
-                fIsActive = !fIsActive;
+                bIsPinching = !bIsPinching;
             }
         }
-        if (fIsActive)
+        if (bIsPinching)
         {
             fMoveToSize = fSavedOrthoSize + ((fStartDistance - fEndDistance) * fZoomSCalerDist);
             
