@@ -188,7 +188,7 @@ public class CameraMgr : MonoBehaviour {
         reLink.doAwake();
         qOriginalRotation = MyF.m_qIdentity;
         gTextPopCanvas = GameObject.Find(sPopupCanvasNm);
-        fSizeOfCheckRadiusCollider = 0.6f;
+        fSizeOfCheckRadiusCollider = TowerDefenceVariables.fSizeOfSelectItemRadius;
         // Runs even when doAwake found no light, so tDirectionalLight must be assigned in the
         // inspector or doAwake must run first, or this line throws.
         tDirectionalLight.rotation = Quaternion.Euler(0f, 90f, 0f);
