@@ -54,7 +54,7 @@ public class MovementManager : MonoBehaviour {
                 {
                     MyF.m_vModablePosV3.x = Target.position.x;
                     // Uses finger 0 only; other fingers do not drag.
-                    MyF.m_vModablePosV3.y = SwipeTarget.y + (RootLink.CameraMgrLink.cMyCam.ScreenToWorldPoint(RootLink.InputControlMgrLink.FingersPos[0]).y - RootLink.CameraMgrLink.cMyCam.ScreenToWorldPoint((Vector3)vFirstTouchPos).y);
+                    MyF.m_vModablePosV3.y = SwipeTarget.y + (RootLink.CameraMgrLink.cMyCam.ScreenToWorldPoint(RootLink.InputControlMgrLink.FingersPos[0]).y - RootLink.CameraMgrLink.cMyCam.ScreenToWorldPoint(vFirstTouchPos).y);
                     MyF.m_vModablePosV3.z = Target.position.z;
                     Target.position = MyF.m_vModablePosV3;
                 }
