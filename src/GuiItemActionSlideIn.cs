@@ -105,7 +105,7 @@ public class GuiItemActionSlideIn : MonoBehaviour {
 		ResetRect = Vector2.zero;
 		
 		// slide distance set multiply for more distance
-		fSlideDistance = fSlideDistance * 3000;
+		fSlideDistance = fSlideDistance * iMoveSlideDistBitFurther;
 	}
 	/*******************************************************/
     // Use this for initialization
