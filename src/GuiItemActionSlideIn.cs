@@ -519,7 +519,7 @@ public class GuiItemActionSlideIn : MonoBehaviour {
 	/*******************************************************/
 	public void ChangeScaleOnGuiItem(float change)
 	{
-		if(tMyRectTran as RectTransform){
+		if(tMyRectTran){
 			vMod = tMyRectTran.localScale;
 			vMod.x= vMod.y = change;
 			tMyRectTran.localScale = vMod;	
@@ -556,7 +556,7 @@ public class GuiItemActionSlideIn : MonoBehaviour {
 		{
 			tMyRectTran  = this.GetComponent<RectTransform>();
 		}
-		if(tMyRectTran as RectTransform){
+		if(tMyRectTran){
 			
 			if(fStartScale == 0){ // if not yet been set
 				fStartScale   = tMyRectTran.localScale.y;
