@@ -225,13 +225,13 @@ public class AddGuiButton : MonoBehaviour, IPointerEnterHandler, IPointerClickHa
         }
     }
 
-    private void SetImageComponant(Sprite b)
+    private void SetImageComponant(Sprite NewSprite)
     {
-        if (b)
+        if (NewSprite)
         {
-            if (thisImage.sprite != b)
+            if (thisImage.sprite != NewSprite)
             {
-                thisImage.sprite = b;
+                thisImage.sprite = NewSprite;
             }
         }
         else
