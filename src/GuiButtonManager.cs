@@ -466,7 +466,7 @@ public class GuiButtonManager : MonoBehaviour
                 if (RootLink.SceneManagerLink.sNewSelectedObj.iWeaponGrade < RootLink.SceneManagerLink.sNewSelectedObj.iUpgradeAmount)
                 {
                     SetGUIText(gasTextAloneText1, RootLink.SceneManagerLink.sNewSelectedObj.iWeaponGrade + " :Lv");
-                    SetGUIText(gasTextAloneText3, "C" + RootLink.SceneManagerLink.sNewSelectedObj.iUpgradeCost + " :Level up");
+                    SetGUIText(gasTextAloneText3, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.sNewSelectedObj.iUpgradeCost + " :Level up");
                 }
                 else
                 {
@@ -478,8 +478,8 @@ public class GuiButtonManager : MonoBehaviour
                 SetGUIText(gasTextAloneText4, RootLink.SceneManagerLink.sNewSelectedObj.fShootingWait + " :RoF");
                 SetGUIText(gasTextAloneText5, RootLink.SceneManagerLink.sNewSelectedObj.iWeaponDamage + " :Dmg");
                 SetGUIText(gasTextAloneText6, RootLink.SceneManagerLink.sNewSelectedObj.fShootingDistance + " :Range");
-                SetGUIText(gasTextAloneText7, "C" + RootLink.SceneManagerLink.sNewSelectedObj.iSellCost);
-                SetGUIText(gasTextAloneText8, "C" + RootLink.SceneManagerLink.sNewSelectedObj.iRepairCost);
+                SetGUIText(gasTextAloneText7, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.sNewSelectedObj.iSellCost);
+                SetGUIText(gasTextAloneText8, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.sNewSelectedObj.iRepairCost);
             }
         }
         if (bRocketManSelectObjSentrySatGUIon)
@@ -493,7 +493,7 @@ public class GuiButtonManager : MonoBehaviour
                 if (RootLink.SceneManagerLink.sNewSelectedObj.iWeaponGrade < RootLink.SceneManagerLink.sNewSelectedObj.iUpgradeAmount)
                 {
                     SetGUIText(gasTextAloneText1, RootLink.SceneManagerLink.sNewSelectedObj.iWeaponGrade + " :Lv");
-                    SetGUIText(gasTextAloneText3, "C" + RootLink.SceneManagerLink.sNewSelectedObj.iUpgradeCost + " :Level up");
+                    SetGUIText(gasTextAloneText3, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.sNewSelectedObj.iUpgradeCost + " :Level up");
                 }
                 else
                 {
@@ -505,8 +505,8 @@ public class GuiButtonManager : MonoBehaviour
                 SetGUIText(gasTextAloneText4, RootLink.SceneManagerLink.sNewSelectedObj.fShootingWait + " :RoF");
                 SetGUIText(gasTextAloneText5, RootLink.SceneManagerLink.sNewSelectedObj.iWeaponDamage + " :Dmg");
                 SetGUIText(gasTextAloneText6, RootLink.SceneManagerLink.sNewSelectedObj.fShootingDistance + " :Range");
-                SetGUIText(gasTextAloneText7, "C" + RootLink.SceneManagerLink.sNewSelectedObj.iSellCost);
-                SetGUIText(gasTextAloneText8, "C" + RootLink.SceneManagerLink.sNewSelectedObj.iRepairCost);
+                SetGUIText(gasTextAloneText7, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.sNewSelectedObj.iSellCost);
+                SetGUIText(gasTextAloneText8, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.sNewSelectedObj.iRepairCost);
             }
         }
         if (bRocketManSelectObjEnemyGUIon)
@@ -525,8 +525,8 @@ public class GuiButtonManager : MonoBehaviour
                 SetGUIText(gasTextTopText, RootLink.SceneManagerLink.sNewSelectedObj.sGuiName);
                 SetGUIText(gasTextMiddleText, "HP: " + RootLink.SceneManagerLink.sNewSelectedObj.iItemHealth);
                 SetGUIText(gasTextAloneText1, RootLink.SceneManagerLink.sNewSelectedObj.sGuiDescription + "");
-                SetGUIText(gasTextAloneText3, "C" + RootLink.SceneManagerLink.sNewSelectedObj.iSellCost);
-                SetGUIText(gasTextAloneText2, "C" + RootLink.SceneManagerLink.sNewSelectedObj.iRepairCost);
+                SetGUIText(gasTextAloneText3, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.sNewSelectedObj.iSellCost);
+                SetGUIText(gasTextAloneText2, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.sNewSelectedObj.iRepairCost);
             }
         }
         if (bRocketManSelectObjSatMineGUIon)
@@ -534,13 +534,13 @@ public class GuiButtonManager : MonoBehaviour
             SetGUIText(gasTextTopText, RootLink.SceneManagerLink.sNewSelectedObj.sGuiName);
             SetGUIText(gasTextMiddleText, "HP: " + RootLink.SceneManagerLink.sNewSelectedObj.iItemHealth);
             SetGUIText(gasTextAloneText1, RootLink.SceneManagerLink.sNewSelectedObj.sGuiDescription + "");
-            SetGUIText(gasTextAloneText2, "C" + RootLink.SceneManagerLink.sNewSelectedObj.iSellCost);
-            SetGUIText(gasTextAloneText3, "C" + RootLink.SceneManagerLink.sNewSelectedObj.iRepairCost);
+            SetGUIText(gasTextAloneText2, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.sNewSelectedObj.iSellCost);
+            SetGUIText(gasTextAloneText3, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.sNewSelectedObj.iRepairCost);
             //do all upgrade text checking
             if (RootLink.SceneManagerLink.sNewSelectedObj.iWeaponGrade < RootLink.SceneManagerLink.sNewSelectedObj.iUpgradeAmount)
             {
                 SetGUIText(gasTextAloneText4, RootLink.SceneManagerLink.sNewSelectedObj.iWeaponGrade + " :Lv");
-                SetGUIText(gasTextAloneText5, "C" + RootLink.SceneManagerLink.sNewSelectedObj.iUpgradeCost + " :Level up");
+                SetGUIText(gasTextAloneText5, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.sNewSelectedObj.iUpgradeCost + " :Level up");
             }
             else
             {
@@ -579,7 +579,7 @@ public class GuiButtonManager : MonoBehaviour
                 if (RootLink.SceneManagerLink.RocketManScriptLink.sGunLink.iWeaponGrade < RootLink.SceneManagerLink.RocketManScriptLink.sGunLink.iUpgradeAmount)
                 {
                     SetGUIText(gasTextAloneText5, RootLink.SceneManagerLink.RocketManScriptLink.sGunLink.iWeaponGrade + " :Lv");
-                    SetGUIText(gasTextAloneText6, "C" + RootLink.SceneManagerLink.RocketManScriptLink.sGunLink.iUpgradeCost + " :LevelUp");
+                    SetGUIText(gasTextAloneText6, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.RocketManScriptLink.sGunLink.iUpgradeCost + " :LevelUp");
                 }
                 else
                 {
@@ -587,7 +587,7 @@ public class GuiButtonManager : MonoBehaviour
                     SetGUIText(gasTextAloneText6, "NA");
                 }
 
-                SetGUIText(gasTextAloneText7, "C" + RootLink.SceneManagerLink.RocketManScriptLink.sGunLink.iRepairCost);
+                SetGUIText(gasTextAloneText7, TowerDefenceVariables.sCreditsBigCText + RootLink.SceneManagerLink.RocketManScriptLink.sGunLink.iRepairCost);
             }
         }
 
@@ -677,7 +677,7 @@ public class GuiButtonManager : MonoBehaviour
                 if (GIASI != null)
                 {
                     CostValueToCheck = GetCostOfItemGUIUsingID(i);
-                    SetGUIText(GIASI, string.Concat("C", CostValueToCheck));
+                    SetGUIText(GIASI, string.Concat(TowerDefenceVariables.sCreditsBigCText, CostValueToCheck));
                     // Affordable prices turn green and unaffordable ones red. The colour is
                     // written only when it changes.
                     if (RootLink.SceneManagerLink.DoCostCheck(CostValueToCheck))
