@@ -1922,7 +1922,7 @@ public class BSCollisionNSetup : MonoBehaviour
         }
 
         // In game state 0 every turret is forced to grade 10.
-        if (MyF.iGameState == 0)
+        if (MyF.iGameState == MyF.iMenuState)
         {
             iWeaponGrade = 10;
         }
@@ -3415,7 +3415,7 @@ public class BSCollisionNSetup : MonoBehaviour
                             RootLink.CameraMgrLink.ShakeScreen(1.5f, 0.1f);
                             CreatePickUpItem();
                             RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterOnPlanetExplosionPool, 1, false, 2f);
-                            if (MyF.iGameState == 1)
+                            if (MyF.iGameState == MyF.iPlayState)
                             {
                                 RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aItemBang);
                             }
@@ -3498,7 +3498,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 RootLink.GuiButtonManagerLink.iCountDamageTaken += r;
                                 if (DoDamageToHealth(r))
                                 {
-                                    if (MyF.iGameState == 1)
+                                    if (MyF.iGameState == MyF.iPlayState)
                                     {
                                         if (bscCollidedObjectLink.iAsteroidType != 13 && bscCollidedObjectLink.iAsteroidType != 14)
                                         {
@@ -3567,7 +3567,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                     // it, so the check must stay after the deactivation.
                                     ThisAnimatedObjectLink.gMyGameObj.SetActive(false);
                                     RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBigRedExplosionPool, 1, false, 2f);
-                                    if (MyF.iGameState == 1)
+                                    if (MyF.iGameState == MyF.iPlayState)
                                     {
                                         RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aPlanetBang);
                                         if (RootLink.AnimateSpaceItems.m_lPlanets.Count == 0)
@@ -3836,7 +3836,7 @@ public class BSCollisionNSetup : MonoBehaviour
     bool bisDamagedSpriteShowing = false;
     void DamageToEnemy(int dmg)
     {
-        if (MyF.iGameState == 1)
+        if (MyF.iGameState == MyF.iPlayState)
         {
             RootLink.GuiButtonManagerLink.iCountDamageDelt += dmg;
             RootLink.CameraMgrLink.CanvasTextPopUp(tMyTran.position, Color.green, 0, "-" + dmg.ToString(), 0f, 0f, true);
@@ -3846,7 +3846,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
     void DamageToFriend(int dmg)
     {
-        if (MyF.iGameState == 1)
+        if (MyF.iGameState == MyF.iPlayState)
         {
             RootLink.GuiButtonManagerLink.iCountDamageTaken += dmg;
             RootLink.CameraMgrLink.CanvasTextPopUp(tMyTran.position, MyF.cOrange, 0, "-" + dmg.ToString(), 0f, 0f, true);
@@ -4070,7 +4070,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
                     case "AstroidN":
-                        if (MyF.iGameState == 1)
+                        if (MyF.iGameState == MyF.iPlayState)
                         {
                             RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aItemBang);
                             RootLink.GuiButtonManagerLink.iCountEnemiesStopped += 1;
@@ -4101,7 +4101,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case "FlyingEnemy":
 
-                        if (MyF.iGameState == 1)
+                        if (MyF.iGameState == MyF.iPlayState)
                         {
                             RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aItemBang);
                             RootLink.GuiButtonManagerLink.iCountEnemiesStopped += 1;
@@ -4113,7 +4113,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                         break;
                     default:
-                        if (MyF.iGameState == 1)
+                        if (MyF.iGameState == MyF.iPlayState)
                         {
                             RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aItemBang);
                             RootLink.GuiButtonManagerLink.iCountFriendlyItemsDestroyed++;
@@ -4567,7 +4567,7 @@ public class BSCollisionNSetup : MonoBehaviour
         switch (ThisAnimatedObjectLink.sTranName)
         {
             case "PlazmaBall":
-                if (MyF.iGameState == 1)
+                if (MyF.iGameState == MyF.iPlayState)
                 {
                     RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aPlazmaShoot);
                 }
@@ -4575,7 +4575,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 break;
             case "Lazer":
-                if (MyF.iGameState == 1)
+                if (MyF.iGameState == MyF.iPlayState)
                 {
                     RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aLazerShoot);
                 }
@@ -4583,7 +4583,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 break;
             case "Missile":
-                if (MyF.iGameState == 1)
+                if (MyF.iGameState == MyF.iPlayState)
                 {
                     RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aMissileShoot);
                 }
@@ -4591,7 +4591,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 break;
             case "SlowerLazer":
-                if (MyF.iGameState == 1)
+                if (MyF.iGameState == MyF.iPlayState)
                 {
                     RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aLazerShoot);
                 }
@@ -4599,7 +4599,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 break;
             case "OrbitLazer":
-                if (MyF.iGameState == 1)
+                if (MyF.iGameState == MyF.iPlayState)
                 {
                     RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aLazerShoot);
                 }
@@ -4621,7 +4621,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
     void MineExplode()
     {
-        if (MyF.iGameState == 1)
+        if (MyF.iGameState == MyF.iPlayState)
         {
             RootLink.PlaySoundSourceLink.ForcePlay(RootLink.PlaySoundSourceLink.m_aItemBang);
             RootLink.GuiButtonManagerLink.iFriendItemAmount--;
@@ -4744,7 +4744,7 @@ public class BSCollisionNSetup : MonoBehaviour
     {
         while (true)
         {
-            if (MyF.iGameState == 1)
+            if (MyF.iGameState == MyF.iPlayState)
             {
                 if (type == 0)
                 {
@@ -5076,7 +5076,7 @@ public class BSCollisionNSetup : MonoBehaviour
             }
         }
         MyF.AddExplosionForceManyBodiesNotChangingMass(tMyTran.position, 5f, 50f);//all that survived in the explosion
-        if (MyF.iGameState == 1)
+        if (MyF.iGameState == MyF.iPlayState)
         {
             RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aItemBang);
         }
@@ -5183,7 +5183,7 @@ public class BSCollisionNSetup : MonoBehaviour
             }
         }
         MyF.AddExplosionForceManyBodiesNotChangingMass(tMyTran.position, 5f, 20f);//all that survived in the explosion
-        if (MyF.iGameState == 1)
+        if (MyF.iGameState == MyF.iPlayState)
         {
             if (!bisVeryTiny)
             {

@@ -204,7 +204,7 @@ public class CameraMgr : MonoBehaviour {
     {
         RotateSkyBox(1f);
 
-        if (MyF.iGameState == 1)
+        if (MyF.iGameState == MyF.iPlayState)
         {
             RotateDirectionalLight(5f);
 
@@ -239,7 +239,7 @@ public class CameraMgr : MonoBehaviour {
             }
         }
 
-        if (MyF.iGameState == 0)
+        if (MyF.iGameState == MyF.iMenuState)
         {
             RotateDirectionalLight(10f);
 

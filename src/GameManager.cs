@@ -60,7 +60,7 @@ public class GameManager : MonoBehaviour {
 		RootLink.SceneManagerLink.doUpdate();
 		RootLink.GuiButtonManagerLink.doUpdate();
 
-		if ( MyF.iGameState == 1 && RootLink.AdvertManagerLink.bPayReward )
+		if ( MyF.iGameState == MyF.iPlayState && RootLink.AdvertManagerLink.bPayReward )
 		{
 			RootLink.AdvertManagerLink.bPayReward = !RootLink.AdvertManagerLink.bPayReward;
 			// Clears the flag before paying so the reward is paid once per ad; only while game

@@ -386,7 +386,7 @@ public class PlayerS : MonoBehaviour
     /// </summary>
     public void DeactivateRobot()
     {
-        if (MyF.iGameState == 1)
+        if (MyF.iGameState == MyF.iPlayState)
         {
             RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aItemBang);
             RootLink.GuiButtonManagerLink.iCountFriendlyItemsDestroyed++;
