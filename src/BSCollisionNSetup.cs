@@ -1239,8 +1239,8 @@ public class BSCollisionNSetup : MonoBehaviour
         switch (ThisAnimatedObjectLink.sTranName)
         {
             case "FloorEnemy":
-                sGuiName = "Alien";
-                sGuiDescription = "Deadly to Ground Units!";
+                sGuiName = TowerDefenceVariables.sGuiNameFloorEnemy;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionFloorEnemy;
 
                 iItemHealth = iStartHealth;
                 bisWalkingAroundPlanet = true;
@@ -1249,8 +1249,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 break;
             case "FlyingEnemy":
 
-                sGuiName = "SpaceShip Alien";
-                sGuiDescription = "Drops Astroids + Aliens!";
+                sGuiName = TowerDefenceVariables.sGuiNameSpaceShip;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionSpaceShip;
                 iItemHealth = iStartHealth;
 
                 ThisAnimatedObjectLink.bKeepInOrbit = true;
@@ -1283,8 +1283,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 break;
             case "FlyingEnemy2":
 
-                sGuiName = "Dropper Alien";
-                sGuiDescription = "Drops Aliens!";
+                sGuiName = TowerDefenceVariables.sGuiNameDropperEnemy;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionDropperEnemy;
                 iItemHealth = iStartHealth;
 
                 ThisAnimatedObjectLink.bKeepInOrbit = true;
@@ -1299,7 +1299,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 switch (iAsteroidType)
                 {
                     case 0:
-                        sGuiName = "Small Stone Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidStoneSmall;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullScale;
                         setSprite(RootLink.SceneManagerLink.sRockAsteroid);
@@ -1309,7 +1309,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 1:
-                        sGuiName = "Mid Stone Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidStoneMid;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
                         setSprite(RootLink.SceneManagerLink.sRockAsteroid);
@@ -1317,7 +1317,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 2:
-                        sGuiName = "Big Stone Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidStoneBig;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vDoubleScale;
                         setSprite(RootLink.SceneManagerLink.sRockAsteroid);
@@ -1325,7 +1325,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 3:
-                        sGuiName = "Small Fire Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidFireSmall;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullScale;
                         setSprite(RootLink.SceneManagerLink.sFireAsteroid);
@@ -1333,7 +1333,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 4:
-                        sGuiName = "Mid Fire Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidFireMid;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
                         setSprite(RootLink.SceneManagerLink.sFireAsteroid);
@@ -1341,7 +1341,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 5:
-                        sGuiName = "Big Fire Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidFireBig;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vDoubleScale;
                         setSprite(RootLink.SceneManagerLink.sFireAsteroid);
@@ -1349,7 +1349,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 6:
-                        sGuiName = "Small Ice Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidIceSmall;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullScale;
                         setSprite(RootLink.SceneManagerLink.sIceAsteroid);
@@ -1357,7 +1357,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 7:
-                        sGuiName = "Mid Ice Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidIceMid;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
                         setSprite(RootLink.SceneManagerLink.sIceAsteroid);
@@ -1365,7 +1365,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 8:
-                        sGuiName = "Big Ice Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidIceBig;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vDoubleScale;
                         setSprite(RootLink.SceneManagerLink.sIceAsteroid);
@@ -1373,7 +1373,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 9:
-                        sGuiName = "Small Diamond Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidDiamondSmall;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullScale;
                         setSprite(RootLink.SceneManagerLink.sDiamondAsteroid);
@@ -1381,7 +1381,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 10:
-                        sGuiName = "Mid Diamond Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidDiamondMid;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
                         setSprite(RootLink.SceneManagerLink.sDiamondAsteroid);
@@ -1389,7 +1389,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 11:
-                        sGuiName = "Big Diamond Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidDiamondBig;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vDoubleScale;
                         setSprite(RootLink.SceneManagerLink.sDiamondAsteroid);
@@ -1397,7 +1397,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
                     case 12:
-                        sGuiName = "Special Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidSpecial;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vQuadScale;
                         setSprite(RootLink.SceneManagerLink.sSpecialAsteroid);
@@ -1405,7 +1405,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         ThisAnimatedObjectLink.rMyRig2D.mass = 500f;
                         break;
                     case 13:
-                        sGuiName = "Tiny Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidTiny;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy2");
                         tMyTran.localScale = MyF.vHalfScale;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 0.5f;
@@ -1415,7 +1415,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     case 14:
                         // Type 14 always dies after 8 seconds if it is not destroyed first.
                         CallDeathOverTime(8f);
-                        sGuiName = "Tiny Astroid";
+                        sGuiName = TowerDefenceVariables.sGuiNameAsteroidTiny;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy2");
                         tMyTran.localScale = MyF.vQuarterScale;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 0.5f;
@@ -1423,7 +1423,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     default:
                         break;
                 }
-                sGuiDescription = "Warning!";
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionAsteroid;
                 // Smoke follows the body size, which also drives the pickup count in
                 // CreatePickUpItem.
                 gSmokeObject.transform.localScale = tMyTran.localScale;
@@ -1431,8 +1431,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 cc2d.radius = 0.5f;
                 break;
             case "SatCom":
-                sGuiName = "Satellite";
-                sGuiDescription = "Detect Enemies + Gather Resources";
+                sGuiName = TowerDefenceVariables.sGuiNameSatellite;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionSatellite;
                 iWeaponCost = 100;
                 // Costs are computed before grade effects. iWeaponGrade must already be final.
                 DoItemCostRepSellUpgr();
@@ -1479,8 +1479,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 break;
             case "Sat":
                 fDectectionDistance = 5f;
-                sGuiName = "Mine Defence";
-                sGuiDescription = "Blockade";
+                sGuiName = TowerDefenceVariables.sGuiNameMine;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionMine;
                 iWeaponCost = 100;
                 DoItemCostRepSellUpgr();
 
@@ -1540,12 +1540,12 @@ public class BSCollisionNSetup : MonoBehaviour
             case "Box":
                 if (iBuildingTypeId == iBoxType)
                 {
-                    sGuiName = "Box";
+                    sGuiName = TowerDefenceVariables.sGuiNameBox;
                     setSprite(RootLink.SceneManagerLink.sBoxSprite);
                 }
                 else
                 {
-                    sGuiName = "Girder";
+                    sGuiName = TowerDefenceVariables.sGuiNameGirder;
                     setSprite(RootLink.SceneManagerLink.sGirderSprite);
                 }
 
@@ -1553,7 +1553,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 Destroy(bc2d);
                 bc2d = gMyGObj.AddComponent<BoxCollider2D>();
                 bc2d.sharedMaterial = RootLink.SceneManagerLink.pmOrb;
-                sGuiDescription = "Building + Blockade";
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionConstruction;
 
                 ThisAnimatedObjectLink.rMyRig2D.angularDrag = 0.5f;
 
@@ -1698,8 +1698,8 @@ public class BSCollisionNSetup : MonoBehaviour
         switch (iSentryTypeId)
         {
             case iMissileType:
-                sGuiName = "Sentry Gun";
-                sGuiDescription = "Missile Projectiles";
+                sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionMissile;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
                     gGun2.SetActive(false);
@@ -1713,8 +1713,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 iProjectileType = 0;
                 break;
             case iLazerType:
-                sGuiName = "Sentry Gun";
-                sGuiDescription = "Lazer Projectiles";
+                sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionLazer;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
                     gGun2.SetActive(false);
@@ -1728,8 +1728,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 iProjectileType = 1;
                 break;
             case iPlazmaType:
-                sGuiName = "Sentry Gun";
-                sGuiDescription = "Plazma Projectiles";
+                sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionPlazma;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
                     gGun2.SetActive(false);
@@ -1743,8 +1743,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 iProjectileType = 2;
                 break;
             case iMissile3Type:
-                sGuiName = "3X Sentry Gun";
-                sGuiDescription = "Missile Projectiles";
+                sGuiName = TowerDefenceVariables.sGuiName3XSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionMissile;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
                     gGun2.SetActive(true);
@@ -1760,8 +1760,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 iProjectileType = 0;
                 break;
             case iLazer3Type:
-                sGuiName = "3X Sentry Gun";
-                sGuiDescription = "Lazer Projectiles";
+                sGuiName = TowerDefenceVariables.sGuiName3XSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionLazer;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
                     gGun2.SetActive(true);
@@ -1777,8 +1777,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 iProjectileType = 1;
                 break;
             case iPlazma3Type:
-                sGuiName = "3X Sentry Gun";
-                sGuiDescription = "Plazma Projectiles";
+                sGuiName = TowerDefenceVariables.sGuiName3XSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionPlazma;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
                     gGun2.SetActive(true);
@@ -1794,8 +1794,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 iProjectileType = 2;
                 break;
             case iSlowerType:
-                sGuiName = "Sentry Gun";
-                sGuiDescription = "Slows Attack down";
+                sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionSlow;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
                     gGun2.SetActive(false);
@@ -1809,8 +1809,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 iProjectileType = 3;
                 break;
             case iOrbitType:
-                sGuiName = "Sentry Gun";
-                sGuiDescription = "Orbit the item";
+                sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionOrbit;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
                     gGun2.SetActive(false);
@@ -1824,8 +1824,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 iProjectileType = 4;
                 break;
             case iBeemType:
-                sGuiName = "Sentry Gun";
-                sGuiDescription = "Strong Lazer Beem!";
+                sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionBeem;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
                     gGun2.SetActive(false);
@@ -1837,8 +1837,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 iProjectileType = 5;
                 break;
             case iBeem3Type:
-                sGuiName = "3X Sentry Gun";
-                sGuiDescription = "Strong Lazer Beem!";
+                sGuiName = TowerDefenceVariables.sGuiName3XSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionBeem;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
                     gGun2.SetActive(true);
@@ -1852,8 +1852,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 iProjectileType = 5;
                 break;
             case iHomingMissileType:
-                sGuiName = "Sentry Gun";
-                sGuiDescription = "Follows Enemies";
+                sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionHoming;
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
@@ -1867,8 +1867,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 iProjectileType = 6;
                 break;
             case iHomingMissile3Type:
-                sGuiName = "3X Sentry Gun";
-                sGuiDescription = "Follows Enemies";
+                sGuiName = TowerDefenceVariables.sGuiName3XSentryGun;
+                sGuiDescription = TowerDefenceVariables.sGuiDescriptionHoming;
                 if (bHasGun2Attatched || bHasGun3Attatched)
                 {
                     gGun2.SetActive(true);
