@@ -1433,7 +1433,7 @@ public class BSCollisionNSetup : MonoBehaviour
             case "SatCom":
                 sGuiName = TowerDefenceVariables.sGuiNameSatellite;
                 sGuiDescription = TowerDefenceVariables.sGuiDescriptionSatellite;
-                iWeaponCost = 100;
+                iWeaponCost = TowerDefenceVariables.iSatCost;
                 // Costs are computed before grade effects. iWeaponGrade must already be final.
                 DoItemCostRepSellUpgr();
 
@@ -1481,7 +1481,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 fDectectionDistance = 5f;
                 sGuiName = TowerDefenceVariables.sGuiNameMine;
                 sGuiDescription = TowerDefenceVariables.sGuiDescriptionMine;
-                iWeaponCost = 100;
+                iWeaponCost = TowerDefenceVariables.iMineCost;
                 DoItemCostRepSellUpgr();
 
                 ThisAnimatedObjectLink.bKeepInOrbit = true;
@@ -1706,7 +1706,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     gGun3.SetActive(false);
                 }
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
-                iWeaponCost = 100;
+                iWeaponCost = TowerDefenceVariables.iSentryMissileCost;
                 iWeaponDamage = 20;
                 fProjectileLaunchForce = 85;
                 fProjectileMass = 0.3f;
@@ -1721,7 +1721,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     gGun3.SetActive(false);
                 }
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
-                iWeaponCost = 200;
+                iWeaponCost = TowerDefenceVariables.iSentryLazerCost;
                 iWeaponDamage = 30;
                 fProjectileLaunchForce = 70;
                 fProjectileMass = 0.05f;
@@ -1736,7 +1736,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     gGun3.SetActive(false);
                 }
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sPlazmaGunSprite;
-                iWeaponCost = 300;
+                iWeaponCost = TowerDefenceVariables.iSentryPlazmaCost;
                 iWeaponDamage = 50;
                 fProjectileLaunchForce = 30;
                 fProjectileMass = 0.1f;
@@ -1753,7 +1753,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
                 srGun2SpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
-                iWeaponCost = 1000;
+                iWeaponCost = TowerDefenceVariables.iSentryMissile3Cost;
                 iWeaponDamage = 20;
                 fProjectileLaunchForce = 85;
                 fProjectileMass = 0.3f;
@@ -1770,7 +1770,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 srGun2SpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
-                iWeaponCost = 2000;
+                iWeaponCost = TowerDefenceVariables.iSentryLazer3Cost;
                 iWeaponDamage = 30;
                 fProjectileLaunchForce = 70;
                 fProjectileMass = 0.05f;
@@ -1787,7 +1787,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sPlazmaGunSprite;
                 srGun2SpriteLink.sprite = RootLink.SceneManagerLink.sPlazmaGunSprite;
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sPlazmaGunSprite;
-                iWeaponCost = 3000;
+                iWeaponCost = TowerDefenceVariables.iSentryPlazma3Cost;
                 iWeaponDamage = 50;
                 fProjectileLaunchForce = 30;
                 fProjectileMass = 0.1f;
@@ -1802,7 +1802,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     gGun3.SetActive(false);
                 }
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
-                iWeaponCost = 500;
+                iWeaponCost = TowerDefenceVariables.iSentrySlowerCost;
                 iWeaponDamage = 0;
                 fProjectileLaunchForce = 70;
                 fProjectileMass = 0.05f;
@@ -1817,7 +1817,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     gGun3.SetActive(false);
                 }
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
-                iWeaponCost = 500;
+                iWeaponCost = TowerDefenceVariables.iSentryOrbitCost;
                 iWeaponDamage = 0;
                 fProjectileLaunchForce = 70;
                 fProjectileMass = 0.05f;
