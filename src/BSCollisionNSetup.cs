@@ -1265,7 +1265,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun2SpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
 
-                iWeaponDamage = 5;
+                iWeaponDamage = TowerDefenceVariables.iAlienGunLazerDmg;
                 fProjectileLaunchForce = 70;
                 fProjectileMass = 0.05f;
                 iProjectileType = 1;
@@ -1707,7 +1707,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 }
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryMissileCost;
-                iWeaponDamage = 20;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunMissileDmg;
                 fProjectileLaunchForce = 85;
                 fProjectileMass = 0.3f;
                 iProjectileType = 0;
@@ -1722,7 +1722,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 }
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryLazerCost;
-                iWeaponDamage = 30;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunLazerDmg;
                 fProjectileLaunchForce = 70;
                 fProjectileMass = 0.05f;
                 iProjectileType = 1;
@@ -1737,7 +1737,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 }
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sPlazmaGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryPlazmaCost;
-                iWeaponDamage = 50;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunPlazmaDmg;
                 fProjectileLaunchForce = 30;
                 fProjectileMass = 0.1f;
                 iProjectileType = 2;
@@ -1754,7 +1754,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun2SpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryMissile3Cost;
-                iWeaponDamage = 20;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunMissileDmg;
                 fProjectileLaunchForce = 85;
                 fProjectileMass = 0.3f;
                 iProjectileType = 0;
@@ -1771,7 +1771,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun2SpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryLazer3Cost;
-                iWeaponDamage = 30;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunLazerDmg;
                 fProjectileLaunchForce = 70;
                 fProjectileMass = 0.05f;
                 iProjectileType = 1;
@@ -1788,7 +1788,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun2SpriteLink.sprite = RootLink.SceneManagerLink.sPlazmaGunSprite;
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sPlazmaGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryPlazma3Cost;
-                iWeaponDamage = 50;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunPlazmaDmg;
                 fProjectileLaunchForce = 30;
                 fProjectileMass = 0.1f;
                 iProjectileType = 2;
@@ -1803,7 +1803,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 }
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentrySlowerCost;
-                iWeaponDamage = 0;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunSlowerLazerDmg;
                 fProjectileLaunchForce = 70;
                 fProjectileMass = 0.05f;
                 iProjectileType = 3;
@@ -1818,7 +1818,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 }
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryOrbitCost;
-                iWeaponDamage = 0;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunOrbitLazerDmg;
                 fProjectileLaunchForce = 70;
                 fProjectileMass = 0.05f;
                 iProjectileType = 4;
@@ -1833,7 +1833,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 }
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = 500;
-                iWeaponDamage = 10;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunBeemDmg;
                 iProjectileType = 5;
                 break;
             case iBeem3Type:
@@ -1848,7 +1848,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun2SpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = 500;
-                iWeaponDamage = 10;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunBeemDmg;
                 iProjectileType = 5;
                 break;
             case iHomingMissileType:
@@ -1861,7 +1861,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     gGun3.SetActive(false);
                 }
                 iWeaponCost = 500;
-                iWeaponDamage = 30;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunHomingMissileDmg;
                 fProjectileLaunchForce = 85;
                 fProjectileMass = 0.3f;
                 iProjectileType = 6;
@@ -1878,7 +1878,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun2SpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
                 iWeaponCost = 500;
-                iWeaponDamage = 30;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunHomingMissileDmg;
                 fProjectileLaunchForce = 85;
                 fProjectileMass = 0.3f;
                 iProjectileType = 6;
@@ -1996,10 +1996,10 @@ public class BSCollisionNSetup : MonoBehaviour
                 break;
             case 3:
                 // Slow and orbit shots always do zero damage, even after grade bonuses.
-                iWeaponDamage = 0;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunSlowerLazerDmg;
                 break;
             case 4:
-                iWeaponDamage = 0;
+                iWeaponDamage = TowerDefenceVariables.iSentryGunOrbitLazerDmg;
                 break;
             case 5:
                 break;
@@ -4630,7 +4630,7 @@ public class BSCollisionNSetup : MonoBehaviour
         RootLink.SceneManagerLink.CreateEffectAtPosition(antipos, RootLink.SceneManagerLink.lShatterBigRedExplosionPool, 1, false, 2f);
         ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
         // Deactivated before the blast so the mine is not caught in its own explosion force.
-        MyF.AddExplosionForceManyBodiesNotChangingMassNDamage(antipos, 10f, 50f, 1000);//all that survived in the explosion
+        MyF.AddExplosionForceManyBodiesNotChangingMassNDamage(antipos, 10f, 50f, TowerDefenceVariables.iMineExplodeDmg);//all that survived in the explosion
         RootLink.CameraMgrLink.reLink.Emit(RootLink.CameraMgrLink.cMyCam.ScreenToViewportPoint(RootLink.CameraMgrLink.cMyCam.WorldToScreenPoint(antipos)));
     }
 
