@@ -4272,31 +4272,31 @@ public class BSCollisionNSetup : MonoBehaviour
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
                             case 3:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.7f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
                             case 4:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.7f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
                             case 5:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.7f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
                             case 6:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.7f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
                             case 7:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.7f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
                             case 8:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.7f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
                             case 9:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.7f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
                             case 10:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.7f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
                             case 11:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.7f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
                             case 12:
                                 damagemod = Mathf.RoundToInt(damagemod);
@@ -4307,7 +4307,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         }
                         break;
                     case "FlyingEnemy":
-                        damagemod = Mathf.RoundToInt(damagemod * 0.7f);
+                        damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                         break;
                     default:
                         break;
@@ -4320,22 +4320,22 @@ public class BSCollisionNSetup : MonoBehaviour
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
                             case 0:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
                             case 1:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
                             case 2:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
                             case 3:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
                             case 4:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
                             case 5:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
                             case 6:
                                 damagemod = Mathf.RoundToInt(damagemod);
@@ -4347,16 +4347,16 @@ public class BSCollisionNSetup : MonoBehaviour
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
                             case 9:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
                             case 10:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
                             case 11:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
                             case 12:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
                             default:
                                 damagemod = Mathf.RoundToInt(damagemod);
@@ -4364,7 +4364,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         }
                         break;
                     case "FlyingEnemy":
-                        damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                        damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                         break;
                     default:
                         break;
@@ -4377,13 +4377,13 @@ public class BSCollisionNSetup : MonoBehaviour
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
                             case 0:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
                             case 1:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
                             case 2:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
                             case 3:
                                 damagemod = Mathf.RoundToInt(damagemod);
@@ -4395,25 +4395,25 @@ public class BSCollisionNSetup : MonoBehaviour
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
                             case 6:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
                             case 7:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
                             case 8:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
                             case 9:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
                             case 10:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
                             case 11:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
                             case 12:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.5f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
                             default:
                                 damagemod = Mathf.RoundToInt(damagemod);
@@ -4438,31 +4438,31 @@ public class BSCollisionNSetup : MonoBehaviour
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
                             case 0:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.4f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
                             case 1:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.4f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
                             case 2:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.4f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
                             case 3:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.4f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
                             case 4:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.4f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
                             case 5:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.4f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
                             case 6:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.4f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
                             case 7:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.4f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
                             case 8:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.4f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
                             case 9:
                                 damagemod = Mathf.RoundToInt(damagemod);
@@ -4474,7 +4474,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
                             case 12:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.4f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
                             default:
                                 damagemod = Mathf.RoundToInt(damagemod);
@@ -4504,31 +4504,31 @@ public class BSCollisionNSetup : MonoBehaviour
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
                             case 3:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.6f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
                             case 4:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.6f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
                             case 5:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.6f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
                             case 6:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.6f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
                             case 7:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.6f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
                             case 8:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.6f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
                             case 9:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.6f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
                             case 10:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.6f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
                             case 11:
-                                damagemod = Mathf.RoundToInt(damagemod * 0.6f);
+                                damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
                             case 12:
                                 damagemod = Mathf.RoundToInt(damagemod);
