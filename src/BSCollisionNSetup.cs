@@ -1266,8 +1266,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
 
                 iWeaponDamage = TowerDefenceVariables.iAlienGunLazerDmg;
-                fProjectileLaunchForce = 70;
-                fProjectileMass = 0.05f;
+                fProjectileLaunchForce = TowerDefenceVariables.fLazerForce;
+                fProjectileMass = TowerDefenceVariables.fLazerMass;
                 iProjectileType = 1;
 
                 bisLookingAtPlanet = true;
@@ -1562,30 +1562,30 @@ public class BSCollisionNSetup : MonoBehaviour
                 break;
             case "PlazmaBall":
                 iProjectileType = 2;
-                fAddForceAmount = 30f;
-                ThisAnimatedObjectLink.rMyRig2D.mass = 0.1f;
+                fAddForceAmount = TowerDefenceVariables.fPlazmaForce;
+                ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fPlazmaMass;
                 ThisAnimatedObjectLink.bLookAtVelocity = false;
                 break;
             case "Missile":
-                fAddForceAmount = 85f;
-                ThisAnimatedObjectLink.rMyRig2D.mass = 0.3f;
+                fAddForceAmount = TowerDefenceVariables.fMissileForce;
+                ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fMissileMass;
                 break;
             case "Lazer":
                 iProjectileType = 1;
-                fAddForceAmount = 70f;
-                ThisAnimatedObjectLink.rMyRig2D.mass = 0.05f;
+                fAddForceAmount = TowerDefenceVariables.fLazerForce;
+                ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fLazerMass;
                 ThisAnimatedObjectLink.bLookAtVelocity = false;
                 break;
             case "SlowerLazer":
                 iProjectileType = 3;
-                fAddForceAmount = 70f;
-                ThisAnimatedObjectLink.rMyRig2D.mass = 0.05f;
+                fAddForceAmount = TowerDefenceVariables.fLazerForce;
+                ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fLazerMass;
                 ThisAnimatedObjectLink.bLookAtVelocity = false;
                 break;
             case "OrbitLazer":
                 iProjectileType = 4;
-                fAddForceAmount = 70f;
-                ThisAnimatedObjectLink.rMyRig2D.mass = 0.05f;
+                fAddForceAmount = TowerDefenceVariables.fLazerForce;
+                ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fLazerMass;
                 ThisAnimatedObjectLink.bLookAtVelocity = false;
                 break;
             default:
@@ -1708,8 +1708,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryMissileCost;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunMissileDmg;
-                fProjectileLaunchForce = 85;
-                fProjectileMass = 0.3f;
+                fProjectileLaunchForce = TowerDefenceVariables.fMissileForce;
+                fProjectileMass = TowerDefenceVariables.fMissileMass;
                 iProjectileType = 0;
                 break;
             case iLazerType:
@@ -1723,8 +1723,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryLazerCost;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunLazerDmg;
-                fProjectileLaunchForce = 70;
-                fProjectileMass = 0.05f;
+                fProjectileLaunchForce = TowerDefenceVariables.fLazerForce;
+                fProjectileMass = TowerDefenceVariables.fLazerMass;
                 iProjectileType = 1;
                 break;
             case iPlazmaType:
@@ -1738,8 +1738,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sPlazmaGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryPlazmaCost;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunPlazmaDmg;
-                fProjectileLaunchForce = 30;
-                fProjectileMass = 0.1f;
+                fProjectileLaunchForce = TowerDefenceVariables.fPlazmaForce;
+                fProjectileMass = TowerDefenceVariables.fPlazmaMass;
                 iProjectileType = 2;
                 break;
             case iMissile3Type:
@@ -1755,8 +1755,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryMissile3Cost;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunMissileDmg;
-                fProjectileLaunchForce = 85;
-                fProjectileMass = 0.3f;
+                fProjectileLaunchForce = TowerDefenceVariables.fMissileForce;
+                fProjectileMass = TowerDefenceVariables.fMissileMass;
                 iProjectileType = 0;
                 break;
             case iLazer3Type:
@@ -1772,8 +1772,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryLazer3Cost;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunLazerDmg;
-                fProjectileLaunchForce = 70;
-                fProjectileMass = 0.05f;
+                fProjectileLaunchForce = TowerDefenceVariables.fLazerForce;
+                fProjectileMass = TowerDefenceVariables.fLazerMass;
                 iProjectileType = 1;
                 break;
             case iPlazma3Type:
@@ -1789,8 +1789,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sPlazmaGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryPlazma3Cost;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunPlazmaDmg;
-                fProjectileLaunchForce = 30;
-                fProjectileMass = 0.1f;
+                fProjectileLaunchForce = TowerDefenceVariables.fPlazmaForce;
+                fProjectileMass = TowerDefenceVariables.fPlazmaMass;
                 iProjectileType = 2;
                 break;
             case iSlowerType:
@@ -1804,8 +1804,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentrySlowerCost;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunSlowerLazerDmg;
-                fProjectileLaunchForce = 70;
-                fProjectileMass = 0.05f;
+                fProjectileLaunchForce = TowerDefenceVariables.fLazerForce;
+                fProjectileMass = TowerDefenceVariables.fLazerMass;
                 iProjectileType = 3;
                 break;
             case iOrbitType:
@@ -1819,8 +1819,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = TowerDefenceVariables.iSentryOrbitCost;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunOrbitLazerDmg;
-                fProjectileLaunchForce = 70;
-                fProjectileMass = 0.05f;
+                fProjectileLaunchForce = TowerDefenceVariables.fLazerForce;
+                fProjectileMass = TowerDefenceVariables.fLazerMass;
                 iProjectileType = 4;
                 break;
             case iBeemType:
@@ -1862,8 +1862,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 }
                 iWeaponCost = 500;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunHomingMissileDmg;
-                fProjectileLaunchForce = 85;
-                fProjectileMass = 0.3f;
+                fProjectileLaunchForce = TowerDefenceVariables.fMissileForce;
+                fProjectileMass = TowerDefenceVariables.fMissileMass;
                 iProjectileType = 6;
                 break;
             case iHomingMissile3Type:
@@ -1879,8 +1879,8 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sMissileGunSprite;
                 iWeaponCost = 500;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunHomingMissileDmg;
-                fProjectileLaunchForce = 85;
-                fProjectileMass = 0.3f;
+                fProjectileLaunchForce = TowerDefenceVariables.fMissileForce;
+                fProjectileMass = TowerDefenceVariables.fMissileMass;
                 iProjectileType = 6;
                 break;
             default:

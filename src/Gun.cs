@@ -342,7 +342,7 @@ public class Gun : MonoBehaviour
         g = RootLink.PoolingMangerLink.GetDeactiveItemListN(RootLink.SceneManagerLink.lPlazmaBallPool);
         b = g.GetComponent<BSCollisionNSetup>();
         b.iWeaponDamage = iDamage;
-        b.fAddForceAmount = 30;
+        b.fAddForceAmount = TowerDefenceVariables.fPlazmaForce;
         b.vMoveDirection = vLookDirectionOfTarget;
         b.bForceOn = true;
         b.SetAliveNPos(sPlayerLink.tGunSpawn.position);
@@ -363,7 +363,7 @@ public class Gun : MonoBehaviour
         //use default gun image 
         b.srMainBodyLink.sprite = RootLink.SceneManagerLink.sRedMissileGunSprite;
         b.iWeaponDamage = iDamage;
-        b.fAddForceAmount = 85;
+        b.fAddForceAmount = TowerDefenceVariables.fMissileForce;
         b.vMoveDirection = vLookDirectionOfTarget;
         b.bForceOn = true;
         b.SetAliveNPos(sPlayerLink.tGunSpawn.position);
@@ -383,7 +383,7 @@ public class Gun : MonoBehaviour
         b = g.GetComponent<BSCollisionNSetup>();
         b.ThisAnimatedObjectLink.tMyTran.rotation = MyF.LookatDir(vLookDirectionOfTarget, -Vector3.forward);
         b.iWeaponDamage = iDamage;
-        b.fAddForceAmount = 70;
+        b.fAddForceAmount = TowerDefenceVariables.fLazerForce;
         b.vMoveDirection = vLookDirectionOfTarget;
         b.bForceOn = true;
         b.SetAliveNPos(sPlayerLink.tGunSpawn.position);
