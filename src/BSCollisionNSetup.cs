@@ -1144,23 +1144,23 @@ public class BSCollisionNSetup : MonoBehaviour
             case "ShieldWeapon":
                 // Timed death for short-lived items. DeathOverTime does nothing if the item
                 // already died.
-                CallDeathOverTime(10f);
+                CallDeathOverTime(TowerDefenceVariables.fShieldWeaponTimer);
                 break;
             case "PlazmaBall":
-                CallDeathOverTime(8f);
+                CallDeathOverTime(TowerDefenceVariables.fProjectileLifeTime);
                 break;
             case "Missile":
                 ThisAnimatedObjectLink.bGravityItem = true;
-                CallDeathOverTime(8f);
+                CallDeathOverTime(TowerDefenceVariables.fProjectileLifeTime);
                 break;
             case "Lazer":
-                CallDeathOverTime(8f);
+                CallDeathOverTime(TowerDefenceVariables.fProjectileLifeTime);
                 break;
             case "SlowerLazer":
-                CallDeathOverTime(8f);
+                CallDeathOverTime(TowerDefenceVariables.fProjectileLifeTime);
                 break;
             case "OrbitLazer":
-                CallDeathOverTime(8f);
+                CallDeathOverTime(TowerDefenceVariables.fProjectileLifeTime);
                 break;
             case "IronBar":
                 tMyTran.localScale = MyF.vHalfScale;
