@@ -1245,7 +1245,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iItemHealth = iStartHealth;
                 bisWalkingAroundPlanet = true;
 
-                fPlanetWalkForce = 5f;
+                fPlanetWalkForce = TowerDefenceVariables.fPlanetwalkSpeedEnemy;
                 break;
             case "FlyingEnemy":
 
@@ -1526,7 +1526,7 @@ public class BSCollisionNSetup : MonoBehaviour
             case "SentryGun":
                 bDoClampToAtmosphere = true;
                 fDectectionDistance = 5f;
-                fPlanetWalkForce = 40f;
+                fPlanetWalkForce = TowerDefenceVariables.fPlanetwalkSpeedSentry;
 
                 SetupGunOnStart();
                 DoItemCostRepSellUpgr();
