@@ -1272,8 +1272,8 @@ public class BSCollisionNSetup : MonoBehaviour
 
                 bisLookingAtPlanet = true;
 
-                fShootingWait = 2f;
-                fShootingDistance = 20;
+                fShootingWait = TowerDefenceVariables.fSpaceshipAlienReloadSpeed;
+                fShootingDistance = TowerDefenceVariables.fSpaceshipAlienShootingDistance;
 
                 if (ThisAnimatedObjectLink.bGravity)
                 {
