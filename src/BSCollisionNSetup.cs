@@ -704,7 +704,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 if (Vector3.Distance(ThisAnimatedObjectLink.sPlanetOn.tMyTran.position, tMyTran.position) > ThisAnimatedObjectLink.sPlanetOn.fGravityClampDistance)
                 {
                     MyF.CircleClamp(tMyTran, ThisAnimatedObjectLink.sPlanetOn.tMyTran.position, ThisAnimatedObjectLink.sPlanetOn.fGravityClampDistance);
-                    ThisAnimatedObjectLink.rMyRig2D.velocity = Vector2.Reflect(ThisAnimatedObjectLink.rMyRig2D.velocity * 0.5f, (ThisAnimatedObjectLink.sPlanetOn.tMyTran.position - tMyTran.position).normalized);
+                    ThisAnimatedObjectLink.rMyRig2D.velocity = Vector2.Reflect(ThisAnimatedObjectLink.rMyRig2D.velocity * TowerDefenceVariables.fBounceBackPercentVelocity, (ThisAnimatedObjectLink.sPlanetOn.tMyTran.position - tMyTran.position).normalized);
                 }
             }
 
@@ -3412,7 +3412,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     case "AstroidN":
                         if (!(iAsteroidType == 13 || iAsteroidType == 14))
                         {
-                            RootLink.CameraMgrLink.ShakeScreen(1.5f, 0.1f);
+                            RootLink.CameraMgrLink.ShakeScreen(TowerDefenceVariables.fShakeIntesity, TowerDefenceVariables.fShakeDecay);
                             CreatePickUpItem();
                             RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterOnPlanetExplosionPool, 1, false, 2f);
                             if (MyF.iGameState == MyF.iPlayState)
@@ -3580,18 +3580,18 @@ public class BSCollisionNSetup : MonoBehaviour
                                             RootLink.SceneManagerLink.sSelectedRoBot = null;
                                             RootLink.SceneManagerLink.bAutoWaveToggle = false;
                                             RootLink.SceneManagerLink.DoGameOverSquence(2f);
-                                            MyF.AddExplosionForceManyBodiesChangeMass(tMyTran.position, 60f, 150f, 0.1f);//all that survived in the explosion
+                                            MyF.AddExplosionForceManyBodiesChangeMass(tMyTran.position, 60f, TowerDefenceVariables.fPlanetExplosionForce, TowerDefenceVariables.fPlanetExplosionMass);//all that survived in the explosion
                                         }
                                         else
                                         {
-                                            MyF.AddExplosionForceManyBodiesNotChangingMass(tMyTran.position, 60f, 150f);//all that survived in the explosion
+                                            MyF.AddExplosionForceManyBodiesNotChangingMass(tMyTran.position, 60f, TowerDefenceVariables.fPlanetExplosionForce);//all that survived in the explosion
                                         }
 
 
                                     }
                                     else
                                     {
-                                        MyF.AddExplosionForceManyBodiesChangeMass(tMyTran.position, 60f, 150f, 0.1f);//all that survived in the explosion
+                                        MyF.AddExplosionForceManyBodiesChangeMass(tMyTran.position, 60f, TowerDefenceVariables.fPlanetExplosionForce, TowerDefenceVariables.fPlanetExplosionMass);//all that survived in the explosion
                                         RootLink.SceneManagerLink.callnewPlanet();
                                     }
                                     RootLink.CameraMgrLink.reLink.Emit(RootLink.CameraMgrLink.cMyCam.ScreenToViewportPoint(RootLink.CameraMgrLink.cMyCam.WorldToScreenPoint(tMyTran.position)));
