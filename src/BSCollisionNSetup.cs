@@ -4992,13 +4992,13 @@ public class BSCollisionNSetup : MonoBehaviour
 
                     Vector3 newVector = Vector3.zero;
                     newVector.z = Random.Range(-30, 30);
-                    RootLink.SceneManagerLink.SetupPlannedBump(ref mypro.ThisAnimatedObjectLink, ((Quaternion.Euler(newVector)) * (Vector3)ThisAnimatedObjectLink.rMyRig2D.velocity).normalized, 1500f);
+                    RootLink.SceneManagerLink.SetupPlannedBump(ref mypro.ThisAnimatedObjectLink, ((Quaternion.Euler(newVector)) * (Vector3)ThisAnimatedObjectLink.rMyRig2D.velocity).normalized, TowerDefenceVariables.fSmallBumpForce);
                     mypro.SetAliveNPos(vNewPet);
                     mypro.ItemSetupOnCreate();
                 }
             }
         }
-        MyF.AddExplosionForceManyBodiesNotChangingMass(tMyTran.position, 5f, 50f);//all that survived in the explosion
+        MyF.AddExplosionForceManyBodiesNotChangingMass(tMyTran.position, 5f, TowerDefenceVariables.fBigExplodeForce);//all that survived in the explosion
     }
 
     void DivideBigAsteroid()
@@ -5069,13 +5069,13 @@ public class BSCollisionNSetup : MonoBehaviour
 
                     Vector3 newVector = Vector3.zero;
                     newVector.z = Random.Range(-30, 30);
-                    RootLink.SceneManagerLink.SetupPlannedBump(ref mypro.ThisAnimatedObjectLink, ((Quaternion.Euler(newVector)) * (Vector3)ThisAnimatedObjectLink.rMyRig2D.velocity).normalized, 25000f);
+                    RootLink.SceneManagerLink.SetupPlannedBump(ref mypro.ThisAnimatedObjectLink, ((Quaternion.Euler(newVector)) * (Vector3)ThisAnimatedObjectLink.rMyRig2D.velocity).normalized, TowerDefenceVariables.fBigBumpForce);
                     mypro.SetAliveNPos(vNewPet);
                     mypro.ItemSetupOnCreate();
                 }
             }
         }
-        MyF.AddExplosionForceManyBodiesNotChangingMass(tMyTran.position, 5f, 50f);//all that survived in the explosion
+        MyF.AddExplosionForceManyBodiesNotChangingMass(tMyTran.position, 5f, TowerDefenceVariables.fBigExplodeForce);//all that survived in the explosion
         if (MyF.iGameState == MyF.iPlayState)
         {
             RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aItemBang);
@@ -5176,13 +5176,13 @@ public class BSCollisionNSetup : MonoBehaviour
 
                     Vector3 newVector = Vector3.zero;
                     newVector.z = Random.Range(-30, 30);
-                    RootLink.SceneManagerLink.SetupPlannedBump(ref mypro.ThisAnimatedObjectLink, ((Quaternion.Euler(newVector)) * (Vector3)ThisAnimatedObjectLink.rMyRig2D.velocity).normalized, 1500f);
+                    RootLink.SceneManagerLink.SetupPlannedBump(ref mypro.ThisAnimatedObjectLink, ((Quaternion.Euler(newVector)) * (Vector3)ThisAnimatedObjectLink.rMyRig2D.velocity).normalized, TowerDefenceVariables.fSmallBumpForce);
                     mypro.SetAliveNPos(vNewPet);
                     mypro.ItemSetupOnCreate();
                 }
             }
         }
-        MyF.AddExplosionForceManyBodiesNotChangingMass(tMyTran.position, 5f, 20f);//all that survived in the explosion
+        MyF.AddExplosionForceManyBodiesNotChangingMass(tMyTran.position, 5f, TowerDefenceVariables.fSmallExplodeForce);//all that survived in the explosion
         if (MyF.iGameState == MyF.iPlayState)
         {
             if (!bisVeryTiny)
