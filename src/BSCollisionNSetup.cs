@@ -3927,7 +3927,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                     }
                                 }
                             }
-                            if (Random.value < 0.3f)
+                            if (Random.value < TowerDefenceVariables.fDebrisPercentageOfHappening)
                             {
                                 CreateSomeTinyAsteroids();
                             }
@@ -5233,7 +5233,7 @@ public class BSCollisionNSetup : MonoBehaviour
     void RandomGenPickup(List<GameObject> go, Vector3 pos)
     {
         // Each roll has a 35 % chance, so drops are independent per pool.
-        if (Random.value < 0.35f)
+        if (Random.value < TowerDefenceVariables.fPickupPercentageOfHappening)
         {
             GameObject gObj = RootLink.PoolingMangerLink.GetDeactiveItemListN(go);
             if (gObj)
