@@ -3503,7 +3503,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                         if (bscCollidedObjectLink.iAsteroidType != 13 && bscCollidedObjectLink.iAsteroidType != 14)
                                         {
                                             RootLink.PlaySoundSourceLink.ForcePlay(RootLink.PlaySoundSourceLink.m_aPlanetCrack);
-                                            RootLink.CameraMgrLink.CanvasTextPopUp(RootLink.GuiButtonManagerLink.gasTextAloneText13.tMyRectTran.position, Color.red, 0, "D" + r.ToString(), 0f, -60f, false);
+                                            RootLink.CameraMgrLink.CanvasTextPopUp(RootLink.GuiButtonManagerLink.gasTextAloneText13.tMyRectTran.position, Color.red, 0, TowerDefenceVariables.sDforDamage + r.ToString(), 0f, -60f, false);
                                             RootLink.GuiButtonManagerLink.CallDoColorPulseCo(RootLink.GuiButtonManagerLink.gasTextAloneText13, Color.red);
                                             RootLink.GuiButtonManagerLink.CallDoPulseCo(RootLink.GuiButtonManagerLink.gasTextAloneText13, 0.5f);
                                             StartCoroutine(MyF.BlinkGameObject(RootLink.CameraMgrLink.gDirectionalLight));
@@ -3839,7 +3839,7 @@ public class BSCollisionNSetup : MonoBehaviour
         if (MyF.iGameState == MyF.iPlayState)
         {
             RootLink.GuiButtonManagerLink.iCountDamageDelt += dmg;
-            RootLink.CameraMgrLink.CanvasTextPopUp(tMyTran.position, Color.green, 0, "-" + dmg.ToString(), 0f, 0f, true);
+            RootLink.CameraMgrLink.CanvasTextPopUp(tMyTran.position, Color.green, 0, TowerDefenceVariables.sMinusSign + dmg.ToString(), 0f, 0f, true);
         }
         iItemHealth -= dmg;
     }
@@ -3849,7 +3849,7 @@ public class BSCollisionNSetup : MonoBehaviour
         if (MyF.iGameState == MyF.iPlayState)
         {
             RootLink.GuiButtonManagerLink.iCountDamageTaken += dmg;
-            RootLink.CameraMgrLink.CanvasTextPopUp(tMyTran.position, MyF.cOrange, 0, "-" + dmg.ToString(), 0f, 0f, true);
+            RootLink.CameraMgrLink.CanvasTextPopUp(tMyTran.position, MyF.cOrange, 0, TowerDefenceVariables.sMinusSign + dmg.ToString(), 0f, 0f, true);
         }
         iItemHealth -= dmg;
     }
