@@ -1268,7 +1268,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponDamage = TowerDefenceVariables.iAlienGunLazerDmg;
                 fProjectileLaunchForce = TowerDefenceVariables.fLazerForce;
                 fProjectileMass = TowerDefenceVariables.fLazerMass;
-                iProjectileType = 1;
+                iProjectileType = TowerDefenceVariables.iLazerProjType;
 
                 bisLookingAtPlanet = true;
 
@@ -1561,7 +1561,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 DoItemCostRepSellUpgr();
                 break;
             case "PlazmaBall":
-                iProjectileType = 2;
+                iProjectileType = TowerDefenceVariables.iPlazmaBallProjType;
                 fAddForceAmount = TowerDefenceVariables.fPlazmaForce;
                 ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fPlazmaMass;
                 ThisAnimatedObjectLink.bLookAtVelocity = false;
@@ -1571,19 +1571,19 @@ public class BSCollisionNSetup : MonoBehaviour
                 ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fMissileMass;
                 break;
             case "Lazer":
-                iProjectileType = 1;
+                iProjectileType = TowerDefenceVariables.iLazerProjType;
                 fAddForceAmount = TowerDefenceVariables.fLazerForce;
                 ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fLazerMass;
                 ThisAnimatedObjectLink.bLookAtVelocity = false;
                 break;
             case "SlowerLazer":
-                iProjectileType = 3;
+                iProjectileType = TowerDefenceVariables.iSlowerProjType;
                 fAddForceAmount = TowerDefenceVariables.fLazerForce;
                 ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fLazerMass;
                 ThisAnimatedObjectLink.bLookAtVelocity = false;
                 break;
             case "OrbitLazer":
-                iProjectileType = 4;
+                iProjectileType = TowerDefenceVariables.iOrbitProjType;
                 fAddForceAmount = TowerDefenceVariables.fLazerForce;
                 ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fLazerMass;
                 ThisAnimatedObjectLink.bLookAtVelocity = false;
@@ -1710,7 +1710,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponDamage = TowerDefenceVariables.iSentryGunMissileDmg;
                 fProjectileLaunchForce = TowerDefenceVariables.fMissileForce;
                 fProjectileMass = TowerDefenceVariables.fMissileMass;
-                iProjectileType = 0;
+                iProjectileType = TowerDefenceVariables.iMissileProjType;
                 break;
             case iLazerType:
                 sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
@@ -1725,7 +1725,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponDamage = TowerDefenceVariables.iSentryGunLazerDmg;
                 fProjectileLaunchForce = TowerDefenceVariables.fLazerForce;
                 fProjectileMass = TowerDefenceVariables.fLazerMass;
-                iProjectileType = 1;
+                iProjectileType = TowerDefenceVariables.iLazerProjType;
                 break;
             case iPlazmaType:
                 sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
@@ -1740,7 +1740,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponDamage = TowerDefenceVariables.iSentryGunPlazmaDmg;
                 fProjectileLaunchForce = TowerDefenceVariables.fPlazmaForce;
                 fProjectileMass = TowerDefenceVariables.fPlazmaMass;
-                iProjectileType = 2;
+                iProjectileType = TowerDefenceVariables.iPlazmaBallProjType;
                 break;
             case iMissile3Type:
                 sGuiName = TowerDefenceVariables.sGuiName3XSentryGun;
@@ -1757,7 +1757,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponDamage = TowerDefenceVariables.iSentryGunMissileDmg;
                 fProjectileLaunchForce = TowerDefenceVariables.fMissileForce;
                 fProjectileMass = TowerDefenceVariables.fMissileMass;
-                iProjectileType = 0;
+                iProjectileType = TowerDefenceVariables.iMissileProjType;
                 break;
             case iLazer3Type:
                 sGuiName = TowerDefenceVariables.sGuiName3XSentryGun;
@@ -1774,7 +1774,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponDamage = TowerDefenceVariables.iSentryGunLazerDmg;
                 fProjectileLaunchForce = TowerDefenceVariables.fLazerForce;
                 fProjectileMass = TowerDefenceVariables.fLazerMass;
-                iProjectileType = 1;
+                iProjectileType = TowerDefenceVariables.iLazerProjType;
                 break;
             case iPlazma3Type:
                 sGuiName = TowerDefenceVariables.sGuiName3XSentryGun;
@@ -1791,7 +1791,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponDamage = TowerDefenceVariables.iSentryGunPlazmaDmg;
                 fProjectileLaunchForce = TowerDefenceVariables.fPlazmaForce;
                 fProjectileMass = TowerDefenceVariables.fPlazmaMass;
-                iProjectileType = 2;
+                iProjectileType = TowerDefenceVariables.iPlazmaBallProjType;
                 break;
             case iSlowerType:
                 sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
@@ -1806,7 +1806,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponDamage = TowerDefenceVariables.iSentryGunSlowerLazerDmg;
                 fProjectileLaunchForce = TowerDefenceVariables.fLazerForce;
                 fProjectileMass = TowerDefenceVariables.fLazerMass;
-                iProjectileType = 3;
+                iProjectileType = TowerDefenceVariables.iSlowerProjType;
                 break;
             case iOrbitType:
                 sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
@@ -1821,7 +1821,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponDamage = TowerDefenceVariables.iSentryGunOrbitLazerDmg;
                 fProjectileLaunchForce = TowerDefenceVariables.fLazerForce;
                 fProjectileMass = TowerDefenceVariables.fLazerMass;
-                iProjectileType = 4;
+                iProjectileType = TowerDefenceVariables.iOrbitProjType;
                 break;
             case iBeemType:
                 sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
@@ -1834,7 +1834,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGunSpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = 500;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunBeemDmg;
-                iProjectileType = 5;
+                iProjectileType = TowerDefenceVariables.iBeamProjType;
                 break;
             case iBeem3Type:
                 sGuiName = TowerDefenceVariables.sGuiName3XSentryGun;
@@ -1849,7 +1849,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 srGun3SpriteLink.sprite = RootLink.SceneManagerLink.sLazerGunSprite;
                 iWeaponCost = 500;
                 iWeaponDamage = TowerDefenceVariables.iSentryGunBeemDmg;
-                iProjectileType = 5;
+                iProjectileType = TowerDefenceVariables.iBeamProjType;
                 break;
             case iHomingMissileType:
                 sGuiName = TowerDefenceVariables.sGuiNameSentryGun;
@@ -1864,7 +1864,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponDamage = TowerDefenceVariables.iSentryGunHomingMissileDmg;
                 fProjectileLaunchForce = TowerDefenceVariables.fMissileForce;
                 fProjectileMass = TowerDefenceVariables.fMissileMass;
-                iProjectileType = 6;
+                iProjectileType = TowerDefenceVariables.iHomingProjType;
                 break;
             case iHomingMissile3Type:
                 sGuiName = TowerDefenceVariables.sGuiName3XSentryGun;
@@ -1881,7 +1881,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponDamage = TowerDefenceVariables.iSentryGunHomingMissileDmg;
                 fProjectileLaunchForce = TowerDefenceVariables.fMissileForce;
                 fProjectileMass = TowerDefenceVariables.fMissileMass;
-                iProjectileType = 6;
+                iProjectileType = TowerDefenceVariables.iHomingProjType;
                 break;
             default:
                 break;
@@ -1889,31 +1889,31 @@ public class BSCollisionNSetup : MonoBehaviour
 
         switch (iProjectileType)
         {
-            case 0:
+            case TowerDefenceVariables.iMissileProjType:
                 fShootingWait = 1.5f;
                 fShootingDistance = 14f;
                 break;
-            case 1:
+            case TowerDefenceVariables.iLazerProjType:
                 fShootingWait = 1f;
                 fShootingDistance = 14f;
                 break;
-            case 2:
+            case TowerDefenceVariables.iPlazmaBallProjType:
                 fShootingWait = 2f;
                 fShootingDistance = 14f;
                 break;
-            case 3:
+            case TowerDefenceVariables.iSlowerProjType:
                 fShootingWait = 1f;
                 fShootingDistance = 14f;
                 break;
-            case 4:
+            case TowerDefenceVariables.iOrbitProjType:
                 fShootingWait = 1f;
                 fShootingDistance = 14f;
                 break;
-            case 5:
+            case TowerDefenceVariables.iBeamProjType:
                 fShootingWait = 1f;
                 fShootingDistance = 14f;
                 break;
-            case 6:
+            case TowerDefenceVariables.iHomingProjType:
                 fShootingWait = 2f;
                 fShootingDistance = 14f;
                 break;
@@ -1988,22 +1988,22 @@ public class BSCollisionNSetup : MonoBehaviour
 
         switch (iProjectileType)
         {
-            case 0:
+            case TowerDefenceVariables.iMissileProjType:
                 break;
-            case 1:
+            case TowerDefenceVariables.iLazerProjType:
                 break;
-            case 2:
+            case TowerDefenceVariables.iPlazmaBallProjType:
                 break;
-            case 3:
+            case TowerDefenceVariables.iSlowerProjType:
                 // Slow and orbit shots always do zero damage, even after grade bonuses.
                 iWeaponDamage = TowerDefenceVariables.iSentryGunSlowerLazerDmg;
                 break;
-            case 4:
+            case TowerDefenceVariables.iOrbitProjType:
                 iWeaponDamage = TowerDefenceVariables.iSentryGunOrbitLazerDmg;
                 break;
-            case 5:
+            case TowerDefenceVariables.iBeamProjType:
                 break;
-            case 6:
+            case TowerDefenceVariables.iHomingProjType:
                 break;
             default:
                 break;
@@ -2889,7 +2889,7 @@ public class BSCollisionNSetup : MonoBehaviour
     /// </summary>
     Vector3 DoTargetShotCalc(float ColBound, Vector3 vTargetPos, Vector3 vSpawnPos, int iProjectileType, Vector2 vTargetVelocity, float fForce, float fMass)
     {
-        if (iProjectileType == 5)
+        if (iProjectileType == TowerDefenceVariables.iBeamProjType)
         {
             // With zero bounds vTargetShotPos keeps its last value.
             if (ColBound != 0.0f)
@@ -2897,7 +2897,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 vTargetShotPos = vTargetPos + ((vSpawnPos - vTargetPos).normalized * ColBound * 0.3f);
             }
         }
-        else if (iProjectileType == 6)
+        else if (iProjectileType == TowerDefenceVariables.iHomingProjType)
         {
             vTargetShotPos = vTargetPos;
         }
@@ -2907,7 +2907,7 @@ public class BSCollisionNSetup : MonoBehaviour
             // Example: distance 14 with a lazer of force 70 and mass 0.05 gives speed 42, so a
             // travel time of about 0.33 s.
             fBulletTravelTime = (fShotDist) / ((fForce / fMass) * fAimWithForceNMass);
-            if (!ThisAnimatedObjectLink.bKeepInOrbit && iProjectileType == 0)
+            if (!ThisAnimatedObjectLink.bKeepInOrbit && iProjectileType == TowerDefenceVariables.iMissileProjType)
             {
                 vTargetShotPos = vTargetPos + ((Vector3)vTargetVelocity.normalized * (fBulletTravelTime * fMissileLandDelay));
             }
@@ -2922,7 +2922,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
     void RotateGunidleNaim(BSCollisionNSetup sShootAtTarget, int iGun, int iProjectileType, float fForce, float fMass, int iDamage, Vector3 vTargetPos, Vector2 vTargetVelocity)
     {
-        if (iProjectileType == 5)
+        if (iProjectileType == TowerDefenceVariables.iBeamProjType)
         {
             // Bounds come from the target's solid collider. fBounds is shared across guns and
             // frames.
@@ -2982,22 +2982,22 @@ public class BSCollisionNSetup : MonoBehaviour
             StartCoroutine(ShootGunTurret(tGun, vGunSpawn, tGunLocalStartPos));
             switch (iProjectileType)
             {
-                case 0:
+                case TowerDefenceVariables.iMissileProjType:
                     ShootMissile(ShotDirectionFromCalc, vGunSpawn, fForce, iDamage);
                     break;
-                case 1:
+                case TowerDefenceVariables.iLazerProjType:
                     ShootLazer(ShotDirectionFromCalc, vGunSpawn, fForce, iDamage);
                     break;
-                case 2:
+                case TowerDefenceVariables.iPlazmaBallProjType:
                     ShootPlazmaBall(ShotDirectionFromCalc, vGunSpawn, fForce, iDamage);
                     break;
-                case 3:
+                case TowerDefenceVariables.iSlowerProjType:
                     ShootSlowerLazer(ShotDirectionFromCalc, vGunSpawn, fForce, iDamage);
                     break;
-                case 4:
+                case TowerDefenceVariables.iOrbitProjType:
                     ShootOrbitLazer(ShotDirectionFromCalc, vGunSpawn, fForce, iDamage);
                     break;
-                case 5:
+                case TowerDefenceVariables.iBeamProjType:
                     // The beam hits instantly, using vTargetShotPos from the last
                     // DoTargetShotCalc.
                     if (sShootAtTarget.bisAlive)
@@ -3006,7 +3006,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         sShootAtTarget.PlayerBulletHitEnemyItems(this);
                     }
                     break;
-                case 6:
+                case TowerDefenceVariables.iHomingProjType:
                     ShootHomingMissile(sShootAtTarget, ShotDirectionFromCalc, vGunSpawn, fForce, iDamage);
                     break;
                 default:
@@ -3071,7 +3071,7 @@ public class BSCollisionNSetup : MonoBehaviour
         // Recoil moves the gun 0.15 back along the barrel. The coroutine restores it 0.2 s later.
         guntran.position += ((guntran.position - gunspawn).normalized * 0.15f); //to give kick back effect
 
-        if (iProjectileType == 5)
+        if (iProjectileType == TowerDefenceVariables.iBeamProjType)
         {
             if (bHasBeemAttatched)
             {
@@ -3126,7 +3126,7 @@ public class BSCollisionNSetup : MonoBehaviour
             BSCollisionNSetup mypro = gObj.GetComponent<BSCollisionNSetup>();
             mypro.setSprite(RootLink.SceneManagerLink.sRedMissileGunSprite);
             mypro.iWeaponDamage = iDamage;
-            mypro.iProjectileType = 0;
+            mypro.iProjectileType = TowerDefenceVariables.iMissileProjType;
             // The pooled projectile must be fully configured before SetAliveNPos, because
             // activation triggers OnEnable and the per-name setup.
             mypro.tMyTran.rotation = MyF.LookatDir(vShotDirection, -Vector3.forward);
@@ -3225,7 +3225,7 @@ public class BSCollisionNSetup : MonoBehaviour
             mypro.iWeaponDamage = iDamage;
             // Type 6 tells DoTargetShotCalc and the damage table that this is a homing shot.
             // Gravity is off and it steers by move-to-target.
-            mypro.iProjectileType = 6; //special projectile case: HomingProjectile
+            mypro.iProjectileType = TowerDefenceVariables.iHomingProjType; //special projectile case: HomingProjectile
             mypro.tMyTran.rotation = MyF.LookatDir(vShotDirection, -Vector3.forward);
 
             mypro.vMoveDirection = vShotDirection;
@@ -4256,7 +4256,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
         switch (collidedObjectLink.iProjectileType) //projectile type table
         {
-            case 0: //missile
+            case TowerDefenceVariables.iMissileProjType: //missile
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
                     case "AstroidN":
@@ -4313,7 +4313,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                 }
                 break;
-            case 1: //lazer
+            case TowerDefenceVariables.iLazerProjType: //lazer
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
                     case "AstroidN":
@@ -4370,7 +4370,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                 }
                 break;
-            case 2: //plazma
+            case TowerDefenceVariables.iPlazmaBallProjType: //plazma
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
                     case "AstroidN":
@@ -4427,11 +4427,11 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                 }
                 break;
-            case 3:
+            case TowerDefenceVariables.iSlowerProjType:
                 break;
-            case 4:
+            case TowerDefenceVariables.iOrbitProjType:
                 break;
-            case 5:
+            case TowerDefenceVariables.iBeamProjType:
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
                     case "AstroidN":
@@ -4488,7 +4488,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                 }
                 break;
-            case 6:
+            case TowerDefenceVariables.iHomingProjType:
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
                     case "AstroidN":
