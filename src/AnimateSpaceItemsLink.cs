@@ -120,7 +120,7 @@ public class AnimateSpaceItemsLink : MonoBehaviour {
                     // gravity, facing its velocity.
                     if (OrbModItem.bsTargetLink)
                     {
-                        if (OrbModItem.bsTargetLink.gMyGObj.activeSelf && OrbModItem.bsTargetLink.srMainBodyLink.enabled && OrbModItem.bsTargetLink.iAsteroidType != 13 && OrbModItem.bsTargetLink.iAsteroidType != 14)
+                        if (OrbModItem.bsTargetLink.gMyGObj.activeSelf && OrbModItem.bsTargetLink.srMainBodyLink.enabled && OrbModItem.bsTargetLink.iAsteroidType != TowerDefenceVariables.iTinyAsteroidID && OrbModItem.bsTargetLink.iAsteroidType != TowerDefenceVariables.iVeryTinyAsteroidID)
                         {
                             GravityAstroid(OrbModItem);
                         }

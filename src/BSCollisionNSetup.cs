@@ -616,7 +616,7 @@ public class BSCollisionNSetup : MonoBehaviour
             {
                 // Fire and ice asteroids (types 3 to 8) smoke whenever they are moving faster than
                 // 0.5.
-                if (iAsteroidType == 8 || iAsteroidType == 7 || iAsteroidType == 6 || iAsteroidType == 5 || iAsteroidType == 4 || iAsteroidType == 3)
+                if (iAsteroidType == TowerDefenceVariables.iAsteroidIceBigID || iAsteroidType == TowerDefenceVariables.iAsteroidIceMidID || iAsteroidType == TowerDefenceVariables.iAsteroidIceSmallID || iAsteroidType == TowerDefenceVariables.iAsteroidFireBigID || iAsteroidType == TowerDefenceVariables.iAsteroidFireMidID || iAsteroidType == TowerDefenceVariables.iAsteroidFireSmallID)
                 {
                     if (ThisAnimatedObjectLink.rMyRig2D.velocity.magnitude > 0.5f)
                     {
@@ -646,7 +646,7 @@ public class BSCollisionNSetup : MonoBehaviour
                             // Tiny asteroids in the atmosphere self-destruct once. Type 14
                             // vanishes and type 13 splits into type 14s. bCallDieToggle stops
                             // repeat scheduling each frame.
-                            if (iAsteroidType == 14)
+                            if (iAsteroidType == TowerDefenceVariables.iVeryTinyAsteroidID)
                             {
                                 if (!bCallDieToggle)
                                 {
@@ -654,7 +654,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                     StartCoroutine(CoDieSmallAsteroidWait(Random.value));
                                 }
                             }
-                            else if (iAsteroidType == 13)
+                            else if (iAsteroidType == TowerDefenceVariables.iTinyAsteroidID)
                             {
                                 if (!bCallDieToggle)
                                 {
@@ -956,7 +956,7 @@ public class BSCollisionNSetup : MonoBehaviour
             case "AstroidN":
                 // Tiny asteroids (13 and 14) are never targets, so they stay out of the enemy
                 // list.
-                if (iAsteroidType != 13 && iAsteroidType != 14)
+                if (iAsteroidType != TowerDefenceVariables.iTinyAsteroidID && iAsteroidType != TowerDefenceVariables.iVeryTinyAsteroidID)
                 {
                     FuncAddToList(RootLink.SceneManagerLink.lEnemyPool);
                 }
@@ -1061,7 +1061,7 @@ public class BSCollisionNSetup : MonoBehaviour
             case "Planet":
                 break;
             case "AstroidN":
-                if (iAsteroidType != 13 && iAsteroidType != 14)
+                if (iAsteroidType != TowerDefenceVariables.iTinyAsteroidID && iAsteroidType != TowerDefenceVariables.iVeryTinyAsteroidID)
                 {
                     FuncRemoveFromList(RootLink.SceneManagerLink.lEnemyPool);
                 }
@@ -1298,7 +1298,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 iItemHealth = iStartHealth;
                 switch (iAsteroidType)
                 {
-                    case 0:
+                    case TowerDefenceVariables.iAsteroidStoneSmallID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidStoneSmall;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullScale;
@@ -1308,7 +1308,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gGreenSmokeGradient; //smoke
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 1:
+                    case TowerDefenceVariables.iAsteroidStoneMidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidStoneMid;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
@@ -1316,7 +1316,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gGreenSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 2:
+                    case TowerDefenceVariables.iAsteroidStoneBigID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidStoneBig;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vDoubleScale;
@@ -1324,7 +1324,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gGreenSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 3:
+                    case TowerDefenceVariables.iAsteroidFireSmallID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidFireSmall;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullScale;
@@ -1332,7 +1332,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gRedSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 4:
+                    case TowerDefenceVariables.iAsteroidFireMidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidFireMid;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
@@ -1340,7 +1340,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gRedSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 5:
+                    case TowerDefenceVariables.iAsteroidFireBigID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidFireBig;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vDoubleScale;
@@ -1348,7 +1348,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gRedSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 6:
+                    case TowerDefenceVariables.iAsteroidIceSmallID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidIceSmall;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullScale;
@@ -1356,7 +1356,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gWhiteSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 7:
+                    case TowerDefenceVariables.iAsteroidIceMidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidIceMid;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
@@ -1364,7 +1364,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gWhiteSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 8:
+                    case TowerDefenceVariables.iAsteroidIceBigID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidIceBig;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vDoubleScale;
@@ -1372,7 +1372,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gWhiteSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 9:
+                    case TowerDefenceVariables.iAsteroidDiamondSmallID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidDiamondSmall;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullScale;
@@ -1380,7 +1380,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gBlueSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 10:
+                    case TowerDefenceVariables.iAsteroidDiamondMidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidDiamondMid;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
@@ -1388,7 +1388,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gBlueSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 11:
+                    case TowerDefenceVariables.iAsteroidDiamondBigID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidDiamondBig;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vDoubleScale;
@@ -1396,7 +1396,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gBlueSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 10f;
                         break;
-                    case 12:
+                    case TowerDefenceVariables.iSpecialAsteroidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidSpecial;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
                         tMyTran.localScale = MyF.vQuadScale;
@@ -1404,7 +1404,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         pscMySmoke.color = MyF.gGreenSmokeGradient;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 500f;
                         break;
-                    case 13:
+                    case TowerDefenceVariables.iTinyAsteroidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidTiny;
                         MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy2");
                         tMyTran.localScale = MyF.vHalfScale;
@@ -1412,7 +1412,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         // Type 13 has no sprite set here. It keeps whatever sprite the splitting
                         // code assigned.
                         break;
-                    case 14:
+                    case TowerDefenceVariables.iVeryTinyAsteroidID:
                         // Type 14 always dies after 8 seconds if it is not destroyed first.
                         CallDeathOverTime(8f);
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidTiny;
@@ -2471,7 +2471,7 @@ public class BSCollisionNSetup : MonoBehaviour
     {
         if (ThisAnimatedObjectLink.bGotMoveToTarget)
         {
-            if (bisMoveItem || !ThisAnimatedObjectLink.gMoveToTarget.activeSelf || ThisAnimatedObjectLink.bsTargetLink.iAsteroidType == 13 || ThisAnimatedObjectLink.bsTargetLink.iAsteroidType == 14)
+            if (bisMoveItem || !ThisAnimatedObjectLink.gMoveToTarget.activeSelf || ThisAnimatedObjectLink.bsTargetLink.iAsteroidType == TowerDefenceVariables.iTinyAsteroidID || ThisAnimatedObjectLink.bsTargetLink.iAsteroidType == TowerDefenceVariables.iVeryTinyAsteroidID)
             {
                 ThisAnimatedObjectLink.bGotMoveToTarget = !ThisAnimatedObjectLink.bGotMoveToTarget;
                 ThisAnimatedObjectLink.bGravityItem = true;
@@ -2790,7 +2790,7 @@ public class BSCollisionNSetup : MonoBehaviour
             if (!bGotRobotTarget)
             {
                 // Targets that died or shrank to tiny asteroids are dropped.
-                if (!sTheShootAtTarget.bisAlive || sTheShootAtTarget.iAsteroidType == 13 || sTheShootAtTarget.iAsteroidType == 14)
+                if (!sTheShootAtTarget.bisAlive || sTheShootAtTarget.iAsteroidType == TowerDefenceVariables.iTinyAsteroidID || sTheShootAtTarget.iAsteroidType == TowerDefenceVariables.iVeryTinyAsteroidID)
                 {
                     if (!bResetTargetTrigger)
                     {
@@ -3246,7 +3246,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
     void ShootAsteroid(Vector3 vShotDirection, Vector3 vSpawnPos, float fForce)
     {
-        GameObject gObj = RootLink.SceneManagerLink.CreateSetAsteroid(0, vSpawnPos);
+        GameObject gObj = RootLink.SceneManagerLink.CreateSetAsteroid(TowerDefenceVariables.iAsteroidStoneSmallID, vSpawnPos);
         if (gObj)
         {
         }
@@ -3348,7 +3348,7 @@ public class BSCollisionNSetup : MonoBehaviour
             case "AstroidN":
                 if (triggeredObject.name == "ShieldWeapon")
                 {
-                    if (!(iAsteroidType == 13 || iAsteroidType == 14))
+                    if (!(iAsteroidType == TowerDefenceVariables.iTinyAsteroidID || iAsteroidType == TowerDefenceVariables.iVeryTinyAsteroidID))
                     {
                         // A shield kills a non-tiny asteroid outright and drops a pickup.
                         DamageToEnemy(iItemHealth);
@@ -3410,7 +3410,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
                     case "AstroidN":
-                        if (!(iAsteroidType == 13 || iAsteroidType == 14))
+                        if (!(iAsteroidType == TowerDefenceVariables.iTinyAsteroidID || iAsteroidType == TowerDefenceVariables.iVeryTinyAsteroidID))
                         {
                             RootLink.CameraMgrLink.ShakeScreen(TowerDefenceVariables.fShakeIntesity, TowerDefenceVariables.fShakeDecay);
                             CreatePickUpItem();
@@ -3500,7 +3500,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 {
                                     if (MyF.iGameState == MyF.iPlayState)
                                     {
-                                        if (bscCollidedObjectLink.iAsteroidType != 13 && bscCollidedObjectLink.iAsteroidType != 14)
+                                        if (bscCollidedObjectLink.iAsteroidType != TowerDefenceVariables.iTinyAsteroidID && bscCollidedObjectLink.iAsteroidType != TowerDefenceVariables.iVeryTinyAsteroidID)
                                         {
                                             RootLink.PlaySoundSourceLink.ForcePlay(RootLink.PlaySoundSourceLink.m_aPlanetCrack);
                                             RootLink.CameraMgrLink.CanvasTextPopUp(RootLink.GuiButtonManagerLink.gasTextAloneText13.tMyRectTran.position, Color.red, 0, TowerDefenceVariables.sDforDamage + r.ToString(), 0f, -60f, false);
@@ -3599,7 +3599,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 #endregion
                                 break;
                             case "Box":
-                                if (bscCollidedObjectLink.iAsteroidType == 0 || bscCollidedObjectLink.iAsteroidType == 6 || bscCollidedObjectLink.iAsteroidType == 3 || bscCollidedObjectLink.iAsteroidType == 9)
+                                if (bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidStoneSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidIceSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidFireSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidDiamondSmallID)
                                 {
                                     // Small asteroids deal their remaining health to the
                                     // structure. Larger ones always deal 100.
@@ -3611,7 +3611,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 }
                                 break;
                             case "SentryGun":
-                                if (bscCollidedObjectLink.iAsteroidType == 0 || bscCollidedObjectLink.iAsteroidType == 6 || bscCollidedObjectLink.iAsteroidType == 3 || bscCollidedObjectLink.iAsteroidType == 9)
+                                if (bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidStoneSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidIceSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidFireSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidDiamondSmallID)
                                 {
                                     DoHitAndDie(bscCollidedObjectLink.iItemHealth);
                                 }
@@ -3621,7 +3621,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 }
                                 break;
                             case "SentrySat":
-                                if (bscCollidedObjectLink.iAsteroidType == 0 || bscCollidedObjectLink.iAsteroidType == 6 || bscCollidedObjectLink.iAsteroidType == 3 || bscCollidedObjectLink.iAsteroidType == 9)
+                                if (bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidStoneSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidIceSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidFireSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidDiamondSmallID)
                                 {
                                     DoHitAndDie(bscCollidedObjectLink.iItemHealth);
                                 }
@@ -3631,7 +3631,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 }
                                 break;
                             case "SatCom":
-                                if (bscCollidedObjectLink.iAsteroidType == 0 || bscCollidedObjectLink.iAsteroidType == 6 || bscCollidedObjectLink.iAsteroidType == 3 || bscCollidedObjectLink.iAsteroidType == 9)
+                                if (bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidStoneSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidIceSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidFireSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidDiamondSmallID)
                                 {
                                     DoHitAndDie(bscCollidedObjectLink.iItemHealth);
                                 }
@@ -3867,7 +3867,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
                     case "AstroidN":
-                        if (!(iAsteroidType == 13 || iAsteroidType == 14)) //tiny cannot be damaged!
+                        if (!(iAsteroidType == TowerDefenceVariables.iTinyAsteroidID || iAsteroidType == TowerDefenceVariables.iVeryTinyAsteroidID)) //tiny cannot be damaged!
                         {
                             DamageToEnemy(iDamageAmount);
                             if (bisDamagedSpriteShowing == false)
@@ -3879,48 +3879,48 @@ public class BSCollisionNSetup : MonoBehaviour
                                     bisDamagedSpriteShowing = !bisDamagedSpriteShowing;
                                     switch (iAsteroidType)
                                     {
-                                        case 0:
+                                        case TowerDefenceVariables.iAsteroidStoneSmallID:
                                             setSprite(RootLink.SceneManagerLink.sRockAsteroidDMG);
                                             break;
-                                        case 1:
+                                        case TowerDefenceVariables.iAsteroidStoneMidID:
                                             setSprite(RootLink.SceneManagerLink.sRockAsteroidDMG);
                                             break;
-                                        case 2:
+                                        case TowerDefenceVariables.iAsteroidStoneBigID:
                                             setSprite(RootLink.SceneManagerLink.sRockAsteroidDMG);
                                             break;
-                                        case 3:
+                                        case TowerDefenceVariables.iAsteroidFireSmallID:
                                             setSprite(RootLink.SceneManagerLink.sFireAsteroidDMG);
                                             break;
-                                        case 4:
+                                        case TowerDefenceVariables.iAsteroidFireMidID:
                                             setSprite(RootLink.SceneManagerLink.sFireAsteroidDMG);
                                             break;
-                                        case 5:
+                                        case TowerDefenceVariables.iAsteroidFireBigID:
                                             setSprite(RootLink.SceneManagerLink.sFireAsteroidDMG);
                                             break;
-                                        case 6:
+                                        case TowerDefenceVariables.iAsteroidIceSmallID:
                                             setSprite(RootLink.SceneManagerLink.sIceAsteroidDMG);
                                             break;
-                                        case 7:
+                                        case TowerDefenceVariables.iAsteroidIceMidID:
                                             setSprite(RootLink.SceneManagerLink.sIceAsteroidDMG);
                                             break;
-                                        case 8:
+                                        case TowerDefenceVariables.iAsteroidIceBigID:
                                             setSprite(RootLink.SceneManagerLink.sIceAsteroidDMG);
                                             break;
-                                        case 9:
+                                        case TowerDefenceVariables.iAsteroidDiamondSmallID:
                                             setSprite(RootLink.SceneManagerLink.sDiamondAsteroidDMG);
                                             break;
-                                        case 10:
+                                        case TowerDefenceVariables.iAsteroidDiamondMidID:
                                             setSprite(RootLink.SceneManagerLink.sDiamondAsteroidDMG);
                                             break;
-                                        case 11:
+                                        case TowerDefenceVariables.iAsteroidDiamondBigID:
                                             setSprite(RootLink.SceneManagerLink.sDiamondAsteroidDMG);
                                             break;
-                                        case 12:
+                                        case TowerDefenceVariables.iSpecialAsteroidID:
                                             setSprite(RootLink.SceneManagerLink.sSpecialAsteroidDMG);
                                             break;
-                                        case 13:
+                                        case TowerDefenceVariables.iTinyAsteroidID:
                                             break;
-                                        case 14:
+                                        case TowerDefenceVariables.iVeryTinyAsteroidID:
                                             break;
                                         default:
                                             break;
@@ -4079,19 +4079,19 @@ public class BSCollisionNSetup : MonoBehaviour
                         iItemHealth = 0;
                         // Tiny asteroids just shatter. Small ones drop items and split into tiny
                         // ones. Larger ones drop and split into the next smaller size.
-                        if ((iAsteroidType == 13 || iAsteroidType == 14)) //tiny asteroids do not spawn resources or splitup
+                        if ((iAsteroidType == TowerDefenceVariables.iTinyAsteroidID || iAsteroidType == TowerDefenceVariables.iVeryTinyAsteroidID)) //tiny asteroids do not spawn resources or splitup
                         {
                             RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                             ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                         }
-                        else if (iAsteroidType == 0 || iAsteroidType == 6 || iAsteroidType == 3 || iAsteroidType == 9)//smallest asteroids
+                        else if (iAsteroidType == TowerDefenceVariables.iAsteroidStoneSmallID || iAsteroidType == TowerDefenceVariables.iAsteroidIceSmallID || iAsteroidType == TowerDefenceVariables.iAsteroidFireSmallID || iAsteroidType == TowerDefenceVariables.iAsteroidDiamondSmallID)//smallest asteroids
                         {
                             CreatePickUpItem();
                             DivideAsteroidToVerySmall(false);
                         }
                         else
                         {
-                            if (iAsteroidType == 12)//talents asteroid
+                            if (iAsteroidType == TowerDefenceVariables.iSpecialAsteroidID)//talents asteroid
                             {
                                 RootLink.CameraMgrLink.reLink.Emit(RootLink.CameraMgrLink.cMyCam.ScreenToViewportPoint(RootLink.CameraMgrLink.cMyCam.WorldToScreenPoint(tMyTran.position)));
                             }
@@ -4765,27 +4765,27 @@ public class BSCollisionNSetup : MonoBehaviour
                         {
                             if (RootLink.SceneManagerLink.iWaveCount < 20)
                             {
-                                RootLink.SceneManagerLink.CallWaveGenPos(1, 0, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
+                                RootLink.SceneManagerLink.CallWaveGenPos(1, TowerDefenceVariables.iAsteroidStoneSmallID, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
                             }
                             else if (RootLink.SceneManagerLink.iWaveCount < 40)
                             {
-                                RootLink.SceneManagerLink.CallWaveGenPos(3, 0, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
+                                RootLink.SceneManagerLink.CallWaveGenPos(3, TowerDefenceVariables.iAsteroidStoneSmallID, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
                             }
                             else if (RootLink.SceneManagerLink.iWaveCount < 60)
                             {
-                                RootLink.SceneManagerLink.CallWaveGenPos(5, 0, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
+                                RootLink.SceneManagerLink.CallWaveGenPos(5, TowerDefenceVariables.iAsteroidStoneSmallID, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
                             }
                             else if (RootLink.SceneManagerLink.iWaveCount < 80)
                             {
-                                RootLink.SceneManagerLink.CallWaveGenPos(7, 0, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
+                                RootLink.SceneManagerLink.CallWaveGenPos(7, TowerDefenceVariables.iAsteroidStoneSmallID, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
                             }
                             else if (RootLink.SceneManagerLink.iWaveCount < 100)
                             {
-                                RootLink.SceneManagerLink.CallWaveGenPos(11, 0, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
+                                RootLink.SceneManagerLink.CallWaveGenPos(11, TowerDefenceVariables.iAsteroidStoneSmallID, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
                             }
                             else
                             {
-                                RootLink.SceneManagerLink.CallWaveGenPos(13, 0, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
+                                RootLink.SceneManagerLink.CallWaveGenPos(13, TowerDefenceVariables.iAsteroidStoneSmallID, tMyTran.position, 0, Random.Range(25000, 35000), 0, 1f);
                             }
                         }
                     }
@@ -4926,7 +4926,7 @@ public class BSCollisionNSetup : MonoBehaviour
         vStartPos = tMyTran.position;
         vNewPet = vStartPos;
 
-        iNewType = 13;
+        iNewType = TowerDefenceVariables.iTinyAsteroidID;
         iNewHealth = 1;
         iCreateCount = 2;
 
@@ -4941,28 +4941,28 @@ public class BSCollisionNSetup : MonoBehaviour
                 BSCollisionNSetup mypro = gObj.GetComponent<BSCollisionNSetup>();
                 if (mypro)
                 {
-                    if (iAsteroidType == 0 || iAsteroidType == 1 || iAsteroidType == 2)
+                    if (iAsteroidType == TowerDefenceVariables.iAsteroidStoneSmallID || iAsteroidType == TowerDefenceVariables.iAsteroidStoneMidID || iAsteroidType == TowerDefenceVariables.iAsteroidStoneBigID)
                     {
                         mypro.setSprite(RootLink.SceneManagerLink.sRockAsteroid);
                         mypro.pscMySmoke.color = (MyF.gGreenSmokeGradient);
                     }
-                    if (iAsteroidType == 6 || iAsteroidType == 7 || iAsteroidType == 8)
+                    if (iAsteroidType == TowerDefenceVariables.iAsteroidIceSmallID || iAsteroidType == TowerDefenceVariables.iAsteroidIceMidID || iAsteroidType == TowerDefenceVariables.iAsteroidIceBigID)
                     {
                         mypro.setSprite(RootLink.SceneManagerLink.sIceAsteroid);
                         mypro.pscMySmoke.color = (MyF.gWhiteSmokeGradient);
                     }
-                    if (iAsteroidType == 3 || iAsteroidType == 4 || iAsteroidType == 5)
+                    if (iAsteroidType == TowerDefenceVariables.iAsteroidFireSmallID || iAsteroidType == TowerDefenceVariables.iAsteroidFireMidID || iAsteroidType == TowerDefenceVariables.iAsteroidFireBigID)
                     {
                         mypro.setSprite(RootLink.SceneManagerLink.sFireAsteroid);
                         mypro.pscMySmoke.color = (MyF.gRedSmokeGradient);
                     }
-                    if (iAsteroidType == 9 || iAsteroidType == 10 || iAsteroidType == 11)
+                    if (iAsteroidType == TowerDefenceVariables.iAsteroidDiamondSmallID || iAsteroidType == TowerDefenceVariables.iAsteroidDiamondMidID || iAsteroidType == TowerDefenceVariables.iAsteroidDiamondBigID)
                     {
                         mypro.setSprite(RootLink.SceneManagerLink.sDiamondAsteroid);
                         mypro.pscMySmoke.color = (MyF.gBlueSmokeGradient);
                     }
 
-                    if (iAsteroidType == 12)
+                    if (iAsteroidType == TowerDefenceVariables.iSpecialAsteroidID)
                     {
                         float r = Random.value;
                         if (r > 0.7f)
@@ -5039,23 +5039,23 @@ public class BSCollisionNSetup : MonoBehaviour
                 BSCollisionNSetup mypro = gObj.GetComponent<BSCollisionNSetup>();
                 if (mypro)
                 {
-                    if (iAsteroidType == 12)
+                    if (iAsteroidType == TowerDefenceVariables.iSpecialAsteroidID)
                     {
                         // Random.Range with an int upper bound of 5 excludes it, so one of the
                         // four cases is always picked.
                         switch (Random.Range(1, 5))
                         {
                             case 1:
-                                mypro.iAsteroidType = 2;
+                                mypro.iAsteroidType = TowerDefenceVariables.iAsteroidStoneBigID;
                                 break;
                             case 2:
-                                mypro.iAsteroidType = 8;
+                                mypro.iAsteroidType = TowerDefenceVariables.iAsteroidIceBigID;
                                 break;
                             case 3:
-                                mypro.iAsteroidType = 5;
+                                mypro.iAsteroidType = TowerDefenceVariables.iAsteroidFireBigID;
                                 break;
                             case 4:
-                                mypro.iAsteroidType = 11;
+                                mypro.iAsteroidType = TowerDefenceVariables.iAsteroidDiamondBigID;
                                 break;
                             default:
                                 break;
@@ -5121,23 +5121,23 @@ public class BSCollisionNSetup : MonoBehaviour
                 {
                     switch (iAsteroidType)
                     {
-                        case 0:
+                        case TowerDefenceVariables.iAsteroidStoneSmallID:
                             mypro.setSprite(RootLink.SceneManagerLink.sRockAsteroid);
                             mypro.pscMySmoke.color = (MyF.gGreenSmokeGradient);
                             break;
-                        case 6:
+                        case TowerDefenceVariables.iAsteroidIceSmallID:
                             mypro.setSprite(RootLink.SceneManagerLink.sIceAsteroid);
                             mypro.pscMySmoke.color = (MyF.gWhiteSmokeGradient);
                             break;
-                        case 3:
+                        case TowerDefenceVariables.iAsteroidFireSmallID:
                             mypro.setSprite(RootLink.SceneManagerLink.sFireAsteroid);
                             mypro.pscMySmoke.color = (MyF.gRedSmokeGradient);
                             break;
-                        case 9:
+                        case TowerDefenceVariables.iAsteroidDiamondSmallID:
                             mypro.setSprite(RootLink.SceneManagerLink.sDiamondAsteroid);
                             mypro.pscMySmoke.color = (MyF.gBlueSmokeGradient);
                             break;
-                        case 13:
+                        case TowerDefenceVariables.iTinyAsteroidID:
                             float r = Random.value;
                             if (r > 0.7f)
                             {
@@ -5167,11 +5167,11 @@ public class BSCollisionNSetup : MonoBehaviour
                     mypro.iStartHealth = 1;
                     if (bisVeryTiny)
                     {
-                        mypro.iAsteroidType = 14;
+                        mypro.iAsteroidType = TowerDefenceVariables.iVeryTinyAsteroidID;
                     }
                     else
                     {
-                        mypro.iAsteroidType = 13;
+                        mypro.iAsteroidType = TowerDefenceVariables.iTinyAsteroidID;
                     }
 
                     Vector3 newVector = Vector3.zero;
