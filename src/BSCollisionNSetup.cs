@@ -4136,49 +4136,49 @@ public class BSCollisionNSetup : MonoBehaviour
         int r = 0;
         switch (iAsteroidType)
         {
-            case 0:
+            case TowerDefenceVariables.iAsteroidStoneSmallID:
                 r = 25;
                 break;
-            case 1:
+            case TowerDefenceVariables.iAsteroidStoneMidID:
                 r = 50;
                 break;
-            case 2:
+            case TowerDefenceVariables.iAsteroidStoneBigID:
                 r = 75;
                 break;
-            case 3:
+            case TowerDefenceVariables.iAsteroidFireSmallID:
                 r = 5;
                 break;
-            case 4:
+            case TowerDefenceVariables.iAsteroidFireMidID:
                 r = 10;
                 break;
-            case 5:
+            case TowerDefenceVariables.iAsteroidFireBigID:
                 r = 15;
                 break;
-            case 6:
+            case TowerDefenceVariables.iAsteroidIceSmallID:
                 r = 5;
                 break;
-            case 7:
+            case TowerDefenceVariables.iAsteroidIceMidID:
                 r = 10;
                 break;
-            case 8:
+            case TowerDefenceVariables.iAsteroidIceBigID:
                 r = 15;
                 break;
-            case 9:
+            case TowerDefenceVariables.iAsteroidDiamondSmallID:
                 r = 5;
                 break;
-            case 10:
+            case TowerDefenceVariables.iAsteroidDiamondMidID:
                 r = 10;
                 break;
-            case 11:
+            case TowerDefenceVariables.iAsteroidDiamondBigID:
                 r = 15;
                 break;
-            case 12:
+            case TowerDefenceVariables.iSpecialAsteroidID:
                 r = 25;
                 break;
-            case 13:
+            case TowerDefenceVariables.iTinyAsteroidID:
                 r = 0;
                 break;
-            case 14:
+            case TowerDefenceVariables.iVeryTinyAsteroidID:
                 r = 0;
                 break;
             default:
@@ -4193,49 +4193,49 @@ public class BSCollisionNSetup : MonoBehaviour
         int r = 0;
         switch (iAsteroidType)
         {
-            case 0:
+            case TowerDefenceVariables.iAsteroidStoneSmallID:
                 r = 10;
                 break;
-            case 1:
+            case TowerDefenceVariables.iAsteroidStoneMidID:
                 r = 15;
                 break;
-            case 2:
+            case TowerDefenceVariables.iAsteroidStoneBigID:
                 r = 25;
                 break;
-            case 3:
+            case TowerDefenceVariables.iAsteroidFireSmallID:
                 r = 10;
                 break;
-            case 4:
+            case TowerDefenceVariables.iAsteroidFireMidID:
                 r = 15;
                 break;
-            case 5:
+            case TowerDefenceVariables.iAsteroidFireBigID:
                 r = 25;
                 break;
-            case 6:
+            case TowerDefenceVariables.iAsteroidIceSmallID:
                 r = 10;
                 break;
-            case 7:
+            case TowerDefenceVariables.iAsteroidIceMidID:
                 r = 15;
                 break;
-            case 8:
+            case TowerDefenceVariables.iAsteroidIceBigID:
                 r = 25;
                 break;
-            case 9:
+            case TowerDefenceVariables.iAsteroidDiamondSmallID:
                 r = 10;
                 break;
-            case 10:
+            case TowerDefenceVariables.iAsteroidDiamondMidID:
                 r = 15;
                 break;
-            case 11:
+            case TowerDefenceVariables.iAsteroidDiamondBigID:
                 r = 25;
                 break;
-            case 12:
+            case TowerDefenceVariables.iSpecialAsteroidID:
                 r = 50;
                 break;
-            case 13:
+            case TowerDefenceVariables.iTinyAsteroidID:
                 r = 0;
                 break;
-            case 14:
+            case TowerDefenceVariables.iVeryTinyAsteroidID:
                 r = 0;
                 break;
             default:
@@ -4262,43 +4262,43 @@ public class BSCollisionNSetup : MonoBehaviour
                     case "AstroidN":
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
-                            case 0:
+                            case TowerDefenceVariables.iAsteroidStoneSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 1:
+                            case TowerDefenceVariables.iAsteroidStoneMidID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 2:
+                            case TowerDefenceVariables.iAsteroidStoneBigID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 3:
+                            case TowerDefenceVariables.iAsteroidFireSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
-                            case 4:
+                            case TowerDefenceVariables.iAsteroidFireMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
-                            case 5:
+                            case TowerDefenceVariables.iAsteroidFireBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
-                            case 6:
+                            case TowerDefenceVariables.iAsteroidIceSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
-                            case 7:
+                            case TowerDefenceVariables.iAsteroidIceMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
-                            case 8:
+                            case TowerDefenceVariables.iAsteroidIceBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
-                            case 9:
+                            case TowerDefenceVariables.iAsteroidDiamondSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
-                            case 10:
+                            case TowerDefenceVariables.iAsteroidDiamondMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
-                            case 11:
+                            case TowerDefenceVariables.iAsteroidDiamondBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                                 break;
-                            case 12:
+                            case TowerDefenceVariables.iSpecialAsteroidID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
                             default:
@@ -4319,43 +4319,43 @@ public class BSCollisionNSetup : MonoBehaviour
                     case "AstroidN":
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
-                            case 0:
+                            case TowerDefenceVariables.iAsteroidStoneSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
-                            case 1:
+                            case TowerDefenceVariables.iAsteroidStoneMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
-                            case 2:
+                            case TowerDefenceVariables.iAsteroidStoneBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
-                            case 3:
+                            case TowerDefenceVariables.iAsteroidFireSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
-                            case 4:
+                            case TowerDefenceVariables.iAsteroidFireMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
-                            case 5:
+                            case TowerDefenceVariables.iAsteroidFireBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
-                            case 6:
+                            case TowerDefenceVariables.iAsteroidIceSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 7:
+                            case TowerDefenceVariables.iAsteroidIceMidID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 8:
+                            case TowerDefenceVariables.iAsteroidIceBigID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 9:
+                            case TowerDefenceVariables.iAsteroidDiamondSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
-                            case 10:
+                            case TowerDefenceVariables.iAsteroidDiamondMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
-                            case 11:
+                            case TowerDefenceVariables.iAsteroidDiamondBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
-                            case 12:
+                            case TowerDefenceVariables.iSpecialAsteroidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                                 break;
                             default:
@@ -4376,43 +4376,43 @@ public class BSCollisionNSetup : MonoBehaviour
                     case "AstroidN":
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
-                            case 0:
+                            case TowerDefenceVariables.iAsteroidStoneSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
-                            case 1:
+                            case TowerDefenceVariables.iAsteroidStoneMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
-                            case 2:
+                            case TowerDefenceVariables.iAsteroidStoneBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
-                            case 3:
+                            case TowerDefenceVariables.iAsteroidFireSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 4:
+                            case TowerDefenceVariables.iAsteroidFireMidID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 5:
+                            case TowerDefenceVariables.iAsteroidFireBigID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 6:
+                            case TowerDefenceVariables.iAsteroidIceSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
-                            case 7:
+                            case TowerDefenceVariables.iAsteroidIceMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
-                            case 8:
+                            case TowerDefenceVariables.iAsteroidIceBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
-                            case 9:
+                            case TowerDefenceVariables.iAsteroidDiamondSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
-                            case 10:
+                            case TowerDefenceVariables.iAsteroidDiamondMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
-                            case 11:
+                            case TowerDefenceVariables.iAsteroidDiamondBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
-                            case 12:
+                            case TowerDefenceVariables.iSpecialAsteroidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunPlazmaHandyCap);
                                 break;
                             default:
@@ -4437,43 +4437,43 @@ public class BSCollisionNSetup : MonoBehaviour
                     case "AstroidN":
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
-                            case 0:
+                            case TowerDefenceVariables.iAsteroidStoneSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
-                            case 1:
+                            case TowerDefenceVariables.iAsteroidStoneMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
-                            case 2:
+                            case TowerDefenceVariables.iAsteroidStoneBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
-                            case 3:
+                            case TowerDefenceVariables.iAsteroidFireSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
-                            case 4:
+                            case TowerDefenceVariables.iAsteroidFireMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
-                            case 5:
+                            case TowerDefenceVariables.iAsteroidFireBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
-                            case 6:
+                            case TowerDefenceVariables.iAsteroidIceSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
-                            case 7:
+                            case TowerDefenceVariables.iAsteroidIceMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
-                            case 8:
+                            case TowerDefenceVariables.iAsteroidIceBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
-                            case 9:
+                            case TowerDefenceVariables.iAsteroidDiamondSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 10:
+                            case TowerDefenceVariables.iAsteroidDiamondMidID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 11:
+                            case TowerDefenceVariables.iAsteroidDiamondBigID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 12:
+                            case TowerDefenceVariables.iSpecialAsteroidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunBeemHandyCap);
                                 break;
                             default:
@@ -4494,43 +4494,43 @@ public class BSCollisionNSetup : MonoBehaviour
                     case "AstroidN":
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
-                            case 0:
+                            case TowerDefenceVariables.iAsteroidStoneSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 1:
+                            case TowerDefenceVariables.iAsteroidStoneMidID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 2:
+                            case TowerDefenceVariables.iAsteroidStoneBigID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
-                            case 3:
+                            case TowerDefenceVariables.iAsteroidFireSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
-                            case 4:
+                            case TowerDefenceVariables.iAsteroidFireMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
-                            case 5:
+                            case TowerDefenceVariables.iAsteroidFireBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
-                            case 6:
+                            case TowerDefenceVariables.iAsteroidIceSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
-                            case 7:
+                            case TowerDefenceVariables.iAsteroidIceMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
-                            case 8:
+                            case TowerDefenceVariables.iAsteroidIceBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
-                            case 9:
+                            case TowerDefenceVariables.iAsteroidDiamondSmallID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
-                            case 10:
+                            case TowerDefenceVariables.iAsteroidDiamondMidID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
-                            case 11:
+                            case TowerDefenceVariables.iAsteroidDiamondBigID:
                                 damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunHomingMissileHandyCap);
                                 break;
-                            case 12:
+                            case TowerDefenceVariables.iSpecialAsteroidID:
                                 damagemod = Mathf.RoundToInt(damagemod);
                                 break;
                             default:
