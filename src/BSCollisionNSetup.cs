@@ -864,11 +864,11 @@ public class BSCollisionNSetup : MonoBehaviour
 
             if (bHasGravityRingAttatched)
             {
-                MyF.UpdateLineRendererFunc(lrGravityRing, 60f, MyF.iLineSegmentNum);
+                MyF.UpdateLineRendererFunc(lrGravityRing, MyF.fGravityDist, MyF.iLineSegmentNum);
             }
             if (bHasAtmosphereRingAttatched)
             {
-                MyF.UpdateLineRendererFunc(lrAtmosphereRing, 13f, MyF.iLineSegmentNum);
+                MyF.UpdateLineRendererFunc(lrAtmosphereRing, MyF.fAtmosphereDist, MyF.iLineSegmentNum);
             }
 
             sTheShootAtTarget = null;
@@ -1210,11 +1210,11 @@ public class BSCollisionNSetup : MonoBehaviour
             MyF.SetGameObjectCollisionLayer(ThisAnimatedObjectLink.gMyGameObj, "Ground");
             if (ThisAnimatedObjectLink.sTranName == "Planet")
             {
-                ThisAnimatedObjectLink.fGravityDistance = 60f;
+                ThisAnimatedObjectLink.fGravityDistance = MyF.fGravityDist;
                 // One unit inside the 60 gravity distance, so clamped items stay within pull
                 // range.
                 ThisAnimatedObjectLink.fGravityClampDistance = 59f;
-                ThisAnimatedObjectLink.fAtmosphereDistance = 13f;
+                ThisAnimatedObjectLink.fAtmosphereDistance = MyF.fAtmosphereDist;
                 fDectectionDistance = 60f;
             }
             if (ThisAnimatedObjectLink.sTranName == "Moon")
@@ -4810,7 +4810,7 @@ public class BSCollisionNSetup : MonoBehaviour
         {
             if (ThisAnimatedObjectLink.bGravity)
             {
-                if (ThisAnimatedObjectLink.fStartGravityDist > 14f)
+                if (ThisAnimatedObjectLink.fStartGravityDist > MyF.fMinOrbitDist)
                 {
                     tMyTran.position += (ThisAnimatedObjectLink.sPlanetOn.tMyTran.position - tMyTran.position).normalized * 2f;
                     ThisAnimatedObjectLink.fStartGravityDist = Vector3.Distance(ThisAnimatedObjectLink.sPlanetOn.tMyTran.position, tMyTran.position);
@@ -4819,7 +4819,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 }
                 else
                 {
-                    ThisAnimatedObjectLink.fStartGravityDist = 14f;
+                    ThisAnimatedObjectLink.fStartGravityDist = MyF.fMinOrbitDist;
                     break;
                 }
             }
@@ -4835,13 +4835,13 @@ public class BSCollisionNSetup : MonoBehaviour
         {
             if (ThisAnimatedObjectLink.bGravity)
             {
-                if (ThisAnimatedObjectLink.fStartGravityDist > 14f)
+                if (ThisAnimatedObjectLink.fStartGravityDist > MyF.fMinOrbitDist)
                 {
                     ThisAnimatedObjectLink.fStartGravityDist -= 2f;
                 }
                 else
                 {
-                    ThisAnimatedObjectLink.fStartGravityDist = 14f;
+                    ThisAnimatedObjectLink.fStartGravityDist = MyF.fMinOrbitDist;
                     break;
                 }
             }
