@@ -2977,7 +2977,7 @@ public class BSCollisionNSetup : MonoBehaviour
         tGun.rotation = Quaternion.Slerp(tGun.rotation, MyF.LookatDir(ShotDirectionFromCalc, -Vector3.forward), fAttackRotSpeed * Time.deltaTime);
         // Fires only once the barrel is within about 11 degrees of the aim. Otherwise it keeps
         // rotating and returns false, so no cooldown starts.
-        if (Vector3.Dot(ShotDirectionFromCalc, tGun.up) > 0.98f)
+        if (Vector3.Dot(ShotDirectionFromCalc, tGun.up) > MyF.fLookingAngleForGunShooting)
         {
             StartCoroutine(ShootGunTurret(tGun, vGunSpawn, tGunLocalStartPos));
             switch (iProjectileType)
