@@ -924,37 +924,37 @@ public class SceneManager : MonoBehaviour
 	/// </summary>
 	private void PoolingSetup()
 	{
-		RootLink.PoolingMangerLink.CreateItemAddToBigPool(FloorEnemyPrefab, 40, "FloorEnemy");
-		RootLink.PoolingMangerLink.CreateItemAddToBigPool(FlyingEnemyPrefab, 20, "FlyingEnemy");
-		RootLink.PoolingMangerLink.CreateItemAddToBigPool(FlyingEnemy2Prefab, 20, "FlyingEnemy2");
-		RootLink.PoolingMangerLink.CreateItemAddToBigPool(MinePrefab, 20, "Sat");
-		RootLink.PoolingMangerLink.CreateItemAddToBigPool(BoxPrefab, 20, "Box");
-		RootLink.PoolingMangerLink.CreateItemAddToBigPool(SatalitePrefab, 20, "SatCom");
-		RootLink.PoolingMangerLink.CreateItemAddToBigPool(BlackHolePrefab, 20, "BlackHole");
-		RootLink.PoolingMangerLink.CreateItemAddToBigPool(MuiltTypePresentPrefab, 20, "PresentN");
-		RootLink.PoolingMangerLink.CreateItemAddToBigPool(gShieldPrefab, 3, "ShieldWeapon");
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(MuiltTypeAsteroidPrefab, "AstroidN", 400, lAsteroidNOrbPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(OrbPrefab, "BoxDie", 300, lShatterOrbPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(OnPlanetExplosionPrefab, "BoxDie", 40, lShatterOnPlanetExplosionPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(BigRedExplosionPrefab, "BoxDie", 40, lShatterBigRedExplosionPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(BigBlueExplosionPrefab, "BoxDie", 40, lShatterBigBlueExplosionPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(BigGreenExplosionPrefab, "BoxDie", 40, lShatterBigGreenExplosionPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(SmallRedExplosionPrefab, "BoxDie", 40, lShatterSmallRedExplosionPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(SmallBlueExplosionPrefab, "BoxDie", 40, lShatterSmallBlueExplosionPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(SmallGreenExplosionPrefab, "BoxDie", 40, lShatterSmallGreenExplosionPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(SmallPinkExplosionPrefab, "BoxDie", 40, lShatterSmallPinkExplosionPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(SmallOrangeExplosionPrefab, "BoxDie", 40, lShatterSmallOrangeExplosionPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(BulletHit1ExplosionPrefab, "BoxDie", 100, lShatterBulletHit1ExplodePool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(BulletHit2ExplosionPrefab, "BoxDie", 80, lShatterBulletHit2ExplodePool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(RedBlackHolePrefab, "BoxDie", 40, lShatterBlackHoleExplodePool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(LazerPrefab, "Lazer", 80, lLazerPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(SlowerLazerPrefab, "SlowerLazer", 80, lSlowerLazerPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(OrbitLazerPrefab, "OrbitLazer", 80, lOrbitLazerPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(CannonBallPrefab, "PlazmaBall", 80, lPlazmaBallPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(MissilePrefab, "Missile", 80, lMissilePool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(IronBarPrefab, "IronBar", 100, lIronBarPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(GoldBarPrefab, "GoldBar", 50, lGoldBarPool);
-		RootLink.PoolingMangerLink.CreateNItemAddToPool(DiamondBarPrefab, "DiamondBar", 50, lDiamondBarPool);
+		RootLink.PoolingMangerLink.CreateItemAddToBigPool(FloorEnemyPrefab, 40, MyF.sFloorEnemyNm);
+		RootLink.PoolingMangerLink.CreateItemAddToBigPool(FlyingEnemyPrefab, 20, MyF.sFlyingShipEnemyNm);
+		RootLink.PoolingMangerLink.CreateItemAddToBigPool(FlyingEnemy2Prefab, 20, MyF.sFlyingEnemy2Nm);
+		RootLink.PoolingMangerLink.CreateItemAddToBigPool(MinePrefab, 20, MyF.sMineSatNm);
+		RootLink.PoolingMangerLink.CreateItemAddToBigPool(BoxPrefab, 20, MyF.sBoxNm);
+		RootLink.PoolingMangerLink.CreateItemAddToBigPool(SatalitePrefab, 20, MyF.sSatComNm);
+		RootLink.PoolingMangerLink.CreateItemAddToBigPool(BlackHolePrefab, 20, MyF.sBlackHoleNm);
+		RootLink.PoolingMangerLink.CreateItemAddToBigPool(MuiltTypePresentPrefab, 20, MyF.sPresentNthNm);
+		RootLink.PoolingMangerLink.CreateItemAddToBigPool(gShieldPrefab, 3, MyF.sShieldWeaponNm);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(MuiltTypeAsteroidPrefab, MyF.sAsteroidNthNm, 400, lAsteroidNOrbPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(OrbPrefab, MyF.sBoxDieNm, 300, lShatterOrbPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(OnPlanetExplosionPrefab, MyF.sBoxDieNm, 40, lShatterOnPlanetExplosionPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(BigRedExplosionPrefab, MyF.sBoxDieNm, 40, lShatterBigRedExplosionPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(BigBlueExplosionPrefab, MyF.sBoxDieNm, 40, lShatterBigBlueExplosionPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(BigGreenExplosionPrefab, MyF.sBoxDieNm, 40, lShatterBigGreenExplosionPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(SmallRedExplosionPrefab, MyF.sBoxDieNm, 40, lShatterSmallRedExplosionPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(SmallBlueExplosionPrefab, MyF.sBoxDieNm, 40, lShatterSmallBlueExplosionPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(SmallGreenExplosionPrefab, MyF.sBoxDieNm, 40, lShatterSmallGreenExplosionPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(SmallPinkExplosionPrefab, MyF.sBoxDieNm, 40, lShatterSmallPinkExplosionPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(SmallOrangeExplosionPrefab, MyF.sBoxDieNm, 40, lShatterSmallOrangeExplosionPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(BulletHit1ExplosionPrefab, MyF.sBoxDieNm, 100, lShatterBulletHit1ExplodePool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(BulletHit2ExplosionPrefab, MyF.sBoxDieNm, 80, lShatterBulletHit2ExplodePool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(RedBlackHolePrefab, MyF.sBoxDieNm, 40, lShatterBlackHoleExplodePool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(LazerPrefab, MyF.sLazerNm, 80, lLazerPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(SlowerLazerPrefab, MyF.sSlowerLazerNm, 80, lSlowerLazerPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(OrbitLazerPrefab, MyF.sOrbitLazerNm, 80, lOrbitLazerPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(CannonBallPrefab, MyF.sPlazmaBallNm, 80, lPlazmaBallPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(MissilePrefab, MyF.sMissileNm, 80, lMissilePool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(IronBarPrefab, MyF.sIronBarNm, 100, lIronBarPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(GoldBarPrefab, MyF.sGoldBarNm, 50, lGoldBarPool);
+		RootLink.PoolingMangerLink.CreateNItemAddToPool(DiamondBarPrefab, MyF.sDiamondBarNm, 50, lDiamondBarPool);
 	}
 
 	/// <summary>
@@ -2706,7 +2706,7 @@ public class SceneManager : MonoBehaviour
 		{
 			RootLink.PlaySoundSourceLink.ForcePlay(RootLink.PlaySoundSourceLink.m_aBlackHoleOpen);
 		}
-		GameObject gHolder = RootLink.PoolingMangerLink.CreateItemNRtn("BlackHole",
+		GameObject gHolder = RootLink.PoolingMangerLink.CreateItemNRtn(MyF.sBlackHoleNm,
 		                                                          BlackHolePrefab) ;
 		gHolder.transform.position = Pos ;
 		CreateEffectAtPosition(Pos,
@@ -3838,7 +3838,7 @@ public class SceneManager : MonoBehaviour
 		}
 		GameObject gObjMod = null ;
 			gObjMod = RootLink.PoolingMangerLink.
-				CreateItemNRtn("FlyingEnemy", 
+				CreateItemNRtn(MyF.sFlyingShipEnemyNm, 
 					           FlyingEnemyPrefab) ;
 			
 		if( gObjMod )
@@ -4025,7 +4025,7 @@ public class SceneManager : MonoBehaviour
 	private GameObject CreateSetPresent( int iItemYypeId , Vector3 vSpawn )
 	{
 		GameObject gObjMod = RootLink.PoolingMangerLink.
-				CreateItemNRtn("PresentN", MuiltTypePresentPrefab) ;
+				CreateItemNRtn(MyF.sPresentNthNm, MuiltTypePresentPrefab) ;
 		if( gObjMod )
 		{
 			BSCollisionNSetup sCol = gObjMod.
@@ -4293,7 +4293,7 @@ public class SceneManager : MonoBehaviour
 				sNewSelectedObj = sSelectedObj ;
 				sNewSelectedObj.SelectItemSetup();
 				if( sNewSelectedObj.ThisAnimatedObjectLink
-					.sTranName == "Box")
+					.sTranName == MyF.sBoxNm)
 				{
 					RootLink.PlaySoundSourceLink
 						.ForcePlay(RootLink.PlaySoundSourceLink
@@ -4309,9 +4309,9 @@ public class SceneManager : MonoBehaviour
 					}
 				}
 				if( sNewSelectedObj.ThisAnimatedObjectLink
-				    .sTranName == "Sat" ||
+				    .sTranName == MyF.sMineSatNm ||
 					sNewSelectedObj.ThisAnimatedObjectLink
-				    .sTranName == "SatCom")
+				    .sTranName == MyF.sSatComNm)
 				{
 					RootLink.PlaySoundSourceLink
 						.ForcePlay(RootLink.PlaySoundSourceLink
@@ -4342,7 +4342,7 @@ public class SceneManager : MonoBehaviour
 					}
 				}
 				if( sNewSelectedObj.ThisAnimatedObjectLink
-				    .sTranName == "SentryGun")
+				    .sTranName == MyF.sSentryGunNm)
 
 				{
 					RootLink.PlaySoundSourceLink
@@ -4376,7 +4376,7 @@ public class SceneManager : MonoBehaviour
 					}
 				}
 				if( sNewSelectedObj.ThisAnimatedObjectLink
-				    .sTranName == "SentrySat")
+				    .sTranName == MyF.sSentrySatNm)
 				{
 					RootLink.PlaySoundSourceLink
 						.ForcePlay(RootLink.PlaySoundSourceLink
@@ -4655,7 +4655,7 @@ public class SceneManager : MonoBehaviour
 				sCheckHitObjNm = gCheckHitObj.name ;
 				// A tapped present opens at once: its contents appear at its position, then it is
 				// removed.
-				if( sCheckHitObjNm == "PresentN")
+				if( sCheckHitObjNm == MyF.sPresentNthNm)
 				{
 					// do present action 
 					PresentTemp = gCheckHitObj.
@@ -4773,15 +4773,15 @@ public class SceneManager : MonoBehaviour
 				RootLink.PlaySoundSourceLink.ForcePlay(RootLink.PlaySoundSourceLink.m_aAddPoint);
 				switch(sItem.ThisAnimatedObjectLink.sTranName ) 
 				{
-					case "IronBar":
+					case MyF.sIronBarNm:
 						MyF.m_fModableINT = 25 ;
 						
 						break ;
-					case "GoldBar":
+					case MyF.sGoldBarNm:
 						MyF.m_fModableINT = 50 ;
 						
 						break ;
-					case "DiamondBar":
+					case MyF.sDiamondBarNm:
 						MyF.m_fModableINT = 200 ;
 						
 						break ;
@@ -4837,7 +4837,7 @@ public class SceneManager : MonoBehaviour
 					if( ! bRobotCreated )
 					{
 						gRocketMAnPlayerMod = RootLink.PoolingMangerLink.
-							CreateItemNRtn("PlayerRocketMan", 
+							CreateItemNRtn(MyF.sRocketManNm, 
 					           			   m_gPlayerPrefab) ;
 						if( gRocketMAnPlayerMod )
 						{
@@ -5035,7 +5035,7 @@ public class SceneManager : MonoBehaviour
 						if( RootLink.AnimateSpaceItems.
 						   m_lPlanets[i] &&
 						   RootLink.AnimateSpaceItems.
-						   m_lPlanets[i].name =="Planet" &&
+						   m_lPlanets[i].name ==MyF.sPlanetNm &&
 						   RootLink.AnimateSpaceItems.
 						   m_lPlanets[i] != sMoveObj.
 						   ThisAnimatedObjectLink.sPlanetOn)
@@ -5076,7 +5076,7 @@ public class SceneManager : MonoBehaviour
 						sMoveObj.ThisAnimatedObjectLink.rMyRig2D.velocity = 
 							Vector2.zero ;
 						if( sMoveObj.ThisAnimatedObjectLink
-						    .sTranName == "SentryGun" )
+						    .sTranName == MyF.sSentryGunNm )
 						{
 							// Sentry guns are held inside the atmosphere and other items inside
 							// the gravity radius, each one unit short of the edge.
@@ -5689,7 +5689,7 @@ public class SceneManager : MonoBehaviour
 			// turn on auto play
 				bAutoWaveToggle = true ;
 			GameObject ItemMod1 = RootLink.PoolingMangerLink.
-				CreateItemNRtn("Planet",
+				CreateItemNRtn(MyF.sPlanetNm,
 					           m_gPlanetPrefab);
 			if( ItemMod1 )
 			{
@@ -5705,7 +5705,7 @@ public class SceneManager : MonoBehaviour
 			private void CreateMine( Vector3 vSpawn )
 			{
 				gNewItemMod = RootLink.PoolingMangerLink.
-					CreateItemNRtn("Sat", MinePrefab) ;
+					CreateItemNRtn(MyF.sMineSatNm, MinePrefab) ;
 				if( gNewItemMod )
 				{
 					sPW = gNewItemMod.GetComponent<BSCollisionNSetup>() ;
@@ -5721,7 +5721,7 @@ public class SceneManager : MonoBehaviour
 			private void SentrySat( int type , Vector3 vSpawn )
 			{
 				gNewItemMod = RootLink.PoolingMangerLink.
-					CreateItemNRtn("SentrySat", SentrySatPrefab) ;
+					CreateItemNRtn(MyF.sSentrySatNm, SentrySatPrefab) ;
 				if( gNewItemMod )
 				{
 					sPW = gNewItemMod.GetComponent<BSCollisionNSetup>() ;
@@ -5738,7 +5738,7 @@ public class SceneManager : MonoBehaviour
 			private void Sentry( int type , Vector3 vSpawn )
 			{ 
 				gNewItemMod = RootLink.PoolingMangerLink.
-					CreateItemNRtn("SentryGun", SentryPrefab) ;
+					CreateItemNRtn(MyF.sSentryGunNm, SentryPrefab) ;
 				if( gNewItemMod )
 				{
 					sPW = gNewItemMod.GetComponent<BSCollisionNSetup>() ;
@@ -5753,7 +5753,7 @@ public class SceneManager : MonoBehaviour
 			private void StandingSentry( int type , Vector3 vSpawn )
 			{
 				gNewItemMod = RootLink.PoolingMangerLink.
-					CreateItemNRtn("StandingSentryGun", 
+					CreateItemNRtn(MyF.sStandingSentryGunNm, 
 					               StandingSentryPrefab) ;
 				if( gNewItemMod )
 				{
@@ -5769,7 +5769,7 @@ public class SceneManager : MonoBehaviour
 			private void SataliteDetect( Vector3 vSpawn )
 			{
 				gNewItemMod = RootLink.PoolingMangerLink.
-					CreateItemNRtn("SatCom", SatalitePrefab) ;
+					CreateItemNRtn(MyF.sSatComNm, SatalitePrefab) ;
 				if( gNewItemMod )
 				{
 					sPW = gNewItemMod.GetComponent<BSCollisionNSetup>() ;
@@ -5785,7 +5785,7 @@ public class SceneManager : MonoBehaviour
 			private void MakeBuilding( int type , Vector3 vSpawn )
 			{
 				gNewItemMod = RootLink.PoolingMangerLink.
-					CreateItemNRtn("Box", BoxPrefab) ;
+					CreateItemNRtn(MyF.sBoxNm, BoxPrefab) ;
 				if( gNewItemMod )
 				{
 					sPW = gNewItemMod.GetComponent<BSCollisionNSetup>() ;
@@ -5806,7 +5806,7 @@ public class SceneManager : MonoBehaviour
 				if( bsPlanetLink )
 				{ // Null Check
 					gNewItemMod = RootLink.PoolingMangerLink.
-						CreateItemNRtn("ShieldWeapon",gShieldPrefab) ;
+						CreateItemNRtn(MyF.sShieldWeaponNm,gShieldPrefab) ;
 					if( gNewItemMod )
 					{
 						sPW = gNewItemMod.GetComponent<BSCollisionNSetup>() ;
@@ -5817,7 +5817,7 @@ public class SceneManager : MonoBehaviour
 				if( bsPlanet2Link )
 				{ // Null Check
 					gNewItemMod = RootLink.PoolingMangerLink.
-						CreateItemNRtn("ShieldWeapon",gShieldPrefab) ;
+						CreateItemNRtn(MyF.sShieldWeaponNm,gShieldPrefab) ;
 					if( gNewItemMod )
 					{
 						sPW = gNewItemMod.GetComponent<BSCollisionNSetup>() ;
@@ -5828,7 +5828,7 @@ public class SceneManager : MonoBehaviour
 				if( bsPlanet3Link )
 				{ // Null Check
 					gNewItemMod = RootLink.PoolingMangerLink.
-						CreateItemNRtn("ShieldWeapon",gShieldPrefab) ;
+						CreateItemNRtn(MyF.sShieldWeaponNm,gShieldPrefab) ;
 					if( gNewItemMod )
 					{
 						sPW = gNewItemMod.GetComponent<BSCollisionNSetup>() ;
@@ -5944,7 +5944,7 @@ public class SceneManager : MonoBehaviour
 				MergeThemeSounds(RootLink.PlaySoundSourceLink.
 				                 m_aMenuTheme);
 				UnityEngine.GameObject ItemMod = RootLink.PoolingMangerLink.
-					CreateItemNRtn("Planet",
+					CreateItemNRtn(MyF.sPlanetNm,
 					           m_gPlanetPrefab);
 			if( ItemMod )
 			{
@@ -6188,7 +6188,7 @@ public class SceneManager : MonoBehaviour
 			if( iPlanetAmount == 1)
 			{ // if only start point planet 
 				GameObject ItemMod1 = RootLink.PoolingMangerLink.
-						CreateItemNRtn("Planet",m_gPlanetPrefab);
+						CreateItemNRtn(MyF.sPlanetNm,m_gPlanetPrefab);
 				if( ItemMod1 )
 				{
 					bsPlanetLink = ItemMod1.
@@ -6203,7 +6203,7 @@ public class SceneManager : MonoBehaviour
 			else if( iPlanetAmount == 2)
 			{ // if 2 item planet 
 				GameObject ItemMod1 = RootLink.PoolingMangerLink.
-						CreateItemNRtn("Planet",m_gPlanetPrefab);
+						CreateItemNRtn(MyF.sPlanetNm,m_gPlanetPrefab);
 				if( ItemMod1 )
 				{
 					bsPlanetLink = ItemMod1.
@@ -6211,7 +6211,7 @@ public class SceneManager : MonoBehaviour
 					bsPlanetLink.SetAliveNPos(vPlanet1StartPos);
 				}
 				ItemMod1 = RootLink.PoolingMangerLink.
-						CreateItemNRtn("Planet",m_gPlanetPrefab);
+						CreateItemNRtn(MyF.sPlanetNm,m_gPlanetPrefab);
 				if( ItemMod1 )
 				{
 					bsPlanet2Link = ItemMod1.
@@ -6226,7 +6226,7 @@ public class SceneManager : MonoBehaviour
 			else if( iPlanetAmount == 3)
 			{ // if 3 item planet 
 				GameObject ItemMod1 = RootLink.PoolingMangerLink.
-						CreateItemNRtn("Planet",m_gPlanetPrefab);
+						CreateItemNRtn(MyF.sPlanetNm,m_gPlanetPrefab);
 				if( ItemMod1 )
 				{
 					bsPlanetLink = ItemMod1.
@@ -6234,7 +6234,7 @@ public class SceneManager : MonoBehaviour
 					bsPlanetLink.SetAliveNPos(vPlanet1StartPos);
 				}
 				ItemMod1 = RootLink.PoolingMangerLink.
-						CreateItemNRtn("Planet",m_gPlanetPrefab);
+						CreateItemNRtn(MyF.sPlanetNm,m_gPlanetPrefab);
 				if( ItemMod1 )
 				{
 					bsPlanet2Link = ItemMod1.
@@ -6242,7 +6242,7 @@ public class SceneManager : MonoBehaviour
 					bsPlanet2Link.SetAliveNPos(vPlanet2StartPos);
 				}
 				ItemMod1 = RootLink.PoolingMangerLink.
-						CreateItemNRtn("Planet",m_gPlanetPrefab);
+						CreateItemNRtn(MyF.sPlanetNm,m_gPlanetPrefab);
 				if( ItemMod1 )
 				{
 					bsPlanet3Link = ItemMod1.
