@@ -76,7 +76,7 @@ public class AddGuiButton : MonoBehaviour, IPointerEnterHandler, IPointerClickHa
 
         // Needs an object named RootManager that carries a GuiButtonManager at Awake. Otherwise
         // Find returns null and the GetComponent call throws.
-        GuiButtonManagerLink = GameObject.Find("RootManager").GetComponent<GuiButtonManager>();
+        GuiButtonManagerLink = GameObject.Find(MyF.sRootScriptGO).GetComponent<GuiButtonManager>();
 
         thisButton = GetComponent<Button>();
         thisImage = GetComponent<Image>();

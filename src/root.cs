@@ -79,7 +79,7 @@ public class Root : MonoBehaviour {
 
         // GameManager lives on its own object, found by name; if it is missing, Find returns null
         // and GetComponent throws before the null check.
-        GameManagerLink = GameObject.Find("GameManager").GetComponent<GameManager>();
+        GameManagerLink = GameObject.Find(MyF.sGameManagerScriptGO).GetComponent<GameManager>();
         if (GameManagerLink == null)
         {
             Debug.Log("GameManagerLink Not-Found:");
