@@ -4774,15 +4774,15 @@ public class SceneManager : MonoBehaviour
 				switch(sItem.ThisAnimatedObjectLink.sTranName ) 
 				{
 					case MyF.sIronBarNm:
-						MyF.m_fModableINT = 25 ;
+						MyF.m_fModableINT = TowerDefenceVariables.iIronPickupValue ;
 						
 						break ;
 					case MyF.sGoldBarNm:
-						MyF.m_fModableINT = 50 ;
+						MyF.m_fModableINT = TowerDefenceVariables.iGoldPickupValue ;
 						
 						break ;
 					case MyF.sDiamondBarNm:
-						MyF.m_fModableINT = 200 ;
+						MyF.m_fModableINT = TowerDefenceVariables.iDiamondPickupValue ;
 						
 						break ;
 					default:
