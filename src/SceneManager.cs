@@ -3847,7 +3847,7 @@ public class SceneManager : MonoBehaviour
 				GetComponent<BSCollisionNSetup>() ;
 			if( sRobot )
 			{
-				sRobot.iStartHealth = 500 + 50*iWaveCount ;
+				sRobot.iStartHealth = TowerDefenceVariables.iSpaceshipAlienHPBase + TowerDefenceVariables.iSpaceshipAlienHPChangeOverWave*iWaveCount ;
 				sRobot.iAlienType = iItemYypeId ;
 				sRobot.SetAliveNPos(vSpawn);
 				sRobot.ItemSetupOnCreate() ;
@@ -3879,11 +3879,11 @@ public class SceneManager : MonoBehaviour
 					// 100*wave, so wave 5 gives 1000. Menu asteroids always get 50.
 					if( iItemYypeId <= 11 )
 					{
-						sCol.iStartHealth = 20 + 20*iWaveCount ;
+						sCol.iStartHealth = TowerDefenceVariables.iSmallAsteroidHPBase + TowerDefenceVariables.iSmallAsteroidHPChangeOverWave*iWaveCount ;
 					}
 					else
 					{
-						sCol.iStartHealth = 500 + 100*iWaveCount ;
+						sCol.iStartHealth = TowerDefenceVariables.iBigAsteroidHPBase + TowerDefenceVariables.iBigAsteroidHPChangeOverWave*iWaveCount ;
 					}
 				}
 				else
