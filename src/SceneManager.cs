@@ -1216,7 +1216,7 @@ public class SceneManager : MonoBehaviour
 				RootLink.GuiButtonManagerLink
 					.CallDoPulseCo(RootLink.
 					               GuiButtonManagerLink.
-					               gasTextAloneText12,1.52f);
+					               gasTextAloneText12,TowerDefenceVariables.fTextPulseValueBig);
 				
 				// wave completion bonus goes here ++++++++
 				GivePlayerCredits	(Mathf.RoundToInt(RootLink
@@ -4810,7 +4810,7 @@ public class SceneManager : MonoBehaviour
 					gasTextAloneText11.tMyRectTran.position,
 					Color.yellow,
 					1,
-					"C"+ iValue,
+					TowerDefenceVariables.sCreditsBigCText+ iValue,
 					0,
 					-60,
 					false);
@@ -4821,7 +4821,7 @@ public class SceneManager : MonoBehaviour
 			RootLink.GuiButtonManagerLink
 					.CallDoPulseCo(RootLink.
 					               GuiButtonManagerLink.
-					               gasTextAloneText11,1.52f);
+					               gasTextAloneText11,TowerDefenceVariables.fTextPulseValueBig);
 		}
 		
 		/// <summary>
@@ -5456,7 +5456,7 @@ public class SceneManager : MonoBehaviour
 			RootLink.GuiButtonManagerLink
 					.CallDoPulseCo(RootLink.
 					               GuiButtonManagerLink.
-					               gasTextAloneText11,.5f);
+					               gasTextAloneText11,TowerDefenceVariables.fTextPulseValueSmall);
 			RootLink.GameManagerLink.iPlayerCredits -= cost ;
 			RootLink.GuiButtonManagerLink.
 				iCountCreditsSpent+= cost ;
