@@ -5146,7 +5146,7 @@ public class SceneManager : MonoBehaviour
 								sSelectedRoBot.sRingShoot.vStartScale =
 									MyF.vFullScale ;
 								sSelectedRoBot.sRingShoot.pulseSpeed = 
-									.002f;
+									TowerDefenceVariables.fRingPulseValue;
 								sSelectedRoBot.sRingShoot.bIncrementPulseObj = true ;
 							}
 							else
@@ -5161,7 +5161,7 @@ public class SceneManager : MonoBehaviour
 								sSelectedRoBot.sRingMove.vStartScale = 
 									MyF.vFullScale ;
 								sSelectedRoBot.sRingMove.pulseSpeed = 
-									.002f ;
+									TowerDefenceVariables.fRingPulseValue ;
 								sSelectedRoBot.sRingMove.bIncrementPulseObj = true ;
 								
 							}
