@@ -5069,7 +5069,7 @@ public class SceneManager : MonoBehaviour
 				{ // if this planet is alive
 					sMoveObj.TurnOffBeems() ;
 					RootLink.CameraMgrLink.TurnCameraOff();
-					RootLink.CameraMgrLink.KeepCameraOnTarget(sMoveObj.tMyTran.position,1.7f);
+					RootLink.CameraMgrLink.KeepCameraOnTarget(sMoveObj.tMyTran.position,TowerDefenceVariables.fSpeedOnTargetMove);
 					// move object 
 					if( sMoveObj.ThisAnimatedObjectLink.bGravity )
 					{ // if has gravity
@@ -5292,7 +5292,7 @@ public class SceneManager : MonoBehaviour
 			{
 				if( RootLink.InputControlMgrLink.isTouchingScreen  )
 				{
-					RootLink.CameraMgrLink.KeepCameraOnTarget(sSelectedRoBot.tMyTran.position,1.7f);
+					RootLink.CameraMgrLink.KeepCameraOnTarget(sSelectedRoBot.tMyTran.position,TowerDefenceVariables.fSpeedOnTargetMove);
 					if( MyF.bOnPC )
 					{
 							sStatePLayer = RootLink.CameraMgrLink.CheckDirectionWithSetTran(
@@ -5972,13 +5972,13 @@ public class SceneManager : MonoBehaviour
 			RootLink.CameraMgrLink.cMyCam.backgroundColor = Color.black ;
 			RootLink.
 				CameraMgrLink.
-				fOrthoMIN = 9 ;
+				fOrthoMIN = TowerDefenceVariables.fOrthMin ;
 			RootLink.
 				CameraMgrLink.
-				fOrthoMAX = 50 ;
+				fOrthoMAX = TowerDefenceVariables.fOrthMax ;
 			RootLink.
 				CameraMgrLink.
-				SetOrthoSize(20) ;
+				SetOrthoSize(TowerDefenceVariables.fOrthMenuResetPos) ;
 			// Play state moves the camera to the play centre. The menu also rebuilds the spawn
 			// rings around the menu centre.
 			if( MyF.iGameState == MyF.iPlayState )
