@@ -1221,7 +1221,7 @@ public class SceneManager : MonoBehaviour
 				// wave completion bonus goes here ++++++++
 				GivePlayerCredits	(Mathf.RoundToInt(RootLink
 					                 			.GameManagerLink
-					                 			.iPlayerCredits*.4f));
+					                 			.iPlayerCredits*TowerDefenceVariables.fNewWaveInterestPercentage));
 				// +++++++++++++++++++++++++++++++++++++++
 			}
 		}
@@ -6260,7 +6260,7 @@ public class SceneManager : MonoBehaviour
 			MyF.iGameState = MyF.iPlayState ;
 			// give them money 
 			RootLink.GameManagerLink
-				.iPlayerCredits = 175 ;
+				.iPlayerCredits = TowerDefenceVariables.iPlayerStartCredits ;
 			
 			// reset the camera 
 			ResetCameraAndWaves();
