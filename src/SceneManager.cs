@@ -730,7 +730,7 @@ public class SceneManager : MonoBehaviour
 				RootLink.AnimateSpaceItems.m_lPlanets.Count > 0 )
 			{ // start the count down to the next wave
 				bDonewaves = false ;
-				CallCountDown(30) ;
+				CallCountDown(TowerDefenceVariables.iNormalWaveWaitTime) ;
 				RootLink.PlaySoundSourceLink.ForceStop(
 					RootLink.PlaySoundSourceLink.m_aDangerTheme);
 				RootLink.PlaySoundSourceLink.cLPlay(
