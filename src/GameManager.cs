@@ -102,7 +102,7 @@ public class GameManager : MonoBehaviour {
 
 		// Reaching wave 50 or more sets the hidden level unlock once; later deaths leave the
 		// stored 1 as is.
-		if ( RootLink.SceneManagerLink.iWaveCount >= 50 &&
+		if ( RootLink.SceneManagerLink.iWaveCount >= TowerDefenceVariables.iUnlockExtraLevelsAmount &&
 			ZPlayerPrefs.GetInt( RootLink.SavedDataManagerLink.UnlockHiddenLevelNm ) == 0 )
 		{
 			ZPlayerPrefs.SetInt( RootLink.SavedDataManagerLink.UnlockHiddenLevelNm, 1 );
