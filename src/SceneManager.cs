@@ -4110,7 +4110,7 @@ public class SceneManager : MonoBehaviour
 					vBump.z = UnityEngine.Random.Range(-360,360);
 					SetupPlannedBump(ref	Anime,
 				                 	(Quaternion.Euler
-				                 	(vBump)*vPosition).normalized,100);
+				                 	(vBump)*vPosition).normalized,TowerDefenceVariables.fTinyBumpForce);
 				}
 			}
 		}
@@ -5654,8 +5654,8 @@ public class SceneManager : MonoBehaviour
 			MyF.AddExplosionForceManyBodiesChangeMass(RootLink.CameraMgrLink.
 					                       tCamTransform.position,
 					                       60,
-					                       150,
-					                       .1f);
+					                       TowerDefenceVariables.fPlanetExplosionForce,
+					                       TowerDefenceVariables.fPlanetExplosionMass);
 			RootLink.GameManagerLink.
 				ProcessPlayerDeath();
 			RootLink.PlaySoundSourceLink.StopAllCoroutines();
@@ -5680,8 +5680,8 @@ public class SceneManager : MonoBehaviour
 			MyF.AddExplosionForceManyBodiesChangeMass(RootLink.CameraMgrLink.
 					                       tCamTransform.position,
 					                       60,
-					                       150,
-					                       .1f);
+					                       TowerDefenceVariables.fPlanetExplosionForce,
+					                       TowerDefenceVariables.fPlanetExplosionMass);
 			if( MyF.iGameState == MyF.iMenuState )
 			{
 			// reset the camera 
