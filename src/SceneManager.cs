@@ -3903,7 +3903,7 @@ public class SceneManager : MonoBehaviour
 	/// </summary>
 	public void CallPresent(int iItemYypeId )
 	{
-		if( iItemYypeId == 0 ) // asteroid
+		if( iItemYypeId == TowerDefenceVariables.iRobotID ) // asteroid
 		{
 			
 			StartCoroutine(CreatePresent(iItemYypeId,
@@ -4832,7 +4832,7 @@ public class SceneManager : MonoBehaviour
 		{ // player gun types
 			switch(itype)
 			{
-				case 0:  // rocket man robot boy
+				case TowerDefenceVariables.iRobotID:  // rocket man robot boy
 					// if player is not create yet..
 					if( ! bRobotCreated )
 					{
@@ -4853,90 +4853,90 @@ public class SceneManager : MonoBehaviour
 						}
 					}
 				break ;
-				case 1:
+				case TowerDefenceVariables.iSentryMissileID:
 					Sentry(0, vSpawn);
 				break ;
-				case 3:
+				case TowerDefenceVariables.iSentryLazerID:
 					Sentry(1, vSpawn);
 				break ;
-				case 5:
+				case TowerDefenceVariables.iSentryPlazmaID:
 					Sentry(2, vSpawn);
 				break ;
-				case 2:
+				case TowerDefenceVariables.iSentryMissile3ID:
 					Sentry(3, vSpawn);
 				break ;
-				case 4:
+				case TowerDefenceVariables.iSentryLazer3ID:
 					Sentry(4, vSpawn);
 				break ;
-				case 6:
+				case TowerDefenceVariables.iSentryPlazma3ID:
 					Sentry(5, vSpawn);
 				break ;
-				case 17:
+				case TowerDefenceVariables.iSatSentryMissileID:
 					SentrySat(0, vSpawn);
 				break ;
-				case 19:
+				case TowerDefenceVariables.iSatSentryLazerID:
 					SentrySat(1, vSpawn);
 				break ;
-				case 21:
+				case TowerDefenceVariables.iSatSentryPlazmaID:
 					SentrySat(2, vSpawn);
 				break ;
-				case 18:
+				case TowerDefenceVariables.iSatSentryMissile3ID:
 					SentrySat(3, vSpawn);
 				break ;
-				case 20:
+				case TowerDefenceVariables.iSatSentryLazer3ID:
 					SentrySat(4, vSpawn);
 				break ;
-				case 22:
+				case TowerDefenceVariables.iSatSentryPlazma3ID:
 					SentrySat(5, vSpawn);
 				break ;
-				case 15:
+				case TowerDefenceVariables.iBoxID:
 					MakeBuilding(0, vSpawn);
 				break ;
-				case 14:
+				case TowerDefenceVariables.iMineID:
 					CreateMine(vSpawn);
 				break ;
-				case 13:
+				case TowerDefenceVariables.iSateliteID:
 					SataliteDetect(vSpawn);
 				break ;
-				case 11:
+				case TowerDefenceVariables.iSentrySlowerID:
 					Sentry(6, vSpawn);
 				break ;
-				case 12:
+				case TowerDefenceVariables.iSentryOrbitID:
 					Sentry(7, vSpawn);
 				break ;
-				case 9:
+				case TowerDefenceVariables.iSentryBeamID:
 					Sentry(8, vSpawn);
 				break ;
-				case 7:
+				case TowerDefenceVariables.iSentryHomingID:
 					Sentry(9, vSpawn);
 				break ;
 				
-				case 10:
+				case TowerDefenceVariables.iSentryBeam3ID:
 					Sentry(10, vSpawn);
 				break ;
-				case 8:
+				case TowerDefenceVariables.iSentryHoming3ID:
 					Sentry(11, vSpawn);
 				break ;
 				
-				case 25:
+				case TowerDefenceVariables.iSatSentryBeamID:
 					SentrySat(8, vSpawn);
 				break ;
-				case 23:
+				case TowerDefenceVariables.iSatSentryHomingID:
 					SentrySat(9, vSpawn);
 				break ;
-				case 26:
+				case TowerDefenceVariables.iSatSentryBeam3ID:
 					SentrySat(10, vSpawn);
 				break ;
-				case 24:
+				case TowerDefenceVariables.iSatSentryHoming3ID:
 					SentrySat(11, vSpawn);
 				break ;
 				
-				case 27:
+				case TowerDefenceVariables.iShieldID:
 					CreateShield();
 				break ;
 				
 
-				case 16:
+				case TowerDefenceVariables.iGirderID:
 					MakeBuilding(1, vSpawn);
 				break ;
 				default:
