@@ -5181,8 +5181,8 @@ public class SceneManager : MonoBehaviour
 					// Projectile types 5 and 6, and enemy items, cannot be aimed by hand.
 					if(RootLink.InputControlMgrLink.isTouchingScreen 
 					   && ! RootLink.InputControlMgrLink.isTouchingScreenBtn &&
-					    sSelectedObj.iProjectileType != 5 &&
-							   sSelectedObj.iProjectileType != 6 &&
+					    sSelectedObj.iProjectileType != TowerDefenceVariables.iBeamProjType &&
+							   sSelectedObj.iProjectileType != TowerDefenceVariables.iHomingProjType &&
 							   ! sSelectedObj.bisEnemyItem && 
 					   bToggleHitNothing  )
 					{ // if press and release has been made 
