@@ -695,16 +695,16 @@ public static float CalcOrbit(float smallmass,float bigmass, Vector3 smallpos, V
 							float distofhit = Vector3.Distance(bsc.tMyTran.position, pos);
 							if(distofhit<radius*halfPercent){
 								bsc.RootLink.CameraMgrLink.CanvasTextPopUp(bsc.tMyTran.position,
-									Color.green,36,"-"+dmg.ToString());
+									Color.green,36,TowerDefenceVariables.sMinusSign+dmg.ToString());
 								bsc.DoHitAndDie(dmg);
 							}else 
 							if(distofhit<(radius * MyF.SeventyFivePercent)){								
 							bsc.RootLink.CameraMgrLink.CanvasTextPopUp(bsc.tMyTran.position,
-									Color.green,36,"-"+(dmg * MyF.SeventyFivePercent).ToString());
+									Color.green,36,TowerDefenceVariables.sMinusSign+(dmg * MyF.SeventyFivePercent).ToString());
 								bsc.DoHitAndDie(Mathf.RoundToInt(dmg * MyF.SeventyFivePercent));
 							}else{
 							bsc.RootLink.CameraMgrLink.CanvasTextPopUp(bsc.tMyTran.position,
-									Color.green,36,"-"+(dmg*halfPercent).ToString());
+									Color.green,36,TowerDefenceVariables.sMinusSign+(dmg*halfPercent).ToString());
 								bsc.DoHitAndDie(Mathf.RoundToInt(dmg*halfPercent));
 							}                        
 						}else{
