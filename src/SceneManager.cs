@@ -1103,7 +1103,7 @@ public class SceneManager : MonoBehaviour
 		for(int i = 0; i < 16 ; i++)
 		{
 			StartCoroutine(WaveGen(1,
-			                       0,
+			                       TowerDefenceVariables.iAsteroidStoneSmallID,
 			                       i,
 			                       0,
 			                       0, 
@@ -1119,14 +1119,14 @@ public class SceneManager : MonoBehaviour
 		                       0, 
 		                       2));
 		StartCoroutine(WaveGen(1,
-		                       12,
+		                       TowerDefenceVariables.iSpecialAsteroidID,
 		                       0,
 		                       1,
 		                       0, 
 		                       0, 
 		                       2));
 		StartCoroutine(WaveGen(1,
-		                       12,
+		                       TowerDefenceVariables.iSpecialAsteroidID,
 		                       0,
 		                       0,
 		                       0, 
@@ -1142,7 +1142,7 @@ public class SceneManager : MonoBehaviour
 		                                0,
 		                                4));
 		StartCoroutine(WaveGen(10,
-		                       0,
+		                       TowerDefenceVariables.iAsteroidStoneSmallID,
 		                       0,
 		                       1,
 		                       0, 
@@ -1244,7 +1244,7 @@ public class SceneManager : MonoBehaviour
 			// Argument order for every call is: amount, item type, spawn point, launch direction,
 			// force, angle id, gap in seconds.
 			StartCoroutine(WaveGen(10,  	// amount  
-			                       0,  	// item type
+			                       TowerDefenceVariables.iAsteroidStoneSmallID,  	// item type
 			                       0,  	// spawn point
 			                       0,  			// launch direction
 			                       20000,  	// launch force
@@ -1253,7 +1253,7 @@ public class SceneManager : MonoBehaviour
 			break;
 			case 1:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       0, // item type
+			                       TowerDefenceVariables.iAsteroidStoneSmallID, // item type
 								   4, // spawn point
 			                       0, // launch direction
 			                       20000, //  launch force
@@ -1262,7 +1262,7 @@ public class SceneManager : MonoBehaviour
 			break;
 			case 2:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       0, // item type
+			                       TowerDefenceVariables.iAsteroidStoneSmallID, // item type
 								   0, // spawn point
 			                       0, // launch direction
 			                       35000, //  launch force
@@ -1271,7 +1271,7 @@ public class SceneManager : MonoBehaviour
 			break;
 			case 3: 
 			StartCoroutine(WaveGen(5,  // amount  
-			                       0, // item type
+			                       TowerDefenceVariables.iAsteroidStoneSmallID, // item type
 								   2, // spawn point
 			                       0, // launch direction
 			                       20000, //  launch force
@@ -1279,7 +1279,7 @@ public class SceneManager : MonoBehaviour
 			                       4)); // waves wait time
 			
 			StartCoroutine(WaveGen(5,  // amount  
-			                       0, // item type
+			                       TowerDefenceVariables.iAsteroidStoneSmallID, // item type
 								   6, // spawn point
 			                       0, // launch direction
 			                       20000, //  launch force
@@ -1288,7 +1288,7 @@ public class SceneManager : MonoBehaviour
 			break;
 			case 4:
 			StartCoroutine(WaveGen(5,  // amount  
-			                       0, // item type
+			                       TowerDefenceVariables.iAsteroidStoneSmallID, // item type
 								   0, // spawn point
 			                       0, // launch direction
 			                       UnityEngine.Random.Range(25000,35000), //  launch force
@@ -1296,7 +1296,7 @@ public class SceneManager : MonoBehaviour
 			                       4)); // waves wait time
 			
 			StartCoroutine(WaveGen(5,  // amount  
-			                       0, // item type
+			                       TowerDefenceVariables.iAsteroidStoneSmallID, // item type
 								   4, // spawn point
 			                       0, // launch direction
 			                       UnityEngine.Random.Range(25000,35000), //  launch force
@@ -1305,7 +1305,7 @@ public class SceneManager : MonoBehaviour
 			break;
 			case 5: 
 			StartCoroutine(WaveGen(10,  // amount  
-			                       0, // item type
+			                       TowerDefenceVariables.iAsteroidStoneSmallID, // item type
 								   8, // spawn point
 			                       1, // launch direction
 			                       0, //  launch force
@@ -1314,7 +1314,7 @@ public class SceneManager : MonoBehaviour
 			break;
 			case 6:
 			StartCoroutine(WaveGen(5,  // amount  
-			                       0, // item type
+			                       TowerDefenceVariables.iAsteroidStoneSmallID, // item type
 								   2, // spawn point
 			                       0, // launch direction
 			                       UnityEngine.Random.Range(25000,35000), //  launch force
@@ -1322,7 +1322,7 @@ public class SceneManager : MonoBehaviour
 			                       4)); // waves wait time
 			
 			StartCoroutine(WaveGen(5,  // amount  
-			                       0, // item type
+			                       TowerDefenceVariables.iAsteroidStoneSmallID, // item type
 								   6, // spawn point
 			                       0, // launch direction
 			                       UnityEngine.Random.Range(25000,35000), //  launch force
@@ -1333,7 +1333,7 @@ public class SceneManager : MonoBehaviour
 			
 		case 7: 
 			StartCoroutine(WaveGen(1,  // amount
-			                       12, // item type
+			                       TowerDefenceVariables.iSpecialAsteroidID, // item type
 								   0, // spawn point
 			                       0, // launch direction
 			                       0, //  launch force
@@ -1342,7 +1342,7 @@ public class SceneManager : MonoBehaviour
 			break;
 			case 8:
 				StartCoroutine(WaveGen(1,  // amount
-				                       13, // item type
+				                       TowerDefenceVariables.iSpaceshipAlienID, // item type
 									   0, // spawn point
 				                       0, // launch direction
 				                       0, //  launch force
@@ -1352,7 +1352,7 @@ public class SceneManager : MonoBehaviour
 			break ;
 			case 9: 
 				StartCoroutine(WaveGenSegmented(10,  // amount
-				                       0, // item type
+				                       TowerDefenceVariables.iAsteroidStoneSmallID, // item type
 				                       20, // spawn type
 				                       0, // launch direction
 				                       UnityEngine.Random.Range(25000,35000), //  launch force
@@ -1362,7 +1362,7 @@ public class SceneManager : MonoBehaviour
 				break;
 		case 11:
 		StartCoroutine(WaveGen(10,  // amount  
-		                       6, // item type
+		                       TowerDefenceVariables.iAsteroidIceSmallID, // item type
 							   8, // spawn point
 		                       0, // launch direction
 		                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1371,7 +1371,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 12: 
 			StartCoroutine(WaveGen(10,  // amount  
-			                       6,  // item type
+			                       TowerDefenceVariables.iAsteroidIceSmallID,  // item type
 								   9,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1380,7 +1380,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 13: 
 			StartCoroutine(WaveGen(10,  // amount  
-			                       6,  // item type
+			                       TowerDefenceVariables.iAsteroidIceSmallID,  // item type
 								   10,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1389,7 +1389,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 14:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       6,  // item type
+				                       TowerDefenceVariables.iAsteroidIceSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1400,7 +1400,7 @@ public class SceneManager : MonoBehaviour
 				
 			case 16:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       6, // item type
+				                       TowerDefenceVariables.iAsteroidIceSmallID, // item type
 									   4, // spawn point
 				                       0, // launch direction
 				                       UnityEngine.Random.Range(25000,35000), //  launch force
@@ -1409,7 +1409,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 17: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       6,  // item type
+				                       TowerDefenceVariables.iAsteroidIceSmallID,  // item type
 									   5,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(25000,35000), //  launch force
@@ -1419,7 +1419,7 @@ public class SceneManager : MonoBehaviour
 
 			case 18: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       6,  // item type
+				                       TowerDefenceVariables.iAsteroidIceSmallID,  // item type
 									   6,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(25000,35000), //  launch force
@@ -1428,7 +1428,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 19: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       6,  // item type
+				                       TowerDefenceVariables.iAsteroidIceSmallID,  // item type
 									   7,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(25000,35000), //  launch force
@@ -1438,7 +1438,7 @@ public class SceneManager : MonoBehaviour
 				
 		case 21:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       3,  // item type
+			                       TowerDefenceVariables.iAsteroidFireSmallID,  // item type
 								   8,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1447,7 +1447,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 22:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       3,  // item type
+			                       TowerDefenceVariables.iAsteroidFireSmallID,  // item type
 								   9,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1456,7 +1456,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 23: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       3,  // item type
+				                       TowerDefenceVariables.iAsteroidFireSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1466,7 +1466,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 24:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       3,  // item type
+				                       TowerDefenceVariables.iAsteroidFireSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1477,7 +1477,7 @@ public class SceneManager : MonoBehaviour
 			
 		case 26:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       3,  // item type
+			                       TowerDefenceVariables.iAsteroidFireSmallID,  // item type
 								   8,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1486,7 +1486,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 27: 
 			StartCoroutine(WaveGen(10,  // amount  
-			                       3,  // item type
+			                       TowerDefenceVariables.iAsteroidFireSmallID,  // item type
 								   9,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1495,7 +1495,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 28: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       3,  // item type
+				                       TowerDefenceVariables.iAsteroidFireSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1504,7 +1504,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 29:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       3,  // item type
+				                       TowerDefenceVariables.iAsteroidFireSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1514,7 +1514,7 @@ public class SceneManager : MonoBehaviour
 		
 		case 31:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   8,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1523,7 +1523,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 32:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1532,7 +1532,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 33: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1541,7 +1541,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 34:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1551,7 +1551,7 @@ public class SceneManager : MonoBehaviour
 
 		case 36:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       9,  // item type
+			                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 								   8,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1560,7 +1560,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 37:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1569,7 +1569,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 38: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1578,7 +1578,7 @@ public class SceneManager : MonoBehaviour
 				break;
 		case 39:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       9,  // item type
+			                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 								   11,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1588,7 +1588,7 @@ public class SceneManager : MonoBehaviour
 			
 		case 41:
 			StartCoroutine(WaveGen(10,  // amount
-			                       9,  // item type
+			                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 								   8,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1597,7 +1597,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 42:
 				StartCoroutine(WaveGen(10,  // amount
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1606,7 +1606,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 43: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1615,7 +1615,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 44:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1625,7 +1625,7 @@ public class SceneManager : MonoBehaviour
 
 			case 46:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   8,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1634,7 +1634,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 47:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1643,7 +1643,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 48: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1652,7 +1652,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 49:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1662,7 +1662,7 @@ public class SceneManager : MonoBehaviour
 
 			case 51:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       9,  // item type
+			                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 								   8,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1671,7 +1671,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 52:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1680,7 +1680,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 53: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1689,7 +1689,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 54:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1699,7 +1699,7 @@ public class SceneManager : MonoBehaviour
 		
 		case 56:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       9,  // item type
+			                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 								   8,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1708,7 +1708,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 57:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1717,7 +1717,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 58: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1726,7 +1726,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 59:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1736,7 +1736,7 @@ public class SceneManager : MonoBehaviour
 
 			case 61:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       9,  // item type
+			                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 								   8,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1745,7 +1745,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 62:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1754,7 +1754,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 63: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1763,7 +1763,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 64:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1773,7 +1773,7 @@ public class SceneManager : MonoBehaviour
 
 			case 66:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       9,  // item type
+			                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 								   8,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1782,7 +1782,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 67:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1791,7 +1791,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 68: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1800,7 +1800,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 69:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1810,7 +1810,7 @@ public class SceneManager : MonoBehaviour
 
 			case 71:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   8,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1819,7 +1819,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 72:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1828,7 +1828,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 73: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1837,7 +1837,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 74:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1847,7 +1847,7 @@ public class SceneManager : MonoBehaviour
 		
 		case 76:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   8,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1856,7 +1856,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 77:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1865,7 +1865,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 78: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1874,7 +1874,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 79:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1884,7 +1884,7 @@ public class SceneManager : MonoBehaviour
 
 			case 81:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       9,  // item type
+			                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 								   8,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1893,7 +1893,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 82:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1902,7 +1902,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 83: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1911,7 +1911,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 84:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1921,7 +1921,7 @@ public class SceneManager : MonoBehaviour
 
 			case 86:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   8,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1930,7 +1930,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 87:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1939,7 +1939,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 88: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1948,7 +1948,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 89:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1958,7 +1958,7 @@ public class SceneManager : MonoBehaviour
 
 			case 91:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       9,  // item type
+			                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 								   8,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1967,7 +1967,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 92:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1976,7 +1976,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 93: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1985,7 +1985,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 94:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -1995,7 +1995,7 @@ public class SceneManager : MonoBehaviour
 		
 		case 96:
 			StartCoroutine(WaveGen(10,  // amount  
-			                       9,  // item type
+			                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 								   8,  // spawn point
 			                       0,  // launch direction
 			                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -2004,7 +2004,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 97:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   9,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -2013,7 +2013,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 98: 
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   10,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -2023,7 +2023,7 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 99:
 				StartCoroutine(WaveGen(10,  // amount  
-				                       9,  // item type
+				                       TowerDefenceVariables.iAsteroidDiamondSmallID,  // item type
 									   11,  // spawn point
 				                       0,  // launch direction
 				                       UnityEngine.Random.Range(35000,40000), //  launch force
@@ -2342,7 +2342,7 @@ public class SceneManager : MonoBehaviour
 									// points 8 to 15 come from the inner ring. Launch direction 1
 									// puts the asteroids in clockwise orbit instead of diving.
 									StartCoroutine(WaveGen(10,  // amount  
-				           	                    0,  // item type
+				           	                    TowerDefenceVariables.iAsteroidStoneSmallID,  // item type
 				               				   UnityEngine.Random.Range(8,16),  // spawn point
 				                			   1,  // launch direction
 				                			   0,  // launch force
@@ -2352,7 +2352,7 @@ public class SceneManager : MonoBehaviour
 									// One type 12 asteroid, the quad-scale, high-health kind, with
 									// no gap wait.
 									StartCoroutine(WaveGen(1,  // amount
-				           		                   12, // item type
+				           		                   TowerDefenceVariables.iSpecialAsteroidID, // item type
 				               		    		   0,  // spawn point
 				                		    	   0,  // launch direction
 				                		  		   0,  // launch force
@@ -2363,7 +2363,7 @@ public class SceneManager : MonoBehaviour
 									if ( waveNum == 15)
 									{ // asteroids
 									StartCoroutine(WaveGen(10,  // amount  
-				           	                    0,  // item type
+				           	                    TowerDefenceVariables.iAsteroidStoneSmallID,  // item type
 				               				   UnityEngine.Random.Range(8,16),  // spawn point
 				                			   1,  // launch direction
 				                			   0,  // launch force
@@ -2371,7 +2371,7 @@ public class SceneManager : MonoBehaviour
 				                    		   2)); // waves wait time
 								
 									StartCoroutine(WaveGen(1,  // amount
-				           		                   12, // item type
+				           		                   TowerDefenceVariables.iSpecialAsteroidID, // item type
 				               		    		   0,  // spawn point
 				                		    	   0,  // launch direction
 				                		  		   0,  // launch force
@@ -2382,7 +2382,7 @@ public class SceneManager : MonoBehaviour
 										if ( waveNum == 25)
 									{ // asteroids
 									StartCoroutine(WaveGen(10,  // amount  
-				           	                    0,  // item type
+				           	                    TowerDefenceVariables.iAsteroidStoneSmallID,  // item type
 				               				   UnityEngine.Random.Range(8,16),  // spawn point
 				                			   1,  // launch direction
 				                			   0,  // launch force
@@ -2390,7 +2390,7 @@ public class SceneManager : MonoBehaviour
 				                    		   2)); // waves wait time
 								
 									StartCoroutine(WaveGen(1,  // amount
-				           		                   12, // item type
+				           		                   TowerDefenceVariables.iSpecialAsteroidID, // item type
 				               		    		   0,  // spawn point
 				                		    	   0,  // launch direction
 				                		  		   0,  // launch force
@@ -2401,7 +2401,7 @@ public class SceneManager : MonoBehaviour
 										if ( waveNum == 35)
 									{ // asteroids
 									StartCoroutine(WaveGen(10,  // amount  
-				           	                    0,  // item type
+				           	                    TowerDefenceVariables.iAsteroidStoneSmallID,  // item type
 				               				   UnityEngine.Random.Range(8,16),  // spawn point
 				                			   1,  // launch direction
 				                			   0,  // launch force
@@ -2409,7 +2409,7 @@ public class SceneManager : MonoBehaviour
 				                    		   2)); // waves wait time
 								
 									StartCoroutine(WaveGen(1,  // amount
-				           		                   12, // item type
+				           		                   TowerDefenceVariables.iSpecialAsteroidID, // item type
 				               		    		   0,  // spawn point
 				                		    	   0,  // launch direction
 				                		  		   0,  // launch force
@@ -2420,7 +2420,7 @@ public class SceneManager : MonoBehaviour
 										if ( waveNum == 45)
 									{ // asteroids
 									StartCoroutine(WaveGen(10,  // amount  
-				           	                    0,  // item type
+				           	                    TowerDefenceVariables.iAsteroidStoneSmallID,  // item type
 				               				   UnityEngine.Random.Range(8,16),  // spawn point
 				                			   1,  // launch direction
 				                			   0,  // launch force
@@ -2428,7 +2428,7 @@ public class SceneManager : MonoBehaviour
 				                    		   2)); // waves wait time
 								
 									StartCoroutine(WaveGen(1,  // amount
-				           		                   12, // item type
+				           		                   TowerDefenceVariables.iSpecialAsteroidID, // item type
 				               		    		   0,  // spawn point
 				                		    	   0,  // launch direction
 				                		  		   0,  // launch force
@@ -2439,7 +2439,7 @@ public class SceneManager : MonoBehaviour
 										if ( waveNum == 55)
 									{ // asteroids
 									StartCoroutine(WaveGen(10,  // amount  
-				           	                    0,  // item type
+				           	                    TowerDefenceVariables.iAsteroidStoneSmallID,  // item type
 				               				   UnityEngine.Random.Range(8,16),  // spawn point
 				                			   1,  // launch direction
 				                			   0,  // launch force
@@ -2447,7 +2447,7 @@ public class SceneManager : MonoBehaviour
 				                    		   2)); // waves wait time
 								
 									StartCoroutine(WaveGen(1,  // amount
-				           		                   12, // item type
+				           		                   TowerDefenceVariables.iSpecialAsteroidID, // item type
 				               		    		   0,  // spawn point
 				                		    	   0,  // launch direction
 				                		  		   0,  // launch force
@@ -2458,7 +2458,7 @@ public class SceneManager : MonoBehaviour
 										if ( waveNum == 65)
 									{ // asteroids
 									StartCoroutine(WaveGen(10,  // amount  
-				           	                    0,  // item type
+				           	                    TowerDefenceVariables.iAsteroidStoneSmallID,  // item type
 				               				   UnityEngine.Random.Range(8,16),  // spawn point
 				                			   1,  // launch direction
 				                			   0,  // launch force
@@ -2466,7 +2466,7 @@ public class SceneManager : MonoBehaviour
 				                    		   2)); // waves wait time
 								
 									StartCoroutine(WaveGen(1,  // amount
-				           		                   12, // item type
+				           		                   TowerDefenceVariables.iSpecialAsteroidID, // item type
 				               		    		   0,  // spawn point
 				                		    	   0,  // launch direction
 				                		  		   0,  // launch force
@@ -2477,7 +2477,7 @@ public class SceneManager : MonoBehaviour
 										if ( waveNum == 75)
 									{ // asteroids
 									StartCoroutine(WaveGen(10,  // amount  
-				           	                    0,  // item type
+				           	                    TowerDefenceVariables.iAsteroidStoneSmallID,  // item type
 				               				   UnityEngine.Random.Range(8,16),  // spawn point
 				                			   1,  // launch direction
 				                			   0,  // launch force
@@ -2485,7 +2485,7 @@ public class SceneManager : MonoBehaviour
 				                    		   2)); // waves wait time
 								
 									StartCoroutine(WaveGen(1,  // amount
-				           		                   12, // item type
+				           		                   TowerDefenceVariables.iSpecialAsteroidID, // item type
 				               		    		   0,  // spawn point
 				                		    	   0,  // launch direction
 				                		  		   0,  // launch force
@@ -2496,7 +2496,7 @@ public class SceneManager : MonoBehaviour
 										if ( waveNum == 85)
 									{ // asteroids
 									StartCoroutine(WaveGen(10,  // amount  
-				           	                    0,  // item type
+				           	                    TowerDefenceVariables.iAsteroidStoneSmallID,  // item type
 				               				   UnityEngine.Random.Range(8,16),  // spawn point
 				                			   1,  // launch direction
 				                			   0,  // launch force
@@ -2504,7 +2504,7 @@ public class SceneManager : MonoBehaviour
 				                    		   2)); // waves wait time
 								
 									StartCoroutine(WaveGen(1,  // amount
-				           		                   12, // item type
+				           		                   TowerDefenceVariables.iSpecialAsteroidID, // item type
 				               		    		   0,  // spawn point
 				                		    	   0,  // launch direction
 				                		  		   0,  // launch force
@@ -2514,7 +2514,7 @@ public class SceneManager : MonoBehaviour
 									else
 									{ // asteroids
 										StartCoroutine(WaveGen(10,  // amount  
-				           	                    0,  // item type
+				           	                    TowerDefenceVariables.iAsteroidStoneSmallID,  // item type
 				               				   UnityEngine.Random.Range(8,16),  // spawn point
 				                			   1,  // launch direction
 				                			   0,  // launch force
@@ -2522,7 +2522,7 @@ public class SceneManager : MonoBehaviour
 				                    		   2)); // waves wait time
 								
 										StartCoroutine(WaveGen(1,  // amount
-				           		                   12, // item type
+				           		                   TowerDefenceVariables.iSpecialAsteroidID, // item type
 				               		    		   0,  // spawn point
 				                		    	   0,  // launch direction
 				                		  		   0,  // launch force
@@ -2555,7 +2555,7 @@ public class SceneManager : MonoBehaviour
 							// Range(1,2) always gives 1, so this is always a clockwise orbit of 1
 							// to 4 type 12 asteroids.
 							StartCoroutine(WaveGen(UnityEngine.Random.Range(1,5),
-							                       12,
+							                       TowerDefenceVariables.iSpecialAsteroidID,
 							                       UnityEngine.Random.Range(0,16),
 							                       UnityEngine.Random.Range(1,2),
 							                       0, 
@@ -2591,7 +2591,7 @@ public class SceneManager : MonoBehaviour
 			case 0:
 				
 				StartCoroutine(WaveGen(2,  // amount
-		 		   13, // item type
+		 		   TowerDefenceVariables.iSpaceshipAlienID, // item type
 				   0 ,  // spawn point
 		  		   0 ,  // launch direction
 		  		   0 ,    // launch force
@@ -2599,14 +2599,14 @@ public class SceneManager : MonoBehaviour
 		  		   2));  // waves wait time
 				
 				StartCoroutine(WaveGen(25,  // amount  
-			                       0,   // item type
+			                       TowerDefenceVariables.iAsteroidStoneSmallID,   // item type
 								   0,  // spawn point
 			                       0,  // launch direction
 			                       0,  // launch force
 			                       0,  // launch angle
 			                       2));  // waves wait time
 				StartCoroutine(WaveGen(1,  // amount
-				                       12, // item type
+				                       TowerDefenceVariables.iSpecialAsteroidID, // item type
 									   0,  // spawn point
 				                       1,  // launch direction
 				                       0,  // launch force
@@ -2615,14 +2615,14 @@ public class SceneManager : MonoBehaviour
 				break;
 			case 1:
 				StartCoroutine(WaveGen(25,  // amount  
-				                       0,   // item type
+				                       TowerDefenceVariables.iAsteroidStoneSmallID,   // item type
 									   1,  // spawn point
 				                       0,  // launch direction
 				                       0,  // launch force
 				                       0,  // launch angle
 				                       2));  // waves wait time
 				StartCoroutine(WaveGen(2,  // amount
-				                       12, // item type
+				                       TowerDefenceVariables.iSpecialAsteroidID, // item type
 									   3,  // spawn point
 				                       1,  // launch direction
 				                       0,  // launch force
@@ -2648,7 +2648,7 @@ public class SceneManager : MonoBehaviour
 					if(UnityEngine.Random.value < 0.5f  )
 					{
 						StartCoroutine(WaveGen(UnityEngine.Random.Range(1,5),
-						                       12,
+						                       TowerDefenceVariables.iSpecialAsteroidID,
 						                       UnityEngine.Random.Range(0,8),
 						                       UnityEngine.Random.Range(1,2),
 						                       0, 
