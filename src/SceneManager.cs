@@ -262,8 +262,7 @@ public class SceneManager : MonoBehaviour
 
 	/// <summary>
 	/// Spawn ring radii in world units. The "2" pair is the inner ring, and the P pair is the ring
-	/// where presents appear. These are also used as item type ids: iEInnerSpawnDist2 (13) is
-	/// passed as an item type, which routes it to the enemy path.
+	/// where presents appear.
 	/// </summary>
 	const int 
 		iEInnerSpawnDist = 33 ,
@@ -1112,7 +1111,7 @@ public class SceneManager : MonoBehaviour
 		}
 		// black holes effect
 		StartCoroutine(WaveGen(2,
-		                       iEInnerSpawnDist2,
+		                       TowerDefenceVariables.iSpaceshipAlienID,
 		                       0,
 		                       0,
 		                       0, 
@@ -2045,28 +2044,28 @@ public class SceneManager : MonoBehaviour
 						if ( waveNum == 10)
 						{ 
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           0,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           4,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                       	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           2,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           6,
 				                	       0,
 				                    	   0, 
@@ -2077,28 +2076,28 @@ public class SceneManager : MonoBehaviour
 							if ( waveNum == 20)
 						{
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           0,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           4,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                       	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           2,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           6,
 				                	       0,
 				                    	   0, 
@@ -2109,28 +2108,28 @@ public class SceneManager : MonoBehaviour
 							if ( waveNum == 30)
 						{
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           0,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           4,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                       	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           2,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           6,
 				                	       0,
 				                    	   0, 
@@ -2141,28 +2140,28 @@ public class SceneManager : MonoBehaviour
 							if ( waveNum == 40)
 						{
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           0,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           4,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                       	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           2,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           6,
 				                	       0,
 				                    	   0, 
@@ -2173,28 +2172,28 @@ public class SceneManager : MonoBehaviour
 							if ( waveNum == 50)
 						{
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           0,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           4,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                       	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           2,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           6,
 				                	       0,
 				                    	   0, 
@@ -2205,28 +2204,28 @@ public class SceneManager : MonoBehaviour
 							if ( waveNum == 60)
 						{
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           0,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           4,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                       	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           2,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           6,
 				                	       0,
 				                    	   0, 
@@ -2237,28 +2236,28 @@ public class SceneManager : MonoBehaviour
 							if ( waveNum == 70)
 						{
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           0,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           4,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                       	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           2,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           6,
 				                	       0,
 				                    	   0, 
@@ -2269,28 +2268,28 @@ public class SceneManager : MonoBehaviour
 							if ( waveNum == 80)
 						{
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           0,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           4,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                       	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           2,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           6,
 				                	       0,
 				                    	   0, 
@@ -2300,28 +2299,28 @@ public class SceneManager : MonoBehaviour
 						else
 						{
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           0,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           4,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                       	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           2,
 				                	       0,
 				                    	   0, 
 				                    	   0, 
 				                    	   1));
 							StartCoroutine(WaveGen(1,
-				        	               iEInnerSpawnDist2,
+				        	               TowerDefenceVariables.iSpaceshipAlienID,
 				            	           6,
 				                	       0,
 				                    	   0, 
@@ -2566,7 +2565,7 @@ public class SceneManager : MonoBehaviour
 						{
 							// Otherwise 1 to 4 type 13 enemies.
 							StartCoroutine(WaveGen(UnityEngine.Random.Range(1,5),
-							                       iEInnerSpawnDist2,
+							                       TowerDefenceVariables.iSpaceshipAlienID,
 							                       UnityEngine.Random.Range(0,16),
 							                       0,
 							                       0, 
@@ -2658,7 +2657,7 @@ public class SceneManager : MonoBehaviour
 					else
 					{
 						StartCoroutine(WaveGen(UnityEngine.Random.Range(1,5),
-						                       iEInnerSpawnDist2,
+						                       TowerDefenceVariables.iSpaceshipAlienID,
 						                       UnityEngine.Random.Range(0,8),
 						                       0,
 						                       0, 
