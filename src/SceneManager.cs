@@ -2831,79 +2831,79 @@ public class SceneManager : MonoBehaviour
 		// same table.
 		switch( iItemYypeId )
 		{
-			case 0:
+			case TowerDefenceVariables.iAsteroidStoneSmallID:
 				aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vFullScale ;
 					break ;
-			case 1:
+			case TowerDefenceVariables.iAsteroidStoneMidID:
 					aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
 					MyF.vFullPlusHalfScale ;
 					break ;
-			case 2:
+			case TowerDefenceVariables.iAsteroidStoneBigID:
 					aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vDoubleScale ;
 					break ;
-			case 3:
+			case TowerDefenceVariables.iAsteroidFireSmallID:
 					aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
 					MyF.vFullScale ;
 					break ;
-			case 4:
+			case TowerDefenceVariables.iAsteroidFireMidID:
 				aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vFullPlusHalfScale ;
 					break ;
-			case 5:
+			case TowerDefenceVariables.iAsteroidFireBigID:
 					aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vDoubleScale ;
 					break ;
-			case 6:
+			case TowerDefenceVariables.iAsteroidIceSmallID:
 					aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vFullScale ;
 					break ;
-			case 7:
+			case TowerDefenceVariables.iAsteroidIceMidID:
 					aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vFullPlusHalfScale ;
 					break ;
-			case 8:
+			case TowerDefenceVariables.iAsteroidIceBigID:
 					aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vDoubleScale ;
 					break ;
-			case 9:
+			case TowerDefenceVariables.iAsteroidDiamondSmallID:
 					aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
 					MyF.vFullScale ;
 					break ;
-			case 10:
+			case TowerDefenceVariables.iAsteroidDiamondMidID:
 				aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
 					MyF.vFullPlusHalfScale ;
 					break ;
-			case 11:
+			case TowerDefenceVariables.iAsteroidDiamondBigID:
 				aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
 					MyF.vDoubleScale ;
 					break ;
-			case 12:
+			case TowerDefenceVariables.iSpecialAsteroidID:
 				aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
@@ -3218,79 +3218,79 @@ public class SceneManager : MonoBehaviour
 
 		switch( iItemYypeId )
 		{
-			case 0:
+			case TowerDefenceVariables.iAsteroidStoneSmallID:
 				aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vFullScale ;
 					break ;
-			case 1:
+			case TowerDefenceVariables.iAsteroidStoneMidID:
 					aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
 					MyF.vFullPlusHalfScale ;
 					break ;
-			case 2:
+			case TowerDefenceVariables.iAsteroidStoneBigID:
 					aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vDoubleScale ;
 					break ;
-			case 3:
+			case TowerDefenceVariables.iAsteroidFireSmallID:
 					aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
 					MyF.vFullScale ;
 					break ;
-			case 4:
+			case TowerDefenceVariables.iAsteroidFireMidID:
 				aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vFullPlusHalfScale ;
 					break ;
-			case 5:
+			case TowerDefenceVariables.iAsteroidFireBigID:
 					aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vDoubleScale ;
 					break ;
-			case 6:
+			case TowerDefenceVariables.iAsteroidIceSmallID:
 					aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vFullScale ;
 					break ;
-			case 7:
+			case TowerDefenceVariables.iAsteroidIceMidID:
 					aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vFullPlusHalfScale ;
 					break ;
-			case 8:
+			case TowerDefenceVariables.iAsteroidIceBigID:
 					aoBlackHole.tMyTran.
 					localScale = 
 					aoBlackHole.vStartScale = 
 					MyF.vDoubleScale ;
 					break ;
-			case 9:
+			case TowerDefenceVariables.iAsteroidDiamondSmallID:
 					aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
 					MyF.vFullScale ;
 					break ;
-			case 10:
+			case TowerDefenceVariables.iAsteroidDiamondMidID:
 				aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
 					MyF.vFullPlusHalfScale ;
 					break ;
-			case 11:
+			case TowerDefenceVariables.iAsteroidDiamondBigID:
 				aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
 					MyF.vDoubleScale ;
 					break ;
-			case 12:
+			case TowerDefenceVariables.iSpecialAsteroidID:
 				aoBlackHole.tMyTran.
 					localScale =
 					aoBlackHole.vStartScale = 
@@ -3512,79 +3512,79 @@ public class SceneManager : MonoBehaviour
 
 			switch( iNewItemID )
 			{
-				case 0:
+				case TowerDefenceVariables.iAsteroidStoneSmallID:
 					aoBlackHole.tMyTran.
 						localScale = 
 						aoBlackHole.vStartScale = 
 						MyF.vFullScale ;
 						break ;
-				case 1:
+				case TowerDefenceVariables.iAsteroidStoneMidID:
 						aoBlackHole.tMyTran.
 						localScale =
 						aoBlackHole.vStartScale = 
 						MyF.vFullPlusHalfScale ;
 						break ;
-				case 2:
+				case TowerDefenceVariables.iAsteroidStoneBigID:
 						aoBlackHole.tMyTran.
 						localScale = 
 						aoBlackHole.vStartScale = 
 						MyF.vDoubleScale ;
 						break ;
-				case 3:
+				case TowerDefenceVariables.iAsteroidFireSmallID:
 						aoBlackHole.tMyTran.
 						localScale =
 						aoBlackHole.vStartScale = 
 						MyF.vFullScale ;
 						break ;
-				case 4:
+				case TowerDefenceVariables.iAsteroidFireMidID:
 					aoBlackHole.tMyTran.
 						localScale = 
 						aoBlackHole.vStartScale = 
 						MyF.vFullPlusHalfScale ;
 						break ;
-				case 5:
+				case TowerDefenceVariables.iAsteroidFireBigID:
 						aoBlackHole.tMyTran.
 						localScale = 
 						aoBlackHole.vStartScale = 
 						MyF.vDoubleScale ;
 						break ;
-				case 6:
+				case TowerDefenceVariables.iAsteroidIceSmallID:
 						aoBlackHole.tMyTran.
 						localScale = 
 						aoBlackHole.vStartScale = 
 						MyF.vFullScale ;
 						break ;
-				case 7:
+				case TowerDefenceVariables.iAsteroidIceMidID:
 						aoBlackHole.tMyTran.
 						localScale = 
 						aoBlackHole.vStartScale = 
 						MyF.vFullPlusHalfScale ;
 						break ;
-				case 8:
+				case TowerDefenceVariables.iAsteroidIceBigID:
 						aoBlackHole.tMyTran.
 						localScale = 
 						aoBlackHole.vStartScale = 
 						MyF.vDoubleScale ;
 						break ;
-				case 9:
+				case TowerDefenceVariables.iAsteroidDiamondSmallID:
 						aoBlackHole.tMyTran.
 						localScale =
 						aoBlackHole.vStartScale = 
 						MyF.vFullScale ;
 						break ;
-				case 10:
+				case TowerDefenceVariables.iAsteroidDiamondMidID:
 					aoBlackHole.tMyTran.
 						localScale =
 						aoBlackHole.vStartScale = 
 						MyF.vFullPlusHalfScale ;
 						break ;
-				case 11:
+				case TowerDefenceVariables.iAsteroidDiamondBigID:
 					aoBlackHole.tMyTran.
 						localScale =
 						aoBlackHole.vStartScale = 
 						MyF.vDoubleScale ;
 						break ;
-				case 12:
+				case TowerDefenceVariables.iSpecialAsteroidID:
 					aoBlackHole.tMyTran.
 						localScale =
 						aoBlackHole.vStartScale = 
