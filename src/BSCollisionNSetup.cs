@@ -538,19 +538,19 @@ public class BSCollisionNSetup : MonoBehaviour
             // Most cases return early. Only "AstroidN" falls through to the smoke handling below.
             switch (ThisAnimatedObjectLink.sTranName)
             {
-                case "AstroidN":
+                case MyF.sAsteroidNthNm:
                     break;
-                case "FloorEnemy":
+                case MyF.sFloorEnemyNm:
                     BodyLookAtPlanet(tMyTran, ThisAnimatedObjectLink.sPlanetOn.tMyTran, true);
                     return;
-                case "FlyingEnemy":
+                case MyF.sFlyingShipEnemyNm:
                     AiShoot();
                     BodyLookAtPlanet(tMyTran, ThisAnimatedObjectLink.sPlanetOn.tMyTran, false);
                     return;
-                case "FlyingEnemy2":
+                case MyF.sFlyingEnemy2Nm:
                     BodyLookAtPlanet(tMyTran, ThisAnimatedObjectLink.sPlanetOn.tMyTran, false);
                     return;
-                case "SentryGun":
+                case MyF.sSentryGunNm:
                     UpdateSelectedItem();
 
                     // While the player drives the selected turret, the scene manager does its
@@ -566,7 +566,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
                     BodyLookAtPlanet(tMyTran, ThisAnimatedObjectLink.sPlanetOn.tMyTran, true);
                     return;
-                case "SentrySat":
+                case MyF.sSentrySatNm:
                     UpdateSelectedItem();
 
                     if (bisSelectItem && RootLink.SceneManagerLink.bSelectedObjShootToggle)
@@ -587,14 +587,14 @@ public class BSCollisionNSetup : MonoBehaviour
                         BodyLookAtPlanet(tMyTran, ThisAnimatedObjectLink.sPlanetOn.tMyTran, false);
                     }
                     return;
-                case "Sat":
+                case MyF.sMineSatNm:
                     UpdateSelectedItem();
                     DetectEnemyAndMove();
                     return;
-                case "SatCom":
+                case MyF.sSatComNm:
                     UpdateSelectedItem();
                     return;
-                case "Box":
+                case MyF.sBoxNm:
                     UpdateSelectedItem();
                     // A box has a trigger collider while it is being moved. It is only turned to
                     // face the planet then; otherwise its rotation is released to physics.
@@ -719,7 +719,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
         // Plays the shield sound every frame while a shield weapon exists. This relies on cPlay
         // not restarting a sound that is already playing.
-        if (ThisAnimatedObjectLink.sTranName == "ShieldWeapon")
+        if (ThisAnimatedObjectLink.sTranName == MyF.sShieldWeaponNm)
         {
             RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aShield);
         }
@@ -815,13 +815,13 @@ public class BSCollisionNSetup : MonoBehaviour
                 // after TurnOffForPoolDie hid it.
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
-                    case "PlazmaBall":
+                    case MyF.sPlazmaBallNm:
                         break;
-                    case "Lazer":
+                    case MyF.sLazerNm:
                         break;
-                    case "SlowerLazer":
+                    case MyF.sSlowerLazerNm:
                         break;
-                    case "OrbitLazer":
+                    case MyF.sOrbitLazerNm:
                         break;
                     default:
                         srMainBodyLink.enabled = true;
@@ -951,9 +951,9 @@ public class BSCollisionNSetup : MonoBehaviour
 
         switch (ThisAnimatedObjectLink.sTranName)
         {
-            case "Planet":
+            case MyF.sPlanetNm:
                 break;
-            case "AstroidN":
+            case MyF.sAsteroidNthNm:
                 // Tiny asteroids (13 and 14) are never targets, so they stay out of the enemy
                 // list.
                 if (iAsteroidType != TowerDefenceVariables.iTinyAsteroidID && iAsteroidType != TowerDefenceVariables.iVeryTinyAsteroidID)
@@ -961,28 +961,28 @@ public class BSCollisionNSetup : MonoBehaviour
                     FuncAddToList(RootLink.SceneManagerLink.lEnemyPool);
                 }
                 break;
-            case "FloorEnemy":
+            case MyF.sFloorEnemyNm:
                 FuncAddToList(RootLink.SceneManagerLink.lEnemyPool);
                 break;
-            case "FlyingEnemy":
+            case MyF.sFlyingShipEnemyNm:
                 FuncAddToList(RootLink.SceneManagerLink.lEnemyPool);
                 break;
-            case "FlyingEnemy2":
+            case MyF.sFlyingEnemy2Nm:
                 FuncAddToList(RootLink.SceneManagerLink.lEnemyPool);
                 break;
-            case "SatCom":
+            case MyF.sSatComNm:
                 FuncAddToList(RootLink.SceneManagerLink.lFriendPool);
                 break;
-            case "Sat":
+            case MyF.sMineSatNm:
                 FuncAddToList(RootLink.SceneManagerLink.lFriendPool);
                 break;
-            case "SentryGun":
+            case MyF.sSentryGunNm:
                 FuncAddToList(RootLink.SceneManagerLink.lFriendPool);
                 break;
-            case "SentrySat":
+            case MyF.sSentrySatNm:
                 FuncAddToList(RootLink.SceneManagerLink.lFriendPool);
                 break;
-            case "Box":
+            case MyF.sBoxNm:
                 FuncAddToList(RootLink.SceneManagerLink.lFriendPool);
                 break;
             default:
@@ -1058,36 +1058,36 @@ public class BSCollisionNSetup : MonoBehaviour
 
         switch (ThisAnimatedObjectLink.sTranName)
         {
-            case "Planet":
+            case MyF.sPlanetNm:
                 break;
-            case "AstroidN":
+            case MyF.sAsteroidNthNm:
                 if (iAsteroidType != TowerDefenceVariables.iTinyAsteroidID && iAsteroidType != TowerDefenceVariables.iVeryTinyAsteroidID)
                 {
                     FuncRemoveFromList(RootLink.SceneManagerLink.lEnemyPool);
                 }
                 break;
-            case "FloorEnemy":
+            case MyF.sFloorEnemyNm:
                 FuncRemoveFromList(RootLink.SceneManagerLink.lEnemyPool);
                 break;
-            case "FlyingEnemy":
+            case MyF.sFlyingShipEnemyNm:
                 FuncRemoveFromList(RootLink.SceneManagerLink.lEnemyPool);
                 break;
-            case "FlyingEnemy2":
+            case MyF.sFlyingEnemy2Nm:
                 FuncRemoveFromList(RootLink.SceneManagerLink.lEnemyPool);
                 break;
-            case "SatCom":
+            case MyF.sSatComNm:
                 FuncRemoveFromList(RootLink.SceneManagerLink.lFriendPool);
                 break;
-            case "Sat":
+            case MyF.sMineSatNm:
                 FuncRemoveFromList(RootLink.SceneManagerLink.lFriendPool);
                 break;
-            case "SentryGun":
+            case MyF.sSentryGunNm:
                 FuncRemoveFromList(RootLink.SceneManagerLink.lFriendPool);
                 break;
-            case "SentrySat":
+            case MyF.sSentrySatNm:
                 FuncRemoveFromList(RootLink.SceneManagerLink.lFriendPool);
                 break;
-            case "Box":
+            case MyF.sBoxNm:
                 FuncRemoveFromList(RootLink.SceneManagerLink.lFriendPool);
                 break;
             default:
@@ -1100,19 +1100,19 @@ public class BSCollisionNSetup : MonoBehaviour
     {
         switch (ThisAnimatedObjectLink.sTranName)
         {
-            case "Planet":
+            case MyF.sPlanetNm:
                 iItemHealth = 100;
                 setSprite(RootLink.SceneManagerLink.saPlanetHealth[0]);
                 SetSpriteColorOnHealth();
                 break;
-            case "PresentN":
+            case MyF.sPresentNthNm:
                 // Spin is added to the current angular velocity rather than set, so it builds up
                 // if velocity was not cleared on reuse.
                 ThisAnimatedObjectLink.rMyRig2D.angularVelocity += 400f;
                 StartCoroutine(BlinkLightOverTime());
                 StartCoroutine(LoopSpriteArrayinfinity(RootLink.SceneManagerLink.saPresetAnimation, 0.5f));
                 break;
-            case "AstroidN":
+            case MyF.sAsteroidNthNm:
                 if (Random.value > 0.5f)
                 {
                     ThisAnimatedObjectLink.rMyRig2D.angularVelocity += Random.Range(100, 200);
@@ -1122,61 +1122,61 @@ public class BSCollisionNSetup : MonoBehaviour
                     ThisAnimatedObjectLink.rMyRig2D.angularVelocity -= Random.Range(100, 200);
                 }
                 break;
-            case "FlyingEnemy":
+            case MyF.sFlyingShipEnemyNm:
                 StartCoroutine(DropEnemiesOverTime(1));
                 StartCoroutine(JumpCloserToPlanetOverTime());
                 StartCoroutine(LoopSpriteArrayinfinity(RootLink.SceneManagerLink.saFlyingEnemy, 0.5f));
                 break;
-            case "SatCom":
+            case MyF.sSatComNm:
                 break;
-            case "Sat":
+            case MyF.sMineSatNm:
                 ThisAnimatedObjectLink.bGravityItem = true;
                 break;
-            case "SentryGun":
+            case MyF.sSentryGunNm:
                 ThisAnimatedObjectLink.rMyRig2D.angularVelocity += 10f;
                 break;
-            case "SentrySat":
+            case MyF.sSentrySatNm:
 
                 break;
-            case "Box":
+            case MyF.sBoxNm:
                 ThisAnimatedObjectLink.rMyRig2D.angularVelocity += 10f;
                 break;
-            case "ShieldWeapon":
+            case MyF.sShieldWeaponNm:
                 // Timed death for short-lived items. DeathOverTime does nothing if the item
                 // already died.
                 CallDeathOverTime(TowerDefenceVariables.fShieldWeaponTimer);
                 break;
-            case "PlazmaBall":
+            case MyF.sPlazmaBallNm:
                 CallDeathOverTime(TowerDefenceVariables.fProjectileLifeTime);
                 break;
-            case "Missile":
+            case MyF.sMissileNm:
                 ThisAnimatedObjectLink.bGravityItem = true;
                 CallDeathOverTime(TowerDefenceVariables.fProjectileLifeTime);
                 break;
-            case "Lazer":
+            case MyF.sLazerNm:
                 CallDeathOverTime(TowerDefenceVariables.fProjectileLifeTime);
                 break;
-            case "SlowerLazer":
+            case MyF.sSlowerLazerNm:
                 CallDeathOverTime(TowerDefenceVariables.fProjectileLifeTime);
                 break;
-            case "OrbitLazer":
+            case MyF.sOrbitLazerNm:
                 CallDeathOverTime(TowerDefenceVariables.fProjectileLifeTime);
                 break;
-            case "IronBar":
+            case MyF.sIronBarNm:
                 tMyTran.localScale = MyF.vHalfScale;
                 ThisAnimatedObjectLink.bGravityItem = true;
                 ThisAnimatedObjectLink.rMyRig2D.angularVelocity += 200f;
                 ThisAnimatedObjectLink.bBumpRND = true;
                 StartCoroutine(LoopSpriteArrayAndBlink(RootLink.SceneManagerLink.saIronBarTwinkle));
                 break;
-            case "GoldBar":
+            case MyF.sGoldBarNm:
                 tMyTran.localScale = MyF.vHalfScale;
                 ThisAnimatedObjectLink.bGravityItem = true;
                 ThisAnimatedObjectLink.rMyRig2D.angularVelocity += 200f;
                 ThisAnimatedObjectLink.bBumpRND = true;
                 StartCoroutine(LoopSpriteArrayAndBlink(RootLink.SceneManagerLink.saGoldBarTwinkle));
                 break;
-            case "DiamondBar":
+            case MyF.sDiamondBarNm:
                 tMyTran.localScale = MyF.vHalfScale;
                 ThisAnimatedObjectLink.bGravityItem = true;
                 ThisAnimatedObjectLink.rMyRig2D.angularVelocity += 200f;
@@ -1208,7 +1208,7 @@ public class BSCollisionNSetup : MonoBehaviour
         {
             iItemHealth = 100;
             MyF.SetGameObjectCollisionLayer(ThisAnimatedObjectLink.gMyGameObj, "Ground");
-            if (ThisAnimatedObjectLink.sTranName == "Planet")
+            if (ThisAnimatedObjectLink.sTranName == MyF.sPlanetNm)
             {
                 ThisAnimatedObjectLink.fGravityDistance = MyF.fGravityDist;
                 // One unit inside the 60 gravity distance, so clamped items stay within pull
@@ -1217,7 +1217,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 ThisAnimatedObjectLink.fAtmosphereDistance = MyF.fAtmosphereDist;
                 fDectectionDistance = 60f;
             }
-            if (ThisAnimatedObjectLink.sTranName == "Moon")
+            if (ThisAnimatedObjectLink.sTranName == MyF.sMoonNm)
             {
                 ThisAnimatedObjectLink.fGravityDistance = 10f;
                 ThisAnimatedObjectLink.fAtmosphereDistance = 2f;
@@ -1238,7 +1238,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
         switch (ThisAnimatedObjectLink.sTranName)
         {
-            case "FloorEnemy":
+            case MyF.sFloorEnemyNm:
                 sGuiName = TowerDefenceVariables.sGuiNameFloorEnemy;
                 sGuiDescription = TowerDefenceVariables.sGuiDescriptionFloorEnemy;
 
@@ -1247,7 +1247,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
                 fPlanetWalkForce = TowerDefenceVariables.fPlanetwalkSpeedEnemy;
                 break;
-            case "FlyingEnemy":
+            case MyF.sFlyingShipEnemyNm:
 
                 sGuiName = TowerDefenceVariables.sGuiNameSpaceShip;
                 sGuiDescription = TowerDefenceVariables.sGuiDescriptionSpaceShip;
@@ -1281,7 +1281,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     ThisAnimatedObjectLink.fStartGravityDist = Vector3.Distance(ThisAnimatedObjectLink.sPlanetOn.tMyTran.position, tMyTran.position);
                 }
                 break;
-            case "FlyingEnemy2":
+            case MyF.sFlyingEnemy2Nm:
 
                 sGuiName = TowerDefenceVariables.sGuiNameDropperEnemy;
                 sGuiDescription = TowerDefenceVariables.sGuiDescriptionDropperEnemy;
@@ -1294,7 +1294,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     ThisAnimatedObjectLink.fStartGravityDist = Vector3.Distance(ThisAnimatedObjectLink.sPlanetOn.tMyTran.position, tMyTran.position) - 2f;
                 }
                 break;
-            case "AstroidN":
+            case MyF.sAsteroidNthNm:
                 iItemHealth = iStartHealth;
                 switch (iAsteroidType)
                 {
@@ -1430,7 +1430,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
                 cc2d.radius = 0.5f;
                 break;
-            case "SatCom":
+            case MyF.sSatComNm:
                 sGuiName = TowerDefenceVariables.sGuiNameSatellite;
                 sGuiDescription = TowerDefenceVariables.sGuiDescriptionSatellite;
                 iWeaponCost = TowerDefenceVariables.iSatCost;
@@ -1477,7 +1477,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                 }
                 break;
-            case "Sat":
+            case MyF.sMineSatNm:
                 fDectectionDistance = 5f;
                 sGuiName = TowerDefenceVariables.sGuiNameMine;
                 sGuiDescription = TowerDefenceVariables.sGuiDescriptionMine;
@@ -1523,7 +1523,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                 }
                 break;
-            case "SentryGun":
+            case MyF.sSentryGunNm:
                 bDoClampToAtmosphere = true;
                 fDectectionDistance = 5f;
                 fPlanetWalkForce = TowerDefenceVariables.fPlanetwalkSpeedSentry;
@@ -1531,13 +1531,13 @@ public class BSCollisionNSetup : MonoBehaviour
                 SetupGunOnStart();
                 DoItemCostRepSellUpgr();
                 break;
-            case "SentrySat":
+            case MyF.sSentrySatNm:
                 fDectectionDistance = 5f;
                 ThisAnimatedObjectLink.bKeepInOrbit = true;
                 SetupGunOnStart();
                 DoItemCostRepSellUpgr();
                 break;
-            case "Box":
+            case MyF.sBoxNm:
                 if (iBuildingTypeId == iBoxType)
                 {
                     sGuiName = TowerDefenceVariables.sGuiNameBox;
@@ -1560,29 +1560,29 @@ public class BSCollisionNSetup : MonoBehaviour
                 iWeaponCost = 100;
                 DoItemCostRepSellUpgr();
                 break;
-            case "PlazmaBall":
+            case MyF.sPlazmaBallNm:
                 iProjectileType = TowerDefenceVariables.iPlazmaBallProjType;
                 fAddForceAmount = TowerDefenceVariables.fPlazmaForce;
                 ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fPlazmaMass;
                 ThisAnimatedObjectLink.bLookAtVelocity = false;
                 break;
-            case "Missile":
+            case MyF.sMissileNm:
                 fAddForceAmount = TowerDefenceVariables.fMissileForce;
                 ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fMissileMass;
                 break;
-            case "Lazer":
+            case MyF.sLazerNm:
                 iProjectileType = TowerDefenceVariables.iLazerProjType;
                 fAddForceAmount = TowerDefenceVariables.fLazerForce;
                 ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fLazerMass;
                 ThisAnimatedObjectLink.bLookAtVelocity = false;
                 break;
-            case "SlowerLazer":
+            case MyF.sSlowerLazerNm:
                 iProjectileType = TowerDefenceVariables.iSlowerProjType;
                 fAddForceAmount = TowerDefenceVariables.fLazerForce;
                 ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fLazerMass;
                 ThisAnimatedObjectLink.bLookAtVelocity = false;
                 break;
-            case "OrbitLazer":
+            case MyF.sOrbitLazerNm:
                 iProjectileType = TowerDefenceVariables.iOrbitProjType;
                 fAddForceAmount = TowerDefenceVariables.fLazerForce;
                 ThisAnimatedObjectLink.rMyRig2D.mass = TowerDefenceVariables.fLazerMass;
@@ -1610,7 +1610,7 @@ public class BSCollisionNSetup : MonoBehaviour
     {
         fAttackRotSpeed = 4f;
 
-        if (ThisAnimatedObjectLink.sTranName == "SentryGun")
+        if (ThisAnimatedObjectLink.sTranName == MyF.sSentryGunNm)
         {
             switch (iSentryTypeId)
             {
@@ -3146,7 +3146,7 @@ public class BSCollisionNSetup : MonoBehaviour
         GameObject gObj = RootLink.PoolingMangerLink.GetDeactiveItemListN(RootLink.SceneManagerLink.lLazerPool);
         if (gObj)
         {
-            if (ThisAnimatedObjectLink.sTranName == "FlyingEnemy")
+            if (ThisAnimatedObjectLink.sTranName == MyF.sFlyingShipEnemyNm)
             {
                 // The layer decides who the lazer can hit. TriggeredFunc uses "EnemyBullet" to let
                 // shields absorb it.
@@ -3254,7 +3254,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
     void ShootFloorEnemy(Vector3 vShotDirection, Vector3 vSpawnPos, float fForce)
     {
-        GameObject gObj = RootLink.PoolingMangerLink.CreateItemNRtn("FloorEnemy", RootLink.SceneManagerLink.FloorEnemyPrefab);
+        GameObject gObj = RootLink.PoolingMangerLink.CreateItemNRtn(MyF.sFloorEnemyNm, RootLink.SceneManagerLink.FloorEnemyPrefab);
         if (gObj)
         {
             BSCollisionNSetup mypro = gObj.GetComponent<BSCollisionNSetup>();
@@ -3264,7 +3264,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
     void ShootFlyingEnemyDropper(Vector3 vShotDirection, Vector3 vSpawnPos, float fForce)
     {
-        GameObject gObj = RootLink.PoolingMangerLink.CreateItemNRtn("FlyingEnemy2", RootLink.SceneManagerLink.FlyingEnemy2Prefab);
+        GameObject gObj = RootLink.PoolingMangerLink.CreateItemNRtn(MyF.sFlyingEnemy2Nm, RootLink.SceneManagerLink.FlyingEnemy2Prefab);
         if (gObj)
         {
             BSCollisionNSetup mypro = gObj.GetComponent<BSCollisionNSetup>();
@@ -3345,8 +3345,8 @@ public class BSCollisionNSetup : MonoBehaviour
     {
         switch (ThisAnimatedObjectLink.sTranName)
         {
-            case "AstroidN":
-                if (triggeredObject.name == "ShieldWeapon")
+            case MyF.sAsteroidNthNm:
+                if (triggeredObject.name == MyF.sShieldWeaponNm)
                 {
                     if (!(iAsteroidType == TowerDefenceVariables.iTinyAsteroidID || iAsteroidType == TowerDefenceVariables.iVeryTinyAsteroidID))
                     {
@@ -3360,8 +3360,8 @@ public class BSCollisionNSetup : MonoBehaviour
                     ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 }
                 break;
-            case "FlyingEnemy":
-                if (triggeredObject.name == "ShieldWeapon")
+            case MyF.sFlyingShipEnemyNm:
+                if (triggeredObject.name == MyF.sShieldWeaponNm)
                 {
                     RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aShieldHit);
                     RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBigGreenExplosionPool, 1, false, 2f);
@@ -3370,8 +3370,8 @@ public class BSCollisionNSetup : MonoBehaviour
                     ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 }
                 break;
-            case "Lazer":
-                if (triggeredObject.name == "ShieldWeapon")
+            case MyF.sLazerNm:
+                if (triggeredObject.name == MyF.sShieldWeaponNm)
                 {
                     if (ThisAnimatedObjectLink.gMyGameObj.layer == LayerMask.NameToLayer("EnemyBullet")) //enemy laser
                     {
@@ -3409,7 +3409,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 BulletDieOnHitEnemyItem();
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
-                    case "AstroidN":
+                    case MyF.sAsteroidNthNm:
                         if (!(iAsteroidType == TowerDefenceVariables.iTinyAsteroidID || iAsteroidType == TowerDefenceVariables.iVeryTinyAsteroidID))
                         {
                             RootLink.CameraMgrLink.ShakeScreen(TowerDefenceVariables.fShakeIntesity, TowerDefenceVariables.fShakeDecay);
@@ -3431,66 +3431,66 @@ public class BSCollisionNSetup : MonoBehaviour
             case "Orb":
                 switch (sCollideNm)
                 {
-                    case "PlazmaBall":
+                    case MyF.sPlazmaBallNm:
                         PlayerBulletHitEnemyItems(bscCollidedObjectLink);
                         break;
-                    case "Lazer":
+                    case MyF.sLazerNm:
                         PlayerBulletHitEnemyItems(bscCollidedObjectLink);
                         switch (ThisAnimatedObjectLink.sTranName)
                         {
-                            case "SentryGun":
+                            case MyF.sSentryGunNm:
                                 DoHitAndDie(bscCollidedObjectLink.iWeaponDamage);
                                 break;
-                            case "SentrySat":
+                            case MyF.sSentrySatNm:
                                 DoHitAndDie(bscCollidedObjectLink.iWeaponDamage);
                                 break;
-                            case "Box":
+                            case MyF.sBoxNm:
                                 DoHitAndDie(bscCollidedObjectLink.iWeaponDamage);
                                 break;
-                            case "Sat":
+                            case MyF.sMineSatNm:
                                 DoHitAndDie(bscCollidedObjectLink.iWeaponDamage);
                                 break;
-                            case "SatCom":
+                            case MyF.sSatComNm:
                                 DoHitAndDie(bscCollidedObjectLink.iWeaponDamage);
                                 break;
                             default:
                                 break;
                         }
                         break;
-                    case "Missile":
+                    case MyF.sMissileNm:
                         PlayerBulletHitEnemyItems(bscCollidedObjectLink);
                         break;
-                    case "SlowerLazer":
+                    case MyF.sSlowerLazerNm:
                         switch (ThisAnimatedObjectLink.sTranName)
                         {
-                            case "AstroidN":
+                            case MyF.sAsteroidNthNm:
                                 ThisAnimatedObjectLink.rMyRig2D.velocity = ThisAnimatedObjectLink.rMyRig2D.velocity * 0.5f;
                                 break;
-                            case "FlyingEnemy":
+                            case MyF.sFlyingShipEnemyNm:
                                 ThisAnimatedObjectLink.rMyRig2D.velocity = ThisAnimatedObjectLink.rMyRig2D.velocity * 0.5f;
                                 break;
                             default:
                                 break;
                         }
                         break;
-                    case "OrbitLazer":
+                    case MyF.sOrbitLazerNm:
                         switch (ThisAnimatedObjectLink.sTranName)
                         {
-                            case "AstroidN":
+                            case MyF.sAsteroidNthNm:
                                 ThisAnimatedObjectLink.bOrbit = true;
                                 break;
-                            case "FlyingEnemy":
+                            case MyF.sFlyingShipEnemyNm:
                                 ThisAnimatedObjectLink.bOrbit = true;
                                 break;
                             default:
                                 break;
                         }
                         break;
-                    case "AstroidN":
+                    case MyF.sAsteroidNthNm:
                         BulletDieOnHitEnemyItem();
                         switch (ThisAnimatedObjectLink.sTranName)
                         {
-                            case "Planet":
+                            case MyF.sPlanetNm:
                                 #region MyRegion
                                 // Planet damage depends on asteroid size: 10, 15 or 25, and 50 for
                                 // the special one.
@@ -3598,7 +3598,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 }
                                 #endregion
                                 break;
-                            case "Box":
+                            case MyF.sBoxNm:
                                 if (bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidStoneSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidIceSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidFireSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidDiamondSmallID)
                                 {
                                     // Small asteroids deal their remaining health to the
@@ -3610,7 +3610,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                     DoHitAndDie(100); //do 100 no matter what
                                 }
                                 break;
-                            case "SentryGun":
+                            case MyF.sSentryGunNm:
                                 if (bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidStoneSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidIceSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidFireSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidDiamondSmallID)
                                 {
                                     DoHitAndDie(bscCollidedObjectLink.iItemHealth);
@@ -3620,7 +3620,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                     DoHitAndDie(100); //do 100 no matter what
                                 }
                                 break;
-                            case "SentrySat":
+                            case MyF.sSentrySatNm:
                                 if (bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidStoneSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidIceSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidFireSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidDiamondSmallID)
                                 {
                                     DoHitAndDie(bscCollidedObjectLink.iItemHealth);
@@ -3630,7 +3630,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                     DoHitAndDie(100); //do 100 no matter what
                                 }
                                 break;
-                            case "SatCom":
+                            case MyF.sSatComNm:
                                 if (bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidStoneSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidIceSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidFireSmallID || bscCollidedObjectLink.iAsteroidType == TowerDefenceVariables.iAsteroidDiamondSmallID)
                                 {
                                     DoHitAndDie(bscCollidedObjectLink.iItemHealth);
@@ -3644,25 +3644,25 @@ public class BSCollisionNSetup : MonoBehaviour
                                 break;
                         }
                         break;
-                    case "FlyingEnemy":
+                    case MyF.sFlyingShipEnemyNm:
                         BulletDieOnHitEnemyItem();
                         break;
-                    case "SentrySat":
+                    case MyF.sSentrySatNm:
                         if (bisPickupItem)
                         {
                             RootLink.SceneManagerLink.doPickupItem(this);
                         }
                         switch (ThisAnimatedObjectLink.sTranName)
                         {
-                            case "AstroidN":
+                            case MyF.sAsteroidNthNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 DoHitAndDie(bscCollidedObjectLink.iItemHealth);
                                 break;
-                            case "FlyingEnemy":
+                            case MyF.sFlyingShipEnemyNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 DoHitAndDie(bscCollidedObjectLink.iItemHealth);
                                 break;
-                            case "Lazer":
+                            case MyF.sLazerNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                                 break;
@@ -3670,25 +3670,25 @@ public class BSCollisionNSetup : MonoBehaviour
                                 break;
                         }
                         break;
-                    case "SentryGun":
+                    case MyF.sSentryGunNm:
                         if (bisPickupItem)
                         {
                             RootLink.SceneManagerLink.doPickupItem(this);
                         }
                         switch (ThisAnimatedObjectLink.sTranName)
                         {
-                            case "SentryGun":
+                            case MyF.sSentryGunNm:
                                 ChangeWalkingDirection();
                                 break;
-                            case "AstroidN":
+                            case MyF.sAsteroidNthNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 DoHitAndDie(bscCollidedObjectLink.iItemHealth);
                                 break;
-                            case "FlyingEnemy":
+                            case MyF.sFlyingShipEnemyNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 DoHitAndDie(bscCollidedObjectLink.iItemHealth);
                                 break;
-                            case "Lazer":
+                            case MyF.sLazerNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                                 break;
@@ -3696,21 +3696,21 @@ public class BSCollisionNSetup : MonoBehaviour
                                 break;
                         }
                         break;
-                    case "Box":
+                    case MyF.sBoxNm:
                         switch (ThisAnimatedObjectLink.sTranName)
                         {
-                            case "SentryGun":
+                            case MyF.sSentryGunNm:
                                 ChangeWalkingDirection();
                                 break;
-                            case "AstroidN":
+                            case MyF.sAsteroidNthNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 DoHitAndDie(bscCollidedObjectLink.iItemHealth);
                                 break;
-                            case "FlyingEnemy":
+                            case MyF.sFlyingShipEnemyNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 DoHitAndDie(bscCollidedObjectLink.iItemHealth);
                                 break;
-                            case "Lazer":
+                            case MyF.sLazerNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                                 break;
@@ -3718,16 +3718,16 @@ public class BSCollisionNSetup : MonoBehaviour
                                 break;
                         }
                         break;
-                    case "Sat":
+                    case MyF.sMineSatNm:
                         switch (ThisAnimatedObjectLink.sTranName)
                         {
-                            case "AstroidN":
+                            case MyF.sAsteroidNthNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 break;
-                            case "FlyingEnemy":
+                            case MyF.sFlyingShipEnemyNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 break;
-                            case "Lazer":
+                            case MyF.sLazerNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                                 break;
@@ -3735,22 +3735,22 @@ public class BSCollisionNSetup : MonoBehaviour
                                 break;
                         }
                         break;
-                    case "SatCom":
+                    case MyF.sSatComNm:
                         if (bisPickupItem)
                         {
                             RootLink.SceneManagerLink.doPickupItem(this);
                         }
                         switch (ThisAnimatedObjectLink.sTranName)
                         {
-                            case "AstroidN":
+                            case MyF.sAsteroidNthNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 DoHitAndDie(bscCollidedObjectLink.iItemHealth);
                                 break;
-                            case "FlyingEnemy":
+                            case MyF.sFlyingShipEnemyNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 DoHitAndDie(bscCollidedObjectLink.iItemHealth);
                                 break;
-                            case "Lazer":
+                            case MyF.sLazerNm:
                                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                                 break;
@@ -3769,7 +3769,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 }
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
-                    case "Lazer":
+                    case MyF.sLazerNm:
                         if (RootLink.SceneManagerLink.bRobotCreated)
                         {
                             RootLink.SceneManagerLink.RocketManScriptLink.iHealth -= 5;
@@ -3777,19 +3777,19 @@ public class BSCollisionNSetup : MonoBehaviour
                         RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);
                         ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                         break;
-                    case "FlyingEnemy":
+                    case MyF.sFlyingShipEnemyNm:
                         if (RootLink.SceneManagerLink.bRobotCreated)
                         {
                             CallDamageDependantOnMagForRoBotMan(RootLink.SceneManagerLink.RocketManScriptLink.rbMyRig2D.velocity.magnitude);
                         }
                         break;
-                    case "AstroidN":
+                    case MyF.sAsteroidNthNm:
                         if (RootLink.SceneManagerLink.bRobotCreated)
                         {
                             CallDamageDependantOnMagForRoBotMan(ThisAnimatedObjectLink.rMyRig2D.velocity.magnitude + RootLink.SceneManagerLink.RocketManScriptLink.rbMyRig2D.velocity.magnitude);
                         }
                         break;
-                    case "Planet":
+                    case MyF.sPlanetNm:
                         if (RootLink.SceneManagerLink.bRobotCreated)
                         {
                             CallDamageDependantOnMagForRoBotMan(RootLink.SceneManagerLink.RocketManScriptLink.rbMyRig2D.velocity.magnitude);
@@ -3866,7 +3866,7 @@ public class BSCollisionNSetup : MonoBehaviour
             {
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
-                    case "AstroidN":
+                    case MyF.sAsteroidNthNm:
                         if (!(iAsteroidType == TowerDefenceVariables.iTinyAsteroidID || iAsteroidType == TowerDefenceVariables.iVeryTinyAsteroidID)) //tiny cannot be damaged!
                         {
                             DamageToEnemy(iDamageAmount);
@@ -3933,7 +3933,7 @@ public class BSCollisionNSetup : MonoBehaviour
                             }
                         }
                         break;
-                    case "FlyingEnemy":
+                    case MyF.sFlyingShipEnemyNm:
                         DamageToEnemy(iDamageAmount);
                         if (bisDamagedSpriteShowing == false)
                         {
@@ -3977,7 +3977,7 @@ public class BSCollisionNSetup : MonoBehaviour
                             if (iItemHealth <= Mathf.RoundToInt(iStartHealth * 0.5f))
                             {
                                 bisDamagedSpriteShowing = !bisDamagedSpriteShowing;
-                                if (ThisAnimatedObjectLink.sTranName == "SentryGun")
+                                if (ThisAnimatedObjectLink.sTranName == MyF.sSentryGunNm)
                                 {
                                     switch (iSentryTypeId)
                                     {
@@ -4069,7 +4069,7 @@ public class BSCollisionNSetup : MonoBehaviour
             {
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
-                    case "AstroidN":
+                    case MyF.sAsteroidNthNm:
                         if (MyF.iGameState == MyF.iPlayState)
                         {
                             RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aItemBang);
@@ -4099,7 +4099,7 @@ public class BSCollisionNSetup : MonoBehaviour
                             DivideBigAsteroid();
                         }
                         break;
-                    case "FlyingEnemy":
+                    case MyF.sFlyingShipEnemyNm:
 
                         if (MyF.iGameState == MyF.iPlayState)
                         {
@@ -4259,7 +4259,7 @@ public class BSCollisionNSetup : MonoBehaviour
             case TowerDefenceVariables.iMissileProjType: //missile
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
-                    case "AstroidN":
+                    case MyF.sAsteroidNthNm:
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
                             case TowerDefenceVariables.iAsteroidStoneSmallID:
@@ -4306,7 +4306,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 break;
                         }
                         break;
-                    case "FlyingEnemy":
+                    case MyF.sFlyingShipEnemyNm:
                         damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunMissileHandyCap);
                         break;
                     default:
@@ -4316,7 +4316,7 @@ public class BSCollisionNSetup : MonoBehaviour
             case TowerDefenceVariables.iLazerProjType: //lazer
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
-                    case "AstroidN":
+                    case MyF.sAsteroidNthNm:
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
                             case TowerDefenceVariables.iAsteroidStoneSmallID:
@@ -4363,7 +4363,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 break;
                         }
                         break;
-                    case "FlyingEnemy":
+                    case MyF.sFlyingShipEnemyNm:
                         damagemod = Mathf.RoundToInt(damagemod * TowerDefenceVariables.fSentryGunLazerHandyCap);
                         break;
                     default:
@@ -4373,7 +4373,7 @@ public class BSCollisionNSetup : MonoBehaviour
             case TowerDefenceVariables.iPlazmaBallProjType: //plazma
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
-                    case "AstroidN":
+                    case MyF.sAsteroidNthNm:
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
                             case TowerDefenceVariables.iAsteroidStoneSmallID:
@@ -4420,7 +4420,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 break;
                         }
                         break;
-                    case "FlyingEnemy":
+                    case MyF.sFlyingShipEnemyNm:
                         damagemod = Mathf.RoundToInt(damagemod);
                         break;
                     default:
@@ -4434,7 +4434,7 @@ public class BSCollisionNSetup : MonoBehaviour
             case TowerDefenceVariables.iBeamProjType:
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
-                    case "AstroidN":
+                    case MyF.sAsteroidNthNm:
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
                             case TowerDefenceVariables.iAsteroidStoneSmallID:
@@ -4481,7 +4481,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 break;
                         }
                         break;
-                    case "FlyingEnemy":
+                    case MyF.sFlyingShipEnemyNm:
                         damagemod = Mathf.RoundToInt(damagemod);
                         break;
                     default:
@@ -4491,7 +4491,7 @@ public class BSCollisionNSetup : MonoBehaviour
             case TowerDefenceVariables.iHomingProjType:
                 switch (ThisAnimatedObjectLink.sTranName)
                 {
-                    case "AstroidN":
+                    case MyF.sAsteroidNthNm:
                         switch (iAsteroidType) //Astroid type damage mod table
                         {
                             case TowerDefenceVariables.iAsteroidStoneSmallID:
@@ -4538,7 +4538,7 @@ public class BSCollisionNSetup : MonoBehaviour
                                 break;
                         }
                         break;
-                    case "FlyingEnemy":
+                    case MyF.sFlyingShipEnemyNm:
                         damagemod = Mathf.RoundToInt(damagemod);
                         break;
                     default:
@@ -4551,10 +4551,10 @@ public class BSCollisionNSetup : MonoBehaviour
 
         switch (ThisAnimatedObjectLink.sTranName)
         {
-            case "AstroidN":
+            case MyF.sAsteroidNthNm:
                 DoHitAndDie(damagemod);
                 break;
-            case "FlyingEnemy":
+            case MyF.sFlyingShipEnemyNm:
                 DoHitAndDie(damagemod);
                 break;
             default:
@@ -4566,7 +4566,7 @@ public class BSCollisionNSetup : MonoBehaviour
     {
         switch (ThisAnimatedObjectLink.sTranName)
         {
-            case "PlazmaBall":
+            case MyF.sPlazmaBallNm:
                 if (MyF.iGameState == MyF.iPlayState)
                 {
                     RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aPlazmaShoot);
@@ -4574,7 +4574,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterSmallBlueExplosionPool, 1, false, 2f);
                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 break;
-            case "Lazer":
+            case MyF.sLazerNm:
                 if (MyF.iGameState == MyF.iPlayState)
                 {
                     RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aLazerShoot);
@@ -4582,7 +4582,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterSmallGreenExplosionPool, 1, false, 2f);
                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 break;
-            case "Missile":
+            case MyF.sMissileNm:
                 if (MyF.iGameState == MyF.iPlayState)
                 {
                     RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aMissileShoot);
@@ -4590,7 +4590,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterSmallRedExplosionPool, 1, false, 2f);
                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 break;
-            case "SlowerLazer":
+            case MyF.sSlowerLazerNm:
                 if (MyF.iGameState == MyF.iPlayState)
                 {
                     RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aLazerShoot);
@@ -4598,7 +4598,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterSmallPinkExplosionPool, 1, false, 2f);
                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 break;
-            case "OrbitLazer":
+            case MyF.sOrbitLazerNm:
                 if (MyF.iGameState == MyF.iPlayState)
                 {
                     RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aLazerShoot);
@@ -4606,7 +4606,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterSmallOrangeExplosionPool, 1, false, 2f);
                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 break;
-            case "Sat":
+            case MyF.sMineSatNm:
                 if (sCollideTag == "Planet")
                 { }
                 else
@@ -5266,7 +5266,7 @@ public class BSCollisionNSetup : MonoBehaviour
         {
             Gizmos.color = Color.red;
             Gizmos.DrawWireSphere(tMyTran.position, fShootingDistance);
-            if (ThisAnimatedObjectLink.sTranName == "AstroidN")
+            if (ThisAnimatedObjectLink.sTranName == MyF.sAsteroidNthNm)
             {
                 if ((ThisAnimatedObjectLink.rMyRig2D == null))
                 {
@@ -5280,7 +5280,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     fDistanceFromPlanet = Vector3.Distance(transform.position, ThisAnimatedObjectLink.sPlanetOn.transform.position);
                 }
             }
-            if (ThisAnimatedObjectLink.sTranName == "SatCom")
+            if (ThisAnimatedObjectLink.sTranName == MyF.sSatComNm)
             {
                 Gizmos.color = Color.cyan;
                 if (ThisAnimatedObjectLink.sPlanetOn && ThisAnimatedObjectLink.fStartGravityDist > 0)
@@ -5288,7 +5288,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     Gizmos.DrawWireSphere(ThisAnimatedObjectLink.sPlanetOn.tMyTran.position, ThisAnimatedObjectLink.fStartGravityDist);
                 }
             }
-            if (ThisAnimatedObjectLink.sTranName == "Sat")
+            if (ThisAnimatedObjectLink.sTranName == MyF.sMineSatNm)
             {
                 Gizmos.color = Color.blue;
                 if (ThisAnimatedObjectLink.sPlanetOn && ThisAnimatedObjectLink.fStartGravityDist > 0)
@@ -5296,7 +5296,7 @@ public class BSCollisionNSetup : MonoBehaviour
                     Gizmos.DrawWireSphere(ThisAnimatedObjectLink.sPlanetOn.tMyTran.position, ThisAnimatedObjectLink.fStartGravityDist);
                 }
             }
-            if (ThisAnimatedObjectLink.sTranName == "SentrySat")
+            if (ThisAnimatedObjectLink.sTranName == MyF.sSentrySatNm)
             {
                 Gizmos.color = Color.cyan;
                 if (ThisAnimatedObjectLink.sPlanetOn && ThisAnimatedObjectLink.fStartGravityDist > 0)
