@@ -102,19 +102,19 @@ public class AnimateSpaceItemsLink : MonoBehaviour {
 
                    if(OrbModItem.bGotMoveToTarget == true) {
                switch(OrbModItem.sTranName) {
-               case "IronBar":
+               case MyF.sIronBarNm:
                    GravityAstroid(OrbModItem);
                    break;
-               case "GoldBar":
+               case MyF.sGoldBarNm:
                    GravityAstroid(OrbModItem);
                    break;
-               case "DiamondBar":
+               case MyF.sDiamondBarNm:
                    GravityAstroid(OrbModItem);
                    break;
-               case "Sat":
+               case MyF.sMineSatNm:
                    GravityAstroid(OrbModItem);
                    break;
-               case "Missile":
+               case MyF.sMissileNm:
                     // A missile keeps homing only while its target is active, visibly drawn and
                     // not asteroid type 13 or 14; otherwise it drops the target and falls back to
                     // gravity, facing its velocity.
@@ -386,13 +386,13 @@ public class AnimateSpaceItemsLink : MonoBehaviour {
 
     void GravityAstroid(AnimatedObject go) {
         switch (go.sTranName) {
-            case "IronBar":
+            case MyF.sIronBarNm:
                 break;
-            case "GoldBar":
+            case MyF.sGoldBarNm:
                 break;
-            case "DiamondBar":
+            case MyF.sDiamondBarNm:
                 break;
-            case "Missile":
+            case MyF.sMissileNm:
                // The missile faces away from its target direction, given the subtraction order.
                go.tMyTran.rotation = MyF.LookatDir( (go.tMyTran.position - go.tMoveToTarget.position).normalized, Vector3.forward);
                break;

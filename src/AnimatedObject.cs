@@ -510,13 +510,13 @@ public class AnimatedObject : MonoBehaviour
     {
         switch (sTranName)
         {
-            case "Missile":
+            case MyF.sMissileNm:
                 DoDieWithParticals();
                 break;
-            case "SentrySat":
+            case MyF.sSentrySatNm:
                 DoDieWithParticals();
                 break;
-            case "AstroidN":
+            case MyF.sAsteroidNthNm:
                 // An asteroid waits for smoke to finish only when its smoke object is active;
                 // otherwise it goes straight to the pool.
                 if (bscollLink.gSmokeObject.activeSelf)
