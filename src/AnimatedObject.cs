@@ -145,7 +145,7 @@ public class AnimatedObject : MonoBehaviour
         if(rMyRig2D)
         {
             bHasRig2d = true;
-            if (tMyTran.tag == "Planet")
+            if (tMyTran.tag == MyF.sPlanetTag)
             {
                 rMyRig2D.interpolation = RigidbodyInterpolation2D.Extrapolate;
                 rMyRig2D.gravityScale = 0;
@@ -154,7 +154,7 @@ public class AnimatedObject : MonoBehaviour
                 fStartMass = rMyRig2D.mass;
                 MyF.SetGameObjectCollisionLayer(gMyGameObj, "Ground");
             }
-            else if (tMyTran.tag == "Orb")
+            else if (tMyTran.tag == MyF.sOrbTag)
             {
                 rMyRig2D.interpolation = RigidbodyInterpolation2D.Interpolate;
                 rMyRig2D.gravityScale = 0;
@@ -218,11 +218,11 @@ public class AnimatedObject : MonoBehaviour
         // planet or orb registry that OnDisable removed it from.
         if (BDoneSetup)
         {
-            if (sMyTag == "Orb")
+            if (sMyTag == MyF.sOrbTag)
             {
                 FuncAddToList(RootLink.AnimateSpaceItems.m_lOrbs);
             }
-            else if (sMyTag == "Planet")
+            else if (sMyTag == MyF.sPlanetTag)
             {
                 FuncAddToList(RootLink.AnimateSpaceItems.m_lPlanets);
             }
@@ -278,13 +278,13 @@ public class AnimatedObject : MonoBehaviour
 		}
 		
 
-		if( sMyTag == "Orb" )
+		if( sMyTag == MyF.sOrbTag )
 		{
 			// Every disable removes the entry, matching the add in OnEnable; Remove returns false
 			// when the object is absent, so a disable before Start does no harm.
 			FuncRemoveFromList( RootLink.AnimateSpaceItems.m_lOrbs );
 		}
-		if( sMyTag == "Planet" )
+		if( sMyTag == MyF.sPlanetTag )
 		{
 			FuncRemoveFromList( RootLink.AnimateSpaceItems.m_lPlanets );
 		}
@@ -373,7 +373,7 @@ public class AnimatedObject : MonoBehaviour
 
 		// Atmosphere drag and the "Ground" layer apply only while sPlanetOn is already set; a
 		// planet hit with no planet assigned changes nothing.
-		if( colidedObject.tag == "Planet" )
+		if( colidedObject.tag == MyF.sPlanetTag )
 		{
 			if( sPlanetOn )
 			{
@@ -389,9 +389,9 @@ public class AnimatedObject : MonoBehaviour
 				}
 			}
 		}
-		else if( colidedObject.tag == "Orb" )
+		else if( colidedObject.tag == MyF.sOrbTag )
 		{
-			if(tMyTran.tag == "Orb" )
+			if(tMyTran.tag == MyF.sOrbTag )
 			{
 				// An orb becomes ground only by touching an orb that is already on the "Ground"
 				// layer, so the change spreads along chains of resting orbs.

@@ -726,7 +726,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
         // Planets are not gravity items, so they run collision processing separately from the
         // active-object path.
-        if (sTagSet == "Planet")
+        if (sTagSet == MyF.sPlanetTag)
         {
             UpdateCollisions();
         }
@@ -1204,7 +1204,7 @@ public class BSCollisionNSetup : MonoBehaviour
             }
         }
 
-        if (sTagSet == "Planet")
+        if (sTagSet == MyF.sPlanetTag)
         {
             iItemHealth = 100;
             MyF.SetGameObjectCollisionLayer(ThisAnimatedObjectLink.gMyGameObj, "Ground");
@@ -3403,7 +3403,7 @@ public class BSCollisionNSetup : MonoBehaviour
 
         switch (sCollideTag)
         {
-            case "Planet":
+            case MyF.sPlanetTag:
                 // Anything hitting a planet runs the projectile or mine death. For other names it
                 // does nothing.
                 BulletDieOnHitEnemyItem();
@@ -3428,7 +3428,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                 }
                 break;
-            case "Orb":
+            case MyF.sOrbTag:
                 switch (sCollideNm)
                 {
                     case MyF.sPlazmaBallNm:
@@ -3762,7 +3762,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                 }
                 break;
-            case "Player":
+            case MyF.sPlayerTag:
                 if (bisPickupItem)
                 {
                     RootLink.SceneManagerLink.doPickupItem(this);
@@ -4607,7 +4607,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 ThisAnimatedObjectLink.DoDeactivateAnimatedObjectItem();
                 break;
             case MyF.sMineSatNm:
-                if (sCollideTag == "Planet")
+                if (sCollideTag == MyF.sPlanetTag)
                 { }
                 else
                 {
@@ -5255,14 +5255,14 @@ public class BSCollisionNSetup : MonoBehaviour
         {
             ThisAnimatedObjectLink = transform.GetComponent<AnimatedObject>();
         }
-        if (sTagSet == "Planet")
+        if (sTagSet == MyF.sPlanetTag)
         {
             Gizmos.color = Color.green;
             Gizmos.DrawWireSphere(tMyTran.position, ThisAnimatedObjectLink.fGravityDistance);
             Gizmos.DrawWireSphere(tMyTran.position, ThisAnimatedObjectLink.fAtmosphereDistance);
         }
 
-        if (sTagSet == "Orb")
+        if (sTagSet == MyF.sOrbTag)
         {
             Gizmos.color = Color.red;
             Gizmos.DrawWireSphere(tMyTran.position, fShootingDistance);
