@@ -152,7 +152,7 @@ public class AnimatedObject : MonoBehaviour
                 rMyRig2D.angularDrag = 0;
                 rMyRig2D.drag = 0;
                 fStartMass = rMyRig2D.mass;
-                MyF.SetGameObjectCollisionLayer(gMyGameObj, "Ground");
+                MyF.SetGameObjectCollisionLayer(gMyGameObj, MyF.sPlanetLayerName);
             }
             else if (tMyTran.tag == MyF.sOrbTag)
             {
@@ -385,7 +385,7 @@ public class AnimatedObject : MonoBehaviour
 				
 				if(!MyF.DontMakeGroundItems(sTranName))
 				{
-					MyF.SetGameObjectCollisionLayer(gMyGameObj,"Ground");
+					MyF.SetGameObjectCollisionLayer(gMyGameObj,MyF.sPlanetLayerName);
 				}
 			}
 		}
@@ -395,11 +395,11 @@ public class AnimatedObject : MonoBehaviour
 			{
 				// An orb becomes ground only by touching an orb that is already on the "Ground"
 				// layer, so the change spreads along chains of resting orbs.
-				if(col.gameObject.layer == LayerMask.NameToLayer("Ground") )
+				if(col.gameObject.layer == LayerMask.NameToLayer(MyF.sPlanetLayerName) )
 				{
 					if(!MyF.DontMakeGroundItems(sTranName)   )
 					{
-						MyF.SetGameObjectCollisionLayer(gMyGameObj,"Ground");
+						MyF.SetGameObjectCollisionLayer(gMyGameObj,MyF.sPlanetLayerName);
 					}
 				}
 			}

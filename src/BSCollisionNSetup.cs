@@ -1207,7 +1207,7 @@ public class BSCollisionNSetup : MonoBehaviour
         if (sTagSet == MyF.sPlanetTag)
         {
             iItemHealth = 100;
-            MyF.SetGameObjectCollisionLayer(ThisAnimatedObjectLink.gMyGameObj, "Ground");
+            MyF.SetGameObjectCollisionLayer(ThisAnimatedObjectLink.gMyGameObj, MyF.sPlanetLayerName);
             if (ThisAnimatedObjectLink.sTranName == MyF.sPlanetNm)
             {
                 ThisAnimatedObjectLink.fGravityDistance = MyF.fGravityDist;
@@ -1300,7 +1300,7 @@ public class BSCollisionNSetup : MonoBehaviour
                 {
                     case TowerDefenceVariables.iAsteroidStoneSmallID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidStoneSmall;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vFullScale;
                         setSprite(RootLink.SceneManagerLink.sRockAsteroid);
                         // Smoke colour is set on the cached module. pscMySmoke must have been
@@ -1310,7 +1310,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iAsteroidStoneMidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidStoneMid;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
                         setSprite(RootLink.SceneManagerLink.sRockAsteroid);
                         pscMySmoke.color = MyF.gGreenSmokeGradient;
@@ -1318,7 +1318,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iAsteroidStoneBigID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidStoneBig;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vDoubleScale;
                         setSprite(RootLink.SceneManagerLink.sRockAsteroid);
                         pscMySmoke.color = MyF.gGreenSmokeGradient;
@@ -1326,7 +1326,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iAsteroidFireSmallID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidFireSmall;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vFullScale;
                         setSprite(RootLink.SceneManagerLink.sFireAsteroid);
                         pscMySmoke.color = MyF.gRedSmokeGradient;
@@ -1334,7 +1334,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iAsteroidFireMidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidFireMid;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
                         setSprite(RootLink.SceneManagerLink.sFireAsteroid);
                         pscMySmoke.color = MyF.gRedSmokeGradient;
@@ -1342,7 +1342,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iAsteroidFireBigID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidFireBig;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vDoubleScale;
                         setSprite(RootLink.SceneManagerLink.sFireAsteroid);
                         pscMySmoke.color = MyF.gRedSmokeGradient;
@@ -1350,7 +1350,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iAsteroidIceSmallID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidIceSmall;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vFullScale;
                         setSprite(RootLink.SceneManagerLink.sIceAsteroid);
                         pscMySmoke.color = MyF.gWhiteSmokeGradient;
@@ -1358,7 +1358,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iAsteroidIceMidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidIceMid;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
                         setSprite(RootLink.SceneManagerLink.sIceAsteroid);
                         pscMySmoke.color = MyF.gWhiteSmokeGradient;
@@ -1366,7 +1366,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iAsteroidIceBigID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidIceBig;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vDoubleScale;
                         setSprite(RootLink.SceneManagerLink.sIceAsteroid);
                         pscMySmoke.color = MyF.gWhiteSmokeGradient;
@@ -1374,7 +1374,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iAsteroidDiamondSmallID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidDiamondSmall;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vFullScale;
                         setSprite(RootLink.SceneManagerLink.sDiamondAsteroid);
                         pscMySmoke.color = MyF.gBlueSmokeGradient;
@@ -1382,7 +1382,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iAsteroidDiamondMidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidDiamondMid;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vFullPlusHalfScale;
                         setSprite(RootLink.SceneManagerLink.sDiamondAsteroid);
                         pscMySmoke.color = MyF.gBlueSmokeGradient;
@@ -1390,7 +1390,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iAsteroidDiamondBigID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidDiamondBig;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vDoubleScale;
                         setSprite(RootLink.SceneManagerLink.sDiamondAsteroid);
                         pscMySmoke.color = MyF.gBlueSmokeGradient;
@@ -1398,7 +1398,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iSpecialAsteroidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidSpecial;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemyLayerNm);
                         tMyTran.localScale = MyF.vQuadScale;
                         setSprite(RootLink.SceneManagerLink.sSpecialAsteroid);
                         pscMySmoke.color = MyF.gGreenSmokeGradient;
@@ -1406,7 +1406,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         break;
                     case TowerDefenceVariables.iTinyAsteroidID:
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidTiny;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy2");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemy2LayerNm);
                         tMyTran.localScale = MyF.vHalfScale;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 0.5f;
                         // Type 13 has no sprite set here. It keeps whatever sprite the splitting
@@ -1416,7 +1416,7 @@ public class BSCollisionNSetup : MonoBehaviour
                         // Type 14 always dies after 8 seconds if it is not destroyed first.
                         CallDeathOverTime(8f);
                         sGuiName = TowerDefenceVariables.sGuiNameAsteroidTiny;
-                        MyF.SetGameObjectCollisionLayer(gMyGObj, "Enemy2");
+                        MyF.SetGameObjectCollisionLayer(gMyGObj, MyF.sEnemy2LayerNm);
                         tMyTran.localScale = MyF.vQuarterScale;
                         ThisAnimatedObjectLink.rMyRig2D.mass = 0.5f;
                         break;
@@ -3150,12 +3150,12 @@ public class BSCollisionNSetup : MonoBehaviour
             {
                 // The layer decides who the lazer can hit. TriggeredFunc uses "EnemyBullet" to let
                 // shields absorb it.
-                gObj.layer = LayerMask.NameToLayer("EnemyBullet");
+                gObj.layer = LayerMask.NameToLayer(MyF.sEnemyBulletLayerNm);
 
             }
             else
             {
-                gObj.layer = LayerMask.NameToLayer("Bullet");
+                gObj.layer = LayerMask.NameToLayer(MyF.sPlayerBulletLayerNm);
             }
             BSCollisionNSetup mypro = gObj.GetComponent<BSCollisionNSetup>();
             mypro.iWeaponDamage = iDamage;
@@ -3373,7 +3373,7 @@ public class BSCollisionNSetup : MonoBehaviour
             case MyF.sLazerNm:
                 if (triggeredObject.name == MyF.sShieldWeaponNm)
                 {
-                    if (ThisAnimatedObjectLink.gMyGameObj.layer == LayerMask.NameToLayer("EnemyBullet")) //enemy laser
+                    if (ThisAnimatedObjectLink.gMyGameObj.layer == LayerMask.NameToLayer(MyF.sEnemyBulletLayerNm)) //enemy laser
                     {
                         RootLink.PlaySoundSourceLink.cPlay(RootLink.PlaySoundSourceLink.m_aShieldHit);
                         RootLink.SceneManagerLink.CreateEffectAtPosition(tMyTran.position, RootLink.SceneManagerLink.lShatterBulletHit1ExplodePool, 1, false, 2f);

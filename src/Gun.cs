@@ -376,9 +376,9 @@ public class Gun : MonoBehaviour
         g = RootLink.PoolingMangerLink.GetDeactiveItemListN(RootLink.SceneManagerLink.lLazerPool);
         // Puts the laser on the "Bullet" layer in case the pooled object was left on another
         // layer.
-        if (g.layer != LayerMask.NameToLayer("Bullet"))
+        if (g.layer != LayerMask.NameToLayer(MyF.sPlayerBulletLayerNm))
         {
-            g.layer = LayerMask.NameToLayer("Bullet");
+            g.layer = LayerMask.NameToLayer(MyF.sPlayerBulletLayerNm);
         }
         b = g.GetComponent<BSCollisionNSetup>();
         b.ThisAnimatedObjectLink.tMyTran.rotation = MyF.LookatDir(vLookDirectionOfTarget, -Vector3.forward);
