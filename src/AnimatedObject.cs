@@ -136,7 +136,7 @@ public class AnimatedObject : MonoBehaviour
 
 		if( !RootLink )
 		{
-			RootLink = GameObject.Find("RootManager").GetComponent<Root>();
+			RootLink = GameObject.Find(MyF.sRootScriptGO).GetComponent<Root>();
 		}
 		sMyTag = tag;
 		tMyTran = transform;

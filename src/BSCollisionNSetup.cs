@@ -270,7 +270,7 @@ public class BSCollisionNSetup : MonoBehaviour
     {
         // Requires a GameObject named exactly "RootManager" holding a Root component. Without it
         // every later RootLink call throws.
-        RootLink = GameObject.Find("RootManager").GetComponent<Root>();
+        RootLink = GameObject.Find(MyF.sRootScriptGO).GetComponent<Root>();
 
         ThisAnimatedObjectLink = GetComponent<AnimatedObject>();
         tMyTran = transform;

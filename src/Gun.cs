@@ -50,7 +50,7 @@ public class Gun : MonoBehaviour
     void Awake()
     {
         // Needs an object named "RootManager" with a Root component in the scene, or Awake throws.
-        RootLink = GameObject.Find("RootManager").GetComponent<Root>();
+        RootLink = GameObject.Find(MyF.sRootScriptGO).GetComponent<Root>();
         sPlayerLink = this.GetComponent<PlayerS>();
         srLink = sPlayerLink.tGun.GetComponent<SpriteRenderer>();
         if (srLink)

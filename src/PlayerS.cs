@@ -72,7 +72,7 @@ public class PlayerS : MonoBehaviour
     void Awake()
     {
         // Needs an object named "RootManager" with a Root component in the scene.
-        RootLink = GameObject.Find("RootManager").GetComponent<Root>();
+        RootLink = GameObject.Find(MyF.sRootScriptGO).GetComponent<Root>();
         tMyTran = transform;
         gPlayer = gameObject;
         rbMyRig2D = GetComponent<Rigidbody2D>();
